@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+
+namespace RutinasNET
+{
+    public class Pruebas
+    {
+        /// <summary>
+        /// On any exception ret is 1, retMsg holds the message and texto stays empty.
+        /// </summary>
+        public void GetHttpText(string url, out string texto, out int ret, out string retMsg)
+        {
+            ret = 0;
+            retMsg = "";
+            texto = "";
+            try
+            {
+                // This is a process-wide setting, so it also applies to every later request made
+                // by the application.
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls;
+
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+
+                Stream resStream = response.GetResponseStream();
+
+                string tempString = null;
+                int count = 0;
+
+                byte[] buf = new byte[8192];
+                StringBuilder sb = new StringBuilder();
+                do
+                {
+                    count = resStream.Read(buf, 0, buf.Length);
+                    if (count != 0)
+                    {
+                        // Each chunk is decoded as ASCII on its own, so any byte above 127 becomes
+                        // '?'.
+                        tempString = Encoding.ASCII.GetString(buf, 0, count);
+
+                        sb.Append(tempString);
+
+                    }
+                }
+                while (count > 0);
+
+                texto = sb.ToString();
+            }
+            catch(Exception excepcion)
+            {
+                ret = 1;
+                retMsg = "Error en xxx.GetHttpText: " + excepcion.Message;
+            }
+        }
+    }
+}
