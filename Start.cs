@@ -1,0 +1,129 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace Programs
+{
+	/// <summary>
+	/// The start of Programs.exe. It plays the part of the screens that are not in this source:
+	///   Programs.exe &lt;procedure&gt; [arg ...]             runs GeneXus.Programs.&lt;procedure&gt;.execute
+	///   Programs.exe RutinasNET.&lt;Class&gt;.&lt;Method&gt; [arg ...] runs a method of the helper library
+	/// Arguments are converted from text (numbers, dates yyyy-mm-dd, S/N or true/false, lists split by ';',
+	/// SDTs read from XML files); out and ref values are printed after the call.
+	/// </summary>
+	public static class Start
+	{
+		[STAThread]
+		public static int Main(string[] args)
+		{
+			if (args.Length == 0)
+			{
+				Console.Error.WriteLine("usage: Programs.exe <procedure>|RutinasNET.<Class>.<Method> [arg ...]");
+				return 2;
+			}
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+			try
+			{
+				return Run(args[0], args.Skip(1).ToArray());
+			}
+			catch (Exception e)
+			{
+				if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+				Console.Error.WriteLine(e.GetType().Name + ": " + e.Message);
+				return 1;
+			}
+		}
+
+		public static int Run(string name, string[] args)
+		{
+			Assembly asm = typeof(Start).Assembly;
+			Type type;
+			string methodName;
+			object target = null;
+			if (name.StartsWith("RutinasNET.", StringComparison.OrdinalIgnoreCase))
+			{
+				int dot = name.LastIndexOf('.');
+				type = FindType(asm, name.Substring(0, dot));
+				methodName = name.Substring(dot + 1);
+			}
+			else
+			{
+				type = FindType(asm, "GeneXus.Programs." + name);
+				methodName = "execute";
+			}
+			if (type == null)
+				throw new ArgumentException("no such program: " + name);
+			MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+				.Where(m => string.Equals(m.Name, methodName, StringComparison.OrdinalIgnoreCase) && m.GetParameters().Length >= args.Length)
+				.OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+			if (method == null)
+				throw new ArgumentException("no method " + methodName + " of " + type.FullName + " takes " + args.Length + " arguments");
+			if (!method.IsStatic)
+				target = Activator.CreateInstance(type);
+			ParameterInfo[] pars = method.GetParameters();
+			object[] values = new object[pars.Length];
+			for (int i = 0; i < pars.Length; i++)
+			{
+				Type t = pars[i].ParameterType.IsByRef ? pars[i].ParameterType.GetElementType() : pars[i].ParameterType;
+				values[i] = i < args.Length ? Convert(args[i], t, target) : (t.IsValueType ? Activator.CreateInstance(t) : (t == typeof(string) ? "" : null));
+			}
+			object result = method.Invoke(target, values);
+			if (method.ReturnType != typeof(void))
+				Console.WriteLine("return = " + Show(result));
+			for (int i = 0; i < pars.Length; i++)
+				if (pars[i].ParameterType.IsByRef)
+					Console.WriteLine(pars[i].Name + " = " + Show(values[i]));
+			return 0;
+		}
+
+		static Type FindType(Assembly asm, string fullName)
+		{
+			return asm.GetTypes().FirstOrDefault(t => string.Equals(t.FullName, fullName, StringComparison.OrdinalIgnoreCase));
+		}
+
+		public static object Convert(string text, Type t, object procedure)
+		{
+			if (t == typeof(string)) return text;
+			if (t == typeof(DateTime))
+				return text == "" ? new DateTime(1, 1, 1) : DateTime.ParseExact(text, text.Length > 10 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd", CultureInfo.InvariantCulture);
+			if (t == typeof(bool))
+				return text == "S" || text == "s" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || text == "1";
+			if (t.IsArray)
+			{
+				string[] parts = text == "" ? new string[0] : text.Split(';');
+				Array a = Array.CreateInstance(t.GetElementType(), parts.Length);
+				for (int i = 0; i < parts.Length; i++)
+					a.SetValue(Convert(parts[i], t.GetElementType(), procedure), i);
+				return a;
+			}
+			if (t.IsPrimitive || t == typeof(decimal))
+				return System.Convert.ChangeType(text == "" ? "0" : text, t, CultureInfo.InvariantCulture);
+			// An SDT: built in the procedure's context and filled from the XML file the argument names.
+			object context = procedure?.GetType().GetField("context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(procedure);
+			ConstructorInfo ctor = t.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 1) ?? t.GetConstructor(Type.EmptyTypes);
+			object sdt = ctor.Invoke(ctor.GetParameters().Length == 1 ? new[] { context } : new object[0]);
+			if (text != "")
+			{
+				MethodInfo fromXml = t.GetMethods().First(m => m.Name == "FromXml" && m.GetParameters().Length > 0 && m.GetParameters()[0].ParameterType == typeof(string));
+				object[] fargs = fromXml.GetParameters().Select((p, i) => i == 0 ? File.ReadAllText(text) : (p.ParameterType == typeof(string) ? (object)"" : null)).ToArray();
+				fromXml.Invoke(sdt, fargs);
+			}
+			return sdt;
+		}
+
+		public static string Show(object value)
+		{
+			if (value == null) return "";
+			if (value is DateTime d) return d.ToString(d.TimeOfDay.Ticks == 0 ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+			if (value is string[] list) return string.Join(";", list);
+			if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
+			MethodInfo toXml = value.GetType().GetMethods().FirstOrDefault(m => m.Name == "ToXml" && m.GetParameters().Length == 4);
+			if (toXml != null)
+				return (string)toXml.Invoke(value, new object[] { false, true, "", "" });
+			return value.ToString();
+		}
+	}
+}
