@@ -39,6 +39,7 @@ namespace RutinasNET
             {
                 wb = (HSSFWorkbook)HSSFWorkbook.Create(InternalWorkbook.CreateWorkbook());
                 sh = (HSSFSheet)wb.CreateSheet("Hoja1");
+                DefineEstilosCeldas();
             }
             catch (Exception ex)
             {
@@ -203,11 +204,11 @@ namespace RutinasNET
                 // % 1 is 0.5.
                 if (dbl % 1 == 0)
                 {
-                    sh.GetRow(currentRow).GetCell(currentCol).CellStyle = styleImporte;
+                    sh.GetRow(currentRow).GetCell(currentCol).CellStyle = styleEntero;
                 }
                 else
                 {
-                    sh.GetRow(currentRow).GetCell(currentCol).CellStyle = styleEntero;
+                    sh.GetRow(currentRow).GetCell(currentCol).CellStyle = styleImporte;
                 }
                 currentCol++;
             }
