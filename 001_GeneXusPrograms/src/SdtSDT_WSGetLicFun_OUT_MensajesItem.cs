@@ -1,5 +1,5 @@
 /*
-               File: type_SdtSDT_WSGetLicFun_OUT_MensajesItem
+               File: SdtSDT_WSGetLicFun_OUT_MensajesItem
         Description: SDT_WSGetLicFun_OUT.MensajesItem
 */
 using System;

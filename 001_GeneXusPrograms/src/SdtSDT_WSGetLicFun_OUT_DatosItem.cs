@@ -1,5 +1,5 @@
 /*
-               File: type_SdtSDT_WSGetLicFun_OUT_DatosItem
+               File: SdtSDT_WSGetLicFun_OUT_DatosItem
         Description: SDT_WSGetLicFun_OUT.DatosItem
 */
 using System;

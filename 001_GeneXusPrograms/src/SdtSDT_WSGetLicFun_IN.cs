@@ -1,5 +1,5 @@
 /*
-               File: type_SdtSDT_WSGetLicFun_IN
+               File: SdtSDT_WSGetLicFun_IN
         Description: SDT_WSGetLicFun_IN
 */
 using System;

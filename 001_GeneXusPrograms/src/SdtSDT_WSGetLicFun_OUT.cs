@@ -1,5 +1,5 @@
 /*
-               File: type_SdtSDT_WSGetLicFun_OUT
+               File: SdtSDT_WSGetLicFun_OUT
         Description: SDT_WSGetLicFun_OUT
 */
 using System;
