@@ -11,7 +11,7 @@ namespace Programs
 	///   Programs.exe &lt;procedure&gt; [arg ...]             runs GeneXus.Programs.&lt;procedure&gt;.execute
 	///   Programs.exe RutinasNET.&lt;Class&gt;.&lt;Method&gt; [arg ...] runs a method of the helper library
 	/// Arguments are converted from text (numbers, dates yyyy-mm-dd, S/N or true/false, lists split by ';',
-	/// SDTs read from XML files); out and ref values are printed after the call.
+	/// SDTs read from XML files); out and ref values are printed after the call. Calls joined by "+" share one session.
 	/// </summary>
 	public static class Start
 	{
@@ -27,7 +27,12 @@ namespace Programs
 			System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 			try
 			{
-				return Run(args[0], args.Skip(1).ToArray());
+				// Calls separated by "+" run in order in one process and share its session (as the screens do after
+				// the login): e.g. setglobal global.xml + paddgrupos.
+				int rc = 0, from = 0;
+				for (int i = 0; i <= args.Length && rc == 0; i++)
+					if (i == args.Length || args[i] == "+") { rc = Run(args[from], args.Skip(from + 1).Take(i - from - 1).ToArray()); from = i + 1; }
+				return rc;
 			}
 			catch (Exception e)
 			{
