@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace Programs.Tests
+{
+	/// <summary>
+	/// Runs the start as a person does (mono Programs.exe, MONO_IOMAP=all) in a private copy of the program folder,
+	/// on one company database made by the project's own script runner from Empresa.sql. Needs the services.
+	/// </summary>
+	static class Gente
+	{
+		static readonly string Bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "bin"));
+		public static readonly Encoding W1252 = Encoding.GetEncoding(1252);
+
+		/// <summary>A copy of the program folder; extra lines go to the end of its gente.ini.</summary>
+		public static string Folder(string iniLines = "")
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "gente" + Guid.NewGuid().ToString("N"));
+			Run("cp", "-r", Bin, dir);
+			File.AppendAllText(Path.Combine(dir, "gente.ini"), iniLines, W1252);
+			return dir;
+		}
+
+		public static string Run(string program, params string[] args)
+		{
+			var psi = new ProcessStartInfo(program, string.Join(" ", args.Select(a => "\"" + a + "\"")))
+			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8 };
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			psi.EnvironmentVariables["LANG"] = "C.UTF-8";
+			if (program == "mono") psi.WorkingDirectory = Path.GetDirectoryName(args[0]);
+			using (Process p = Process.Start(psi))
+			{
+				string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+				p.WaitForExit();
+				return output;
+			}
+		}
+
+		/// <summary>mono Programs.exe args in the folder; the session starts with the company database chosen (setglobal).</summary>
+		public static string Start(string dir, params string[] args)
+		{
+			string global = Path.Combine(dir, "global.xml");
+			File.WriteAllText(global, "<sdtGlobal><Base>" + Empresa.Value + "</Base></sdtGlobal>");
+			return Run("mono", new[] { Path.Combine(dir, "Programs.exe"), "setglobal", global, "+" }.Concat(args).ToArray());
+		}
+
+		/// <summary>The rows of a query, columns joined by "|" and trimmed.</summary>
+		public static List<string> Sql(string db, string sql)
+		{
+			using (var c = new SqlConnection("Server=127.0.0.1,1433;User Id=sa;Password=Gente.2026;Database=" + db))
+			{
+				c.Open();
+				var rows = new List<string>();
+				using (SqlDataReader r = new SqlCommand(sql, c).ExecuteReader())
+					do
+						while (r.Read())
+							rows.Add(string.Join("|", Enumerable.Range(0, r.FieldCount).Select(i => Convert.ToString(r[i], CultureInfo.InvariantCulture).TrimEnd())));
+					while (r.NextResult());
+				return rows;
+			}
+		}
+
+		/// <summary>
+		/// The company database: Empresa.sql run by pejecutascript, the leave tables by their upgrade step
+		/// (pcnvplanlicencia, which also adds the leave types ANUAL, ESTUDIO and CERTIFIC), AreaTrab and CateTrab as
+		/// pcnv370 makes them.
+		/// </summary>
+		public static readonly Lazy<string> Empresa = new Lazy<string>(() =>
+		{
+			const string db = "gentetestlic";
+			Sql("master", "DROP DATABASE IF EXISTS [" + db + "]");
+			Sql("master", "CREATE DATABASE [" + db + "]");
+			string dir = Folder(), global = Path.Combine(dir, "global.xml");
+			File.WriteAllText(global, "<sdtGlobal><Base>" + db + "</Base></sdtGlobal>");
+			Run("mono", Path.Combine(dir, "Programs.exe"), "setglobal", global, "+", "pejecutascript", db, Path.Combine(dir, "Empresa.sql"), "N", "", "+", "pcnvplanlicencia");
+			Sql(db, "CREATE TABLE [AREATRAB] ([GrupoCod] smallint NOT null, [SbGrupoCod] int, [CapCod] smallint, [BandejaCod] smallint, [AreaCod] smallint NOT null, [AreaDesc] char(80) null, PRIMARY KEY([GrupoCod],[SbGrupoCod],[CapCod],[BandejaCod],[AreaCod]))");
+			Sql(db, "CREATE TABLE [CATETRAB] ([GrupoCod] smallint NOT null, [SbGrupoCod] int, [CapCod] smallint, [BandejaCod] smallint, [AreaCod] smallint NOT null, [CateCod] smallint NOT null, [CateDesc] char(80) null, PRIMARY KEY([GrupoCod],[SbGrupoCod],[CapCod],[BandejaCod],[AreaCod],[CateCod]))");
+			return db;
+		});
+	}
+
+	public class ImportTests
+	{
+		/// <summary>Each import reads its ';' file (header line, a quoted field, accents in Windows-1252) into its table.</summary>
+		[Theory]
+		[InlineData("paddgrupos", "GruposPTU.txt", "GrupoTra", "GrupoDsc", 1)]
+		[InlineData("paddsbgrupos", "SubGruposPTU.txt", "SubGruTr", "SbGrupoDsc", 2)]
+		[InlineData("paddcapitulos", "CapitulosPTU.txt", "Capitulo", "CapDesc", 3)]
+		[InlineData("paddbandejas", "BandejasPTU.txt", "BandejaT", "BandejaDsc", 4)]
+		[InlineData("paddarea", "AreasPTU.txt", "AreaTrab", "AreaDesc", 5)]
+		[InlineData("paddcateg", "CategoriasPTU.txt", "CateTrab", "CateDesc", 6)]
+		public void ImportFillsItsTable(string procedure, string file, string table, string desc, int keys)
+		{
+			string dir = Gente.Folder();
+			string Keys(int n) => string.Join(";", Enumerable.Range(n, keys));
+			File.WriteAllLines(Path.Combine(dir, file), new[] { "Codigos;Descripcion", Keys(1) + ";\"Área; norte\"", Keys(7) + ";Producción" }, Gente.W1252);
+			Gente.Start(dir, procedure);
+			Assert.Equal(new[] { Keys(1).Replace(';', '|') + "|Área; norte", Keys(7).Replace(';', '|') + "|Producción" },
+				Gente.Sql(Gente.Empresa.Value, "SELECT * FROM " + table + " ORDER BY 1"));
+		}
+
+		[Fact]
+		public void ImportWithoutItsFileLeavesTheTableAsItWas()
+		{
+			string before = Gente.Sql(Gente.Empresa.Value, "SELECT COUNT(*) FROM GrupoTra")[0];
+			Assert.DoesNotContain("Exception", Gente.Start(Gente.Folder(), "paddgrupos"));
+			Assert.Equal(before, Gente.Sql(Gente.Empresa.Value, "SELECT COUNT(*) FROM GrupoTra")[0]);
+		}
+
+		[Fact]
+		public void DownloadHandsTheFileToTheResponse()
+		{
+			string dir = Gente.Folder(), file = Path.Combine(dir, "informe.txt");
+			File.WriteAllText(file, "contenido del informe");
+			string output = Gente.Start(dir, "download", "Informe de abril.txt", "text/plain", file);
+			Assert.Contains("Content-Type: text/plain", output);
+			Assert.Contains("Content-Disposition: attachment;filename=Informe de abril.txt", output);
+			Assert.Contains("contenido del informe", output);
+			Assert.Contains("aP0_NomArch = Informe de abril.txt", output);
+		}
+
+		[Fact]
+		public void LegajoFoldersInTheCloudAreCreatedAndStored()
+		{
+			string legajos = Path.Combine(Path.GetTempPath(), "legajos" + Guid.NewGuid().ToString("N")) + "/";
+			Gente.Start(Gente.Folder("Nube=S\r\nPath_Unidad_Legajo=" + legajos + "\r\n"), "pchecklegajonube", "S");
+			List<string> rutas = Gente.Sql(Gente.Empresa.Value, "SELECT ParParamet, ParValorCa FROM Parametr WHERE ParTabla = 'funciona' ORDER BY ParParamet");
+			Assert.Equal(new[] { "RutaAdjun", "RutaFotos" }, rutas.Select(r => r.Split('|')[0]));
+			Assert.EndsWith(Gente.Empresa.Value + "\\Adjuntos", rutas[0]);
+			Assert.EndsWith(Gente.Empresa.Value + "\\Fotos", rutas[1]);
+			Assert.All(rutas, r => Assert.True(Directory.Exists(r.Split('|')[1].Replace('\\', '/')), r));
+			Assert.StartsWith(legajos, rutas[1].Split('|')[1]);
+		}
+	}
+}
