@@ -164,7 +164,7 @@ namespace GeneXus.Programs
 
 	public class pcnv360__default : DataStoreHelperBase, IDataStoreHelper
 	{
-		private static ADO.CursorDef[] def;
+		private static CursorDef[] def;
 		public ICursor[] getCursors( )
 		{
 			cursorDefinitions();
@@ -184,7 +184,7 @@ namespace GeneXus.Programs
 				};
 				// Fixed rows by CamId (100 and 159) with no parameters; running it again just
 				// writes the same text, and if a row is missing nothing changes.
-				def= new ADO.CursorDef[] {
+				def= new CursorDef[] {
 					new CursorDef("P00N72", "UPDATE [Campos] SET [CamDes]='Correlativo cargo'  WHERE [CamId] = 100", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmP00N72)
 					,new CursorDef("P00N73", "UPDATE [Campos] SET [CamDes]='Acumul laboral'  WHERE [CamId] = 159", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmP00N73)
 				};

@@ -18,34 +18,9 @@ namespace GeneXus.Programs {
 	/// Inserts one row into CateTrab from the seven key and description values given to execute; no
 	/// existence check is made first, so a duplicate key surfaces as a database error.
 	/// </summary>
-	public class paddcateg : GXProcedure
+	public partial class paddcateg : GXProcedure
    {
-      public paddcateg( )
-      {
-         // Standalone use builds its own context and loads every data store, and so owns the
-         // connections that cleanup closes.
-         context = new GxContext(  );
-         DataStoreUtil.LoadDataStores( context);
-         dsTELLAVIO_SIPS = this.context.GetDataStore("TELLAVIO_SIPS");
-         dsTELLAVIO_MASTER = this.context.GetDataStore("TELLAVIO_MASTER");
-         dsMaster = this.context.GetDataStore("Master");
-         dsDefault = this.context.GetDataStore("Default");
-         IsMain = true;
-         context.SetDefaultTheme("Gente");
-      }
-
-      public paddcateg( IGxContext context )
-      {
-         // When given a caller's context the procedure shares its connections, so IsMain stays
-         // false and cleanup leaves them open.
-         this.context = context;
-		 IsMain = false;
-         dsTELLAVIO_SIPS = context.GetDataStore("TELLAVIO_SIPS");
-         dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER");
-         dsMaster = context.GetDataStore("Master");
-         dsDefault = context.GetDataStore("Default");
-      }
-
+      // Constructors, data stores, cleanup and initialize are those of paddcateg.cs (same cursor 0 of paddcateg__default).
       public void execute( short aP0_GrupoCod ,
                            int aP1_SbGrupoCod ,
                            short aP2_CapCod ,
@@ -62,7 +37,7 @@ namespace GeneXus.Programs {
          this.A53CateCod = aP5_CateCod;
          this.A54CateDesc = aP6_CateDesc;
          initialize();
-         executePrivate();
+         executeInsert();
       }
 
       public void executeSubmit( short aP0_GrupoCod ,
@@ -87,14 +62,14 @@ namespace GeneXus.Programs {
          // The worker object has its own fresh context seeded from this one, and runs on a pool
          // thread; the caller returns at once and never sees failures except through the event
          // log.
-         ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objpaddcateg);
+         ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executeInsertCatch )),objpaddcateg);
       }
 
-      private void executePrivateCatch( object stateInfo )
+      private void executeInsertCatch( object stateInfo )
       {
          try
          {
-            ((paddcateg)stateInfo).executePrivate();
+            ((paddcateg)stateInfo).executeInsert();
          }
          catch ( Exception e )
          {
@@ -105,7 +80,7 @@ namespace GeneXus.Programs {
          }
       }
 
-      void executePrivate( )
+      void executeInsert( )
       {
          /* Using cursor P00NO2 */
          pr_default.execute(0, new Object[] {A48GrupoCod, A60SbGrupoCod, A49CapCod, A50BandejaCod, A51AreaCod, A53CateCod, A54CateDesc});
@@ -116,35 +91,6 @@ namespace GeneXus.Programs {
          cleanup();
       }
 
-      public override void cleanup( )
-      {  
-         // Commit runs before the cursors and connections close; moving it after CloseConnections
-         // would lose the insert when this procedure owns the connection.
-         context.CommitDataStores("paddcateg",pr_default);
-         CloseOpenCursors();
-         if ( IsMain )
-         {
-            context.CloseConnections();
-         }
-         ExitApp();
-      }
-
-      protected void CloseOpenCursors( )
-      {
-      }
-
-      public override void initialize( )
-      {
-         pr_default = new DataStoreProvider(context, new paddcateg__default(),
-            new Object[][] {
-                new Object[] {
-               }
-            }
-         );
-         /* Execute Start event if defined. */
-         context.Gx_err = 0;
-      }
-
       private short A48GrupoCod ;
       private int A60SbGrupoCod ;
       private short A49CapCod ;
@@ -152,11 +98,6 @@ namespace GeneXus.Programs {
       private short A51AreaCod ;
       private short A53CateCod ;
       private string A54CateDesc ;
-      private IGxDataStore dsTELLAVIO_SIPS ;
-      private IGxDataStore dsTELLAVIO_MASTER ;
-      private IGxDataStore dsMaster ;
-      private IGxDataStore dsDefault ;
-      private IDataStoreProvider pr_default ;
    }
 
    public class paddcateg__default : DataStoreHelperBase, IDataStoreHelper

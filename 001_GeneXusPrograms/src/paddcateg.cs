@@ -21,7 +21,7 @@ namespace GeneXus.Programs {
    /// Imports job categories from a semicolon-separated file in the application folder, skipping
    /// the header line and inserting one row per remaining line.
    /// </summary>
-   public class paddcateg : GXProcedure
+   public partial class paddcateg : GXProcedure
    {
       public paddcateg( )
       {

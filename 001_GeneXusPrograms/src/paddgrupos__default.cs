@@ -24,7 +24,7 @@ namespace GeneXus.Programs
 		/// Built once and shared by every instance; cursorDefinitions fills it on the first
 		/// getCursors call.
 		/// </summary>
-		private static ADO.CursorDef[] def;
+		private static CursorDef[] def;
 		public ICursor[] getCursors( )
 		{
 			cursorDefinitions();
@@ -43,7 +43,7 @@ namespace GeneXus.Programs
 				};
 				// Single insert into GrupoTra; GrupoCod is a 3-digit Int16 and GrupoDsc up to 80
 				// characters, so the caller must supply values in those ranges.
-				def= new ADO.CursorDef[] {
+				def= new CursorDef[] {
 					 new CursorDef("P00NJ2", "INSERT INTO [GrupoTra]([GrupoCod], [GrupoDsc]) VALUES(@GrupoCod, @GrupoDsc)", GxErrorMask.GX_NOMASK,prmP00NJ2)
 				};
 			}

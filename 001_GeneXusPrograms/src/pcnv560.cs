@@ -3,6 +3,7 @@ using System.Threading;
 using GeneXus.Application;
 using GeneXus.Data;
 using GeneXus.Data.ADO;
+using GeneXus.Data.NTier;
 using GeneXus.Procedure;
 using GeneXus.Utils;
 namespace GeneXus.Programs {

@@ -2,6 +2,7 @@ using Microsoft.VisualBasic;
 using System;
 using System.Threading;
 using System.Windows.Forms;
+using Cursor = GeneXus.Data.NTier.ADO.Cursor;
 using GeneXus.Application;
 using GeneXus.Data;
 using GeneXus.Data.ADO;
