@@ -212,7 +212,8 @@ namespace GeneXus.Data.ADO
 				if (t == null) throw new TypeLoadException("before-connect procedure not found: " + name);
 				object proc = Activator.CreateInstance(t, new object[] { Context });
 				object[] args = { this };
-				t.GetMethod("execute", new[] { typeof(GxDataStore).MakeByRefType() }).Invoke(proc, args);
+				try { t.GetMethod("execute", new[] { typeof(GxDataStore).MakeByRefType() }).Invoke(proc, args); }
+				catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			}
 			SqlConnectionStringBuilder b = new SqlConnectionStringBuilder(Connection.Data);
 			if (!string.IsNullOrEmpty(Connection.UserId)) { b.UserID = Connection.UserId; b.Password = Connection.UserPassword; }
@@ -464,6 +465,7 @@ namespace GeneXus.Data.NTier
 				List<object[]> list = new List<object[]>();
 				int r = DbErrors.Run(ds, def.Statement, def.ErrorMask, handler, bind, c =>
 				{
+					list.Clear();
 					using (SqlDataReader reader = c.ExecuteReader())
 						while (reader.Read())
 						{

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using GeneXus.Application;
 
 namespace GeneXus.Utils
@@ -39,7 +40,22 @@ namespace GeneXus.Utils
 		protected GxUserType(IGxContext context) { this.context = context; }
 
 		const string Prefix = "gxTpr_";
-		string DefaultName => GetType().Name.StartsWith("Sdt") ? GetType().Name.Substring(3) : GetType().Name;
+		/// <summary>The type's XML name: its XmlRoot or XmlType name, else the class name without "Sdt".</summary>
+		string DefaultName
+		{
+			get
+			{
+				string n = GetType().GetCustomAttribute<XmlRootAttribute>()?.ElementName;
+				if (string.IsNullOrEmpty(n)) n = GetType().GetCustomAttribute<XmlTypeAttribute>()?.TypeName;
+				return !string.IsNullOrEmpty(n) ? n : GetType().Name.StartsWith("Sdt") ? GetType().Name.Substring(3) : GetType().Name;
+			}
+		}
+		/// <summary>A member's XML name: its XmlElement name, else the property name without "gxTpr_".</summary>
+		static string ElementName(PropertyInfo p)
+		{
+			string n = p.GetCustomAttribute<XmlElementAttribute>()?.ElementName;
+			return string.IsNullOrEmpty(n) ? p.Name.Substring(Prefix.Length) : n;
+		}
 
 		IEnumerable<PropertyInfo> Members()
 		{
@@ -57,7 +73,7 @@ namespace GeneXus.Utils
 		{
 			XElement e = new XElement(name);
 			foreach (PropertyInfo p in Members())
-				e.Add(ValueElement(p.Name.Substring(Prefix.Length), p.GetValue(this)));
+				e.Add(ValueElement(ElementName(p), p.GetValue(this)));
 			return e;
 		}
 
@@ -110,7 +126,10 @@ namespace GeneXus.Utils
 		{
 			foreach (PropertyInfo p in Members())
 			{
-				XElement c = e.Element(p.Name.Substring(Prefix.Length));
+				string name = ElementName(p);
+				XElement c = null;
+				foreach (XElement x in e.Elements())
+					if (string.Equals(x.Name.LocalName, name, StringComparison.OrdinalIgnoreCase)) { c = x; break; }
 				if (c == null) continue;
 				Type t = p.PropertyType;
 				if (typeof(GxUserType).IsAssignableFrom(t))

@@ -256,5 +256,22 @@ namespace GeneXus.Utils
 			return i >= 0 ? items[i].Value : "";
 		}
 		internal IEnumerable<KeyValuePair<string, string>> All => items;
+		/// <summary>The pairs as a JSON object.</summary>
+		public string ToJSonString()
+		{
+			StringBuilder b = new StringBuilder("{");
+			foreach (var p in items)
+				b.Append(b.Length > 1 ? "," : "").Append(Json(p.Key)).Append(':').Append(Json(p.Value));
+			return b.Append('}').ToString();
+		}
+		static string Json(string s)
+		{
+			StringBuilder b = new StringBuilder("\"");
+			foreach (char c in s ?? "")
+				if (c == '"' || c == '\\') b.Append('\\').Append(c);
+				else if (c < ' ') b.Append("\\u").Append(((int)c).ToString("x4"));
+				else b.Append(c);
+			return b.Append('"').ToString();
+		}
 	}
 }
