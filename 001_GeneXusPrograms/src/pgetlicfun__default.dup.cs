@@ -1,5 +1,3 @@
-// The copy of pgetlicfun__default that stood inside pgetlicfun.cs, moved here unchanged. It names tables the
-// schema does not have (FUNCIONARIOS, PARTELICENCIAS, TLICENCIAS) and stays out of the build: pgetlicfun__default.cs is built.
 using System;
 using GeneXus.Application;
 using GeneXus.Data;

@@ -1,5 +1,3 @@
-// The copy of paddarea__default that stood inside paddarea.cs, moved here unchanged. Its parameter names lack the
-// @ of the INSERT's markers; it stays out of the build: paddarea__default.cs is built.
 using System;
 using GeneXus.Data;
 using GeneXus.Data.NTier;
