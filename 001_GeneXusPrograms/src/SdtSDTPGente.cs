@@ -1,11 +1,7 @@
 using System;
-using System.Xml.Serialization;
 using GeneXus.Application;
 using GeneXus.Utils;
 namespace GeneXus.Programs {
-   [XmlSerializerFormat]
-   [XmlRoot(ElementName = "SDTPGente" )]
-   [XmlType(TypeName =  "SDTPGente" , Namespace = "Gente" )]
    [Serializable]
    public class SdtSDTPGente : GxUserType
    {
@@ -21,8 +17,6 @@ namespace GeneXus.Programs {
          initialize();
       }
 
-      [  SoapElement( ElementName = "UsuNombre" )]
-      [  XmlElement( ElementName = "UsuNombre"   )]
       public string gxTpr_Usunombre
       {
          get {
@@ -35,8 +29,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "UsuContrasenia" )]
-      [  XmlElement( ElementName = "UsuContrasenia"   )]
       public string gxTpr_Usucontrasenia
       {
          get {
@@ -49,8 +41,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Empresa" )]
-      [  XmlElement( ElementName = "Empresa"   )]
       public string gxTpr_Empresa
       {
          get {
@@ -63,8 +53,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Perfil" )]
-      [  XmlElement( ElementName = "Perfil"   )]
       public string gxTpr_Perfil
       {
          get {
@@ -77,8 +65,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Usuario" )]
-      [  XmlElement( ElementName = "Usuario"   )]
       public string gxTpr_Usuario
       {
          get {

@@ -1,11 +1,7 @@
 using System;
-using System.Xml.Serialization;
 using GeneXus.Application;
 using GeneXus.Utils;
 namespace GeneXus.Programs {
-   [XmlSerializerFormat]
-   [XmlRoot(ElementName = "sdtGlobal" )]
-   [XmlType(TypeName =  "sdtGlobal" , Namespace = "Gente" )]
    [Serializable]
    public class SdtsdtGlobal : GxUserType
    {
@@ -21,8 +17,6 @@ namespace GeneXus.Programs {
          initialize();
       }
 
-      [  SoapElement( ElementName = "Base" )]
-      [  XmlElement( ElementName = "Base"   )]
       public string gxTpr_Base
       {
          get {
@@ -35,8 +29,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Servidor" )]
-      [  XmlElement( ElementName = "Servidor"   )]
       public string gxTpr_Servidor
       {
          get {
@@ -49,8 +41,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "UsuarioBD" )]
-      [  XmlElement( ElementName = "UsuarioBD"   )]
       public string gxTpr_Usuariobd
       {
          get {
@@ -63,8 +53,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "ContraseniaBD" )]
-      [  XmlElement( ElementName = "ContraseniaBD"   )]
       public string gxTpr_Contraseniabd
       {
          get {
@@ -77,8 +65,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "UsuNombre" )]
-      [  XmlElement( ElementName = "UsuNombre"   )]
       public string gxTpr_Usunombre
       {
          get {
@@ -91,8 +77,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "UsuContra" )]
-      [  XmlElement( ElementName = "UsuContra"   )]
       public string gxTpr_Usucontra
       {
          get {
@@ -105,8 +89,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Permisos" )]
-      [  XmlElement( ElementName = "Permisos"   )]
       public string gxTpr_Permisos
       {
          get {
@@ -119,8 +101,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "PrfClave" )]
-      [  XmlElement( ElementName = "PrfClave"   )]
       public string gxTpr_Prfclave
       {
          get {
@@ -133,8 +113,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "PrfCorrelativo" )]
-      [  XmlElement( ElementName = "PrfCorrelativo"   )]
       public short gxTpr_Prfcorrelativo
       {
          get {
@@ -147,8 +125,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Empresa" )]
-      [  XmlElement( ElementName = "Empresa"   )]
       public string gxTpr_Empresa
       {
          get {
@@ -161,8 +137,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Version" )]
-      [  XmlElement( ElementName = "Version"   )]
       public decimal gxTpr_Version
       {
          get {
@@ -175,8 +149,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "VersionPrg" )]
-      [  XmlElement( ElementName = "VersionPrg"   )]
       public string gxTpr_Versionprg
       {
          get {
@@ -189,8 +161,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "VersionSQLServer" )]
-      [  XmlElement( ElementName = "VersionSQLServer"   )]
       public string gxTpr_Versionsqlserver
       {
          get {
@@ -203,8 +173,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Identificador" )]
-      [  XmlElement( ElementName = "Identificador"   )]
       public string gxTpr_Identificador
       {
          get {
@@ -217,8 +185,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "Educativa" )]
-      [  XmlElement( ElementName = "Educativa"   )]
       public short gxTpr_Educativa
       {
          get {
@@ -231,8 +197,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "RGFichaFuncional" )]
-      [  XmlElement( ElementName = "RGFichaFuncional"   )]
       public bool gxTpr_Rgfichafuncional
       {
          get {
@@ -245,8 +209,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "RGEvalDesempenio" )]
-      [  XmlElement( ElementName = "RGEvalDesempenio"   )]
       public bool gxTpr_Rgevaldesempenio
       {
          get {
@@ -259,8 +221,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "RGDescCargos" )]
-      [  XmlElement( ElementName = "RGDescCargos"   )]
       public bool gxTpr_Rgdesccargos
       {
          get {
@@ -273,8 +233,6 @@ namespace GeneXus.Programs {
 
       }
 
-      [  SoapElement( ElementName = "IngresoFrontApp" )]
-      [  XmlElement( ElementName = "IngresoFrontApp"   )]
       public bool gxTpr_Ingresofrontapp
       {
          get {

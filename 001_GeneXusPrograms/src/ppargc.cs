@@ -3,7 +3,9 @@ using GeneXus.Application;
 using GeneXus.Procedure;
 using GeneXus.Utils;
 using GeneXus.Data;
+using GeneXus.Data.ADO;
 using GeneXus.Data.NTier;
+using GeneXus.Data.NTier.ADO;
 
 namespace GeneXus.Programs {
 	/// <summary>

@@ -1,5 +1,6 @@
 using GeneXus.Application;
 using GeneXus.Http;
+using GeneXus.Data.NTier;
 using GeneXus.Procedure;
 using GeneXus.Utils;
 using System;
