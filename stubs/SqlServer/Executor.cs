@@ -24,7 +24,7 @@ public sealed class Executor
     public void Batch(string text, Dictionary<string, object> p)
     {
         RunText(text, p);
-        w.Done(0xFD, anyError ? TdsWriter.DoneError : 0, 0);
+        w.Done(0xFD, 0, 0);
     }
 
     public void Rpc(TdsReader r)
@@ -42,7 +42,7 @@ public sealed class Executor
             if (r.More) r.B();
         }
         w.ReturnStatus(anyError ? -6 : 0);
-        w.Done(0xFE, anyError ? TdsWriter.DoneError : 0, 0);
+        w.Done(0xFE, 0, 0);
     }
 
     static readonly Regex OdbcCall = new(@"\{\s*CALL\s+([\w\[\]\.#@]+)\s*(?:\((.*?)\))?\s*\}", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -135,6 +135,7 @@ public sealed class Executor
         catch (Exception e) when (e is MySqlException or SqlError)
         {
             if (e is MySqlException me && me.ErrorCode == MySqlErrorCode.QueryInterrupted) throw;
+            if (e is SqlError { Number: 0 }) return false;
             Error(e, st.StartLine);
             return !Aborts(e);
         }
@@ -420,7 +421,9 @@ public sealed class Executor
                 var dep = Catalog.ObjectsOf(s, db, tbl, name).FirstOrDefault(o => o.type == "D");
                 if (dep.name != null)
                     throw new SqlError(5074, $"The object '{dep.name}' is dependent on column '{name}'.\n#4922#ALTER TABLE DROP COLUMN {name} failed because one or more objects access this column.");
-                NonQuery($"ALTER TABLE {sql} DROP COLUMN {(el.IsIfExists ? "IF EXISTS " : "")}{Rewriter.Q(name)}");
+                try { NonQuery($"ALTER TABLE {sql} DROP COLUMN {(el.IsIfExists ? "IF EXISTS " : "")}{Rewriter.Q(name)}"); }
+                catch (MySqlException e) when (e.ErrorCode == MySqlErrorCode.CannotDropFieldOrKey)
+                { throw new SqlError(4924, $"ALTER TABLE DROP COLUMN failed because column '{name}' does not exist in table '{tbl}'."); }
                 Catalog.DropObjectsOf(s, db, tbl, name);
                 continue;
             }

@@ -22,6 +22,7 @@ public sealed class Rewriter
     bool IsName(int i, int end) => Type(i, end) is TSqlTokenType.Identifier or TSqlTokenType.QuotedIdentifier;
     public static string Q(string name) => "`" + name.Replace("`", "``") + "`";
     public static string Lit(string v) => v == null ? "NULL" : "'" + v.Replace("'", "''") + "'";
+    static bool IsWord(char c) => char.IsLetterOrDigit(c) || c is '_' or '`' or '@' or '\'';
     static bool IsString(TSqlTokenType k) => k is TSqlTokenType.AsciiStringLiteral or TSqlTokenType.UnicodeStringLiteral;
 
     public string Unquote(int i)
@@ -64,10 +65,15 @@ public sealed class Rewriter
     {
         var sb = new StringBuilder();
         string limit = null;
-        void Emit(string x) { if (sb.Length > 0 && sb[^1] != ' ' && sb[^1] != '(' && x.Length > 0 && x[0] != ')' && x[0] != ',' && x[0] != '.') sb.Append(' '); sb.Append(x); }
+        bool ws = false;
+        void Emit(string x)
+        {
+            if (sb.Length > 0 && x.Length > 0 && sb[^1] != ' ' && (ws || IsWord(sb[^1]) && IsWord(x[0]))) sb.Append(' ');
+            sb.Append(x); ws = false;
+        }
         for (int i = start; i < end; i++)
         {
-            if (!Sig(i)) continue;
+            if (!Sig(i)) { ws = true; continue; }
             var k = t[i].TokenType;
             int nx = Next(i, end);
             switch (k)
@@ -116,7 +122,7 @@ public sealed class Rewriter
             }
             Emit(t[i].Text);
         }
-        if (limit != null) Emit("LIMIT " + limit);
+        if (limit != null) { ws = true; Emit("LIMIT " + limit); }
         return sb.ToString();
     }
 
