@@ -95,6 +95,7 @@ public static class Catalog
 
     public static void ForgetDb(Session s, string name)
     {
+        PadCache = null;
         Exec(s, $"DELETE FROM {Db}.dbnames WHERE lname = LOWER(@n)", ("@n", name));
         Exec(s, $"DELETE FROM {Db}.objects WHERE db = LOWER(@n)", ("@n", name));
     }
@@ -123,13 +124,36 @@ public static class Catalog
         return l;
     }
 
+    public static Dictionary<string, int> PadCache;
+
+    /// <summary>The length to pad a VARCHAR column to when it stands for a CHAR longer than 255 (else 0).</summary>
+    public static int Pad(Session s, string db, string tbl, string col)
+    {
+        var cache = PadCache;
+        if (cache == null)
+        {
+            cache = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+            using var cmd = new MySqlCommand($"SELECT db, tbl, col, expr FROM {Db}.objects WHERE type = 'CP'", s.Conn, s.Tx);
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) cache[r.GetString(0) + "." + r.GetString(1) + "." + r.GetString(2)] = int.Parse(r.GetString(3));
+            PadCache = cache;
+        }
+        return cache.TryGetValue(db + "." + tbl + "." + col, out int n) ? n : 0;
+    }
+
     public static void DropObject(Session s, string db, string name) =>
         Exec(s, $"DELETE FROM {Db}.objects WHERE db = LOWER(@db) AND name = @name", ("@db", db), ("@name", name));
 
-    public static void DropObjectsOf(Session s, string db, string tbl, string col) =>
+    public static void DropObjectsOf(Session s, string db, string tbl, string col)
+    {
+        PadCache = null;
         Exec(s, $"DELETE FROM {Db}.objects WHERE db = LOWER(@db) AND tbl = LOWER(@tbl) AND (@col IS NULL OR col = @col)", ("@db", db), ("@tbl", tbl), ("@col", (object)col ?? DBNull.Value));
+    }
 
-    public static void RenameObjects(Session s, string db, string tbl, string col, string newTbl, string newCol) =>
+    public static void RenameObjects(Session s, string db, string tbl, string col, string newTbl, string newCol)
+    {
+        PadCache = null;
         Exec(s, $"UPDATE {Db}.objects SET tbl = LOWER(@nt), col = IF(@col IS NULL, col, @nc) WHERE db = LOWER(@db) AND tbl = LOWER(@tbl) AND (@col IS NULL OR col = @col)",
             ("@db", db), ("@tbl", tbl), ("@col", (object)col ?? DBNull.Value), ("@nt", newTbl), ("@nc", (object)newCol ?? DBNull.Value));
+    }
 }

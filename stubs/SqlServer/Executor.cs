@@ -159,6 +159,7 @@ public sealed class Executor
     /// <summary>Runs sql on MariaDB and sends its result sets (or its row count) to the client.</summary>
     void Query(string sql, bool count)
     {
+        Catalog.Pad(s, "", "", ""); // loads the padding list before the reader holds the connection
         using var c = Cmd(sql);
         using var r = c.ExecuteReader();
         bool any = false;
@@ -176,12 +177,14 @@ public sealed class Executor
         if (!any) DoneOk(count, Math.Max(r.RecordsAffected, 0));
     }
 
-    static List<Col> Columns(MySqlDataReader r)
+    List<Col> Columns(MySqlDataReader r)
     {
         var l = new List<Col>();
         foreach (MySqlDbColumn c in r.GetColumnSchema())
         {
             var col = new Col { Name = c.ColumnName, Nullable = c.AllowDBNull != false };
+            if (c.ProviderType is MySqlDbType.VarChar or MySqlDbType.VarString && c.BaseTableName is { Length: > 0 } bt)
+                col.Pad = Catalog.Pad(s, c.BaseSchemaName, bt, c.BaseColumnName);
             int size = c.ColumnSize ?? 0;
             switch (c.ProviderType)
             {
@@ -314,6 +317,7 @@ public sealed class Executor
         var sb = new StringBuilder(Rewriter.Q(cd.ColumnIdentifier.Value));
         bool identity = cd.IdentityOptions != null;
         sb.Append(' ').Append(cd.DataType == null ? "LONGTEXT" : rw.ColumnType(cd.DataType.FirstTokenIndex, cd.DataType.LastTokenIndex + 1, identity));
+        if (cd.DataType != null) LongChar(db, tbl, cd.ColumnIdentifier.Value, cd.DataType);
         bool? nullable = null;
         foreach (var c in cd.Constraints)
         {
@@ -336,6 +340,19 @@ public sealed class Executor
         }
         if (identity) sb.Append(" AUTO_INCREMENT");
         return sb.ToString();
+    }
+
+    /// <summary>MariaDB's CHAR stops at 255: longer CHAR columns are VARCHAR, and the catalogue keeps
+    /// their length so that their values are padded with spaces as SQL Server does.</summary>
+    void LongChar(string db, string tbl, string col, DataTypeReference type)
+    {
+        var (n, args) = rw.TypeOf(type.FirstTokenIndex, type.LastTokenIndex + 1);
+        bool pad = n is "char" or "nchar" or "character" && args.Count > 0 && int.TryParse(args[0], out int len) && len > 255;
+        string name = "cp:" + tbl.ToLowerInvariant() + "." + col;
+        if (pad) Catalog.AddObject(s, db, name, tbl, col, "CP", args[0]);
+        else if (Catalog.FindObject(s, db, name) != null) Catalog.DropObject(s, db, name);
+        else return;
+        Catalog.PadCache = null;
     }
 
     string Cols(IEnumerable<ColumnWithSortOrder> cols) =>
@@ -400,6 +417,7 @@ public sealed class Executor
         string col = alt.ColumnIdentifier.Value;
         if (alt.DataType == null) { DoneOk(false, 0); return; }
         string type = rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, false);
+        LongChar(db, tbl, col, alt.DataType);
         string def = Catalog.ObjectsOf(s, db, tbl, col).Where(o => o.type == "D").Select(o => o.expr).FirstOrDefault();
         string extra = Convert.ToString(Scalar($"SELECT EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}"));
         if (extra == null || Scalar($"SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}") == null)

@@ -19,6 +19,7 @@ public sealed class Col
 {
     public string Name;
     public byte Type;      // TDS type byte
+    public int Pad;        // pad string values to this length (CHAR longer than MariaDB's 255)
     public int Len;        // fixed length (INTN/FLTN/BITN/DATETIMN) or max byte length; -1 = PLP (MAX)
     public byte Prec, Scale;
     public bool Nullable = true;
@@ -132,7 +133,7 @@ public sealed class TdsWriter
                 break;
             case 0xE7: case 0xEF:
                 {
-                    byte[] data = nul ? null : Encoding.Unicode.GetBytes(v is byte[] raw ? Encoding.UTF8.GetString(raw) : Convert.ToString(v, CultureInfo.InvariantCulture));
+                    byte[] data = nul ? null : Encoding.Unicode.GetBytes((v is byte[] raw ? Encoding.UTF8.GetString(raw) : Convert.ToString(v, CultureInfo.InvariantCulture)).PadRight(c.Pad));
                     if (c.Len < 0) Plp(data);
                     else if (data == null) U16(0xFFFF);
                     else { U16(data.Length); Bytes(data); }
