@@ -38,6 +38,24 @@ namespace GeneXus.Http.Server
 		public GxHttpRequest(GeneXus.Application.IGxContext context) { }
 		public string ScriptPath => "/";
 	}
+
+	/// <summary>The response of a console run is the start's output: "name: value" header lines, a blank line, the body.</summary>
+	public class GxHttpResponse
+	{
+		bool body;
+		public GxHttpResponse(GeneXus.Application.IGxContext context) { }
+		public void AddHeader(string name, string value) { Console.WriteLine(name + ": " + value); }
+		public void AddFile(string path)
+		{
+			byte[] bytes = File.ReadAllBytes(path);
+			if (!body) Console.WriteLine();
+			body = true;
+			Console.Out.Flush();
+			Stream output = Console.OpenStandardOutput();
+			output.Write(bytes, 0, bytes.Length);
+			output.Flush();
+		}
+	}
 }
 
 namespace GeneXus.Application
