@@ -9,8 +9,9 @@ using GeneXus.Data.NTier;
 namespace GeneXus.Programs
 {
 	/// <summary>
-	/// Reloads the Campos table from CAMPOS.TXT in the application path. Only lines whose first
-	/// field is an id from 801 to 900 are inserted.
+	/// Reloads the Campos table from CAMPOS.TXT in the application path. Lines whose first field
+	/// is an id from 801 to 900 are skipped: that range holds the attribute fields that
+	/// pactualizoetiquetas makes.
 	/// </summary>
 	public class prescamtxt : GXProcedure
 	{
@@ -110,10 +111,9 @@ namespace GeneXus.Programs
 						GXt_int2 = AV12puntero;
 						new campotxt(context ).execute(  AV10linea,  ref  GXt_int2,  AV14sepCampos,  AV15sepDecimal, out  AV9campo, out  AV16tipo) ;
 						AV12puntero = (short)(GXt_int2);
-						// Lines whose id is outside 801 to 900 are skipped, including non-numeric
-						// ids, and nothing is reported. Because of this range, the cast to short
-						// on the next line cannot overflow.
-						if ( (NumberUtil.Val( AV9campo, ".")>=Convert.ToDecimal(801)) && (NumberUtil.Val( AV9campo, ".")<=Convert.ToDecimal(900)) )
+						// Lines whose id is from 801 to 900 (attribute fields) are skipped, and
+						// nothing is reported.
+						if ( ! ( (NumberUtil.Val( AV9campo, ".")>=Convert.ToDecimal(801)) && (NumberUtil.Val( AV9campo, ".")<=Convert.ToDecimal(900)) ) )
 						{
 							A105CamId = (short)(NumberUtil.Val( AV9campo, "."));
 							// The remaining nine fields follow in order: description, group,
