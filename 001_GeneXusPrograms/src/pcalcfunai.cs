@@ -3,6 +3,7 @@ using System.Threading;
 using GeneXus.Application;
 using GeneXus.Utils;
 using GeneXus.Data;
+using GeneXus.Data.ADO;
 using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
 using GeneXus.Procedure;
