@@ -112,7 +112,7 @@ namespace Programs
 				}
 				new GeneXus.Programs.pgente(context).execute(step, ref mal);
 				Console.WriteLine("pgente " + step + ": mal = " + mal);
-				foreach (string m in context.TakeMessages()) Console.WriteLine("  " + m);
+				context.GX_msglist.Flush();
 			}
 			context.CloseConnections();
 			return mal == "S" ? 1 : 0;

@@ -69,6 +69,7 @@ namespace GeneXus.Application
 		string GetRemoteAddress();
 		string GetMessage(string id, string lang);
 		void PopUp(string url, object[] args);
+		GeneXus.Procedure.msglist GX_msglist { get; }
 	}
 
 	public class GxContext : IGxContext
@@ -84,6 +85,8 @@ namespace GeneXus.Application
 		public GxErrorHandlerInfo ErrorHandlerInfo { get; } = new GxErrorHandlerInfo();
 		public LocalUtil localUtil { get; } = new LocalUtil();
 		public GxFileIO FileIOInstance { get; } = new GxFileIO();
+		/// <summary>The messages for the user of every procedure run in this context (the page shows them).</summary>
+		public GeneXus.Procedure.msglist GX_msglist { get; } = new GeneXus.Procedure.msglist();
 
 		public IGxDataStore GetDataStore(string id)
 		{
@@ -166,7 +169,7 @@ namespace GeneXus.Procedure
 		public IGxContext context;
 		protected bool IsMain;
 		protected short Gx_err;
-		protected readonly msglist GX_msglist = new msglist();
+		protected msglist GX_msglist => context.GX_msglist;
 
 		public virtual void initialize() { }
 		public virtual void cleanup() { }
@@ -195,7 +198,7 @@ namespace GeneXus.Procedure
 		public int ItemCount => items.Count;
 		public void addItem(string text) { items.Add(text); }
 		public string getItemText(int i) { return items[i - 1]; }
-		internal void Flush()
+		public void Flush()
 		{
 			foreach (string s in items) Console.WriteLine(s);
 			items.Clear();
