@@ -10,6 +10,7 @@ namespace Programs
 	/// The start of Programs.exe. It plays the part of the screens that are not in this source:
 	///   Programs.exe &lt;procedure&gt; [arg ...]             runs GeneXus.Programs.&lt;procedure&gt;.execute
 	///   Programs.exe RutinasNET.&lt;Class&gt;.&lt;Method&gt; [arg ...] runs a method of the helper library
+	///   Programs.exe pgente &lt;user&gt; &lt;password&gt; &lt;company database&gt;  the login page (see Login)
 	/// Arguments are converted from text (numbers, dates yyyy-mm-dd, S/N or true/false, lists split by ';',
 	/// SDTs read from XML files); out and ref values are printed after the call. Calls joined by "+" share one session.
 	/// </summary>
@@ -31,7 +32,12 @@ namespace Programs
 				// the login): e.g. setglobal global.xml + paddgrupos.
 				int rc = 0, from = 0;
 				for (int i = 0; i <= args.Length && rc == 0; i++)
-					if (i == args.Length || args[i] == "+") { rc = Run(args[from], args.Skip(from + 1).Take(i - from - 1).ToArray()); from = i + 1; }
+					if (i == args.Length || args[i] == "+")
+					{
+						string[] call = args.Skip(from).Take(i - from).ToArray();
+						rc = call[0] == "pgente" && call.Length == 4 ? Login(call[1], call[2], call[3]) : Run(call[0], call.Skip(1).ToArray());
+						from = i + 1;
+					}
 				return rc;
 			}
 			catch (Exception e)
@@ -82,6 +88,42 @@ namespace Programs
 				if (pars[i].ParameterType.IsByRef)
 					Console.WriteLine(pars[i].Name + " = " + Show(values[i]));
 			return 0;
+		}
+
+		/// <summary>
+		/// The login page's part: pgente steps 1 to 13 in one context, stopping at the first that answers
+		/// mal = "S". Before step 5 it does what the company picker and the login form do once the master
+		/// database is ready: the chosen database into the globals' Base, the login fields (SDTPGente) into
+		/// the session; before step 8, the profile the user check of step 7 found. 1 when refused.
+		/// </summary>
+		public static int Login(string user, string password, string company)
+		{
+			GeneXus.Application.GxContext context = new GeneXus.Application.GxContext();
+			GeneXus.Data.NTier.DataStoreUtil.LoadDataStores(context);
+			GeneXus.Programs.SdtsdtGlobal global;
+			GeneXus.Programs.SdtSDTPGente form = new GeneXus.Programs.SdtSDTPGente(context);
+			string mal = "N";
+			for (short step = 1; step <= 13 && mal != "S"; step++)
+			{
+				if (step == 5 || step == 8)
+				{
+					new GeneXus.Programs.getglobal(context).execute(out global);
+					if (step == 5)
+					{
+						global.gxTpr_Base = company;
+						new GeneXus.Programs.setglobal(context).execute(ref global);
+						form.gxTpr_Usunombre = user; form.gxTpr_Usucontrasenia = password; form.gxTpr_Empresa = company; form.gxTpr_Usuario = user.ToUpperInvariant();
+					}
+					else
+						form.gxTpr_Perfil = global.gxTpr_Prfclave;
+					context.GetSession().Set("SDTPGente", form.ToXml(false, true, "", ""));
+				}
+				new GeneXus.Programs.pgente(context).execute(step, ref mal);
+				Console.WriteLine("pgente " + step + ": mal = " + mal);
+				context.GX_msglist.Flush();
+			}
+			context.CloseConnections();
+			return mal == "S" ? 1 : 0;
 		}
 
 		static Type FindType(Assembly asm, string fullName)
