@@ -86,7 +86,8 @@ namespace Programs
 		/// The login page's part: pgente steps 1 to 13 in one context, stopping at the first that answers
 		/// mal = "S". Before step 5 it does what the company picker and the login form do once the master
 		/// database is ready: the chosen database into the globals' Base, the login fields (SDTPGente) into
-		/// the session; before step 8, the profile the user check of step 7 found. 1 when refused.
+		/// the session (connections opened on "master" are closed); before step 8, the profile the user
+		/// check of step 7 found. 1 when refused.
 		/// </summary>
 		public static int Login(string user, string password, string company)
 		{
@@ -104,6 +105,7 @@ namespace Programs
 					{
 						global.gxTpr_Base = company;
 						new GeneXus.Programs.setglobal(context).execute(ref global);
+						context.CloseConnections(); // the next use connects to the chosen database (beforeconnect)
 						form.gxTpr_Usunombre = user; form.gxTpr_Usucontrasenia = password; form.gxTpr_Empresa = company; form.gxTpr_Usuario = user.ToUpperInvariant();
 					}
 					else
