@@ -1,7 +1,10 @@
 using System;
+using System.Xml.Serialization;
 using GeneXus.Application;
 using GeneXus.Utils;
 namespace GeneXus.Programs {
+   [XmlRoot(ElementName = "SDTPGente" )]
+   [XmlType(TypeName =  "SDTPGente" )]
    [Serializable]
    public class SdtSDTPGente : GxUserType
    {
@@ -17,6 +20,7 @@ namespace GeneXus.Programs {
          initialize();
       }
 
+      [  XmlElement( ElementName = "UsuNombre"   )]
       public string gxTpr_Usunombre
       {
          get {
@@ -29,6 +33,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "UsuContrasenia"   )]
       public string gxTpr_Usucontrasenia
       {
          get {
@@ -41,6 +46,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Empresa"   )]
       public string gxTpr_Empresa
       {
          get {
@@ -53,6 +59,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Perfil"   )]
       public string gxTpr_Perfil
       {
          get {
@@ -65,6 +72,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Usuario"   )]
       public string gxTpr_Usuario
       {
          get {

@@ -1,7 +1,10 @@
 using System;
+using System.Xml.Serialization;
 using GeneXus.Application;
 using GeneXus.Utils;
 namespace GeneXus.Programs {
+   [XmlRoot(ElementName = "sdtGlobal" )]
+   [XmlType(TypeName =  "sdtGlobal" )]
    [Serializable]
    public class SdtsdtGlobal : GxUserType
    {
@@ -17,6 +20,7 @@ namespace GeneXus.Programs {
          initialize();
       }
 
+      [  XmlElement( ElementName = "Base"   )]
       public string gxTpr_Base
       {
          get {
@@ -29,6 +33,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Servidor"   )]
       public string gxTpr_Servidor
       {
          get {
@@ -41,6 +46,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "UsuarioBD"   )]
       public string gxTpr_Usuariobd
       {
          get {
@@ -53,6 +59,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "ContraseniaBD"   )]
       public string gxTpr_Contraseniabd
       {
          get {
@@ -65,6 +72,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "UsuNombre"   )]
       public string gxTpr_Usunombre
       {
          get {
@@ -77,6 +85,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "UsuContra"   )]
       public string gxTpr_Usucontra
       {
          get {
@@ -89,6 +98,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Permisos"   )]
       public string gxTpr_Permisos
       {
          get {
@@ -101,6 +111,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "PrfClave"   )]
       public string gxTpr_Prfclave
       {
          get {
@@ -113,6 +124,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "PrfCorrelativo"   )]
       public short gxTpr_Prfcorrelativo
       {
          get {
@@ -125,6 +137,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Empresa"   )]
       public string gxTpr_Empresa
       {
          get {
@@ -137,6 +150,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Version"   )]
       public decimal gxTpr_Version
       {
          get {
@@ -149,6 +163,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "VersionPrg"   )]
       public string gxTpr_Versionprg
       {
          get {
@@ -161,6 +176,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "VersionSQLServer"   )]
       public string gxTpr_Versionsqlserver
       {
          get {
@@ -173,6 +189,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Identificador"   )]
       public string gxTpr_Identificador
       {
          get {
@@ -185,6 +202,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "Educativa"   )]
       public short gxTpr_Educativa
       {
          get {
@@ -197,6 +215,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "RGFichaFuncional"   )]
       public bool gxTpr_Rgfichafuncional
       {
          get {
@@ -209,6 +228,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "RGEvalDesempenio"   )]
       public bool gxTpr_Rgevaldesempenio
       {
          get {
@@ -221,6 +241,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "RGDescCargos"   )]
       public bool gxTpr_Rgdesccargos
       {
          get {
@@ -233,6 +254,7 @@ namespace GeneXus.Programs {
 
       }
 
+      [  XmlElement( ElementName = "IngresoFrontApp"   )]
       public bool gxTpr_Ingresofrontapp
       {
          get {

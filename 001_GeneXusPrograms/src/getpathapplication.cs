@@ -62,8 +62,9 @@ namespace GeneXus.Programs {
 		private void executePrivate( )
 		{
 			// BaseDirectory is the folder the application domain loads from, not the process
-			// working directory, and it usually ends with a separator.
+			// working directory; callers append file names, so it must end with a separator.
 			AV8Path = System.AppDomain.CurrentDomain.BaseDirectory ;
+			if ( ! AV8Path.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()) ) AV8Path += System.IO.Path.DirectorySeparatorChar;
 			cleanup();
 		}
 

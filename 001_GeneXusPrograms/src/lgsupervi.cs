@@ -377,7 +377,7 @@ namespace GeneXus.Programs {
             {
                AV9cuento = (short)(AV9cuento-255);
             }
-            this.AV8c = System.Text.Encoding.Default.GetString( new byte[] {(byte)(AV9cuento)});
+            this.AV8c = System.Text.Encoding.GetEncoding(1252).GetString( new byte[] {(byte)(AV9cuento)});
             AV17salida += AV8c;
             AV15ind = (short)(AV15ind+1);
             AV14i = (short)(AV14i+1);
@@ -398,7 +398,7 @@ namespace GeneXus.Programs {
             {
                AV8c = " ";
             }
-            AV15ind = System.Text.Encoding.Default.GetBytes( AV8c)[0];
+            AV15ind = System.Text.Encoding.GetEncoding(1252).GetBytes( AV8c)[0];
             AV9cuento = (short)(AV9cuento+AV15ind);
             if ( AV9cuento > 250 )
             {

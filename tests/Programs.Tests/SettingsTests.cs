@@ -16,7 +16,7 @@ namespace Programs.Tests
 	public class SettingsTests
 	{
 		const string Db = "gentetest5";
-		static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+		static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 		static bool made;
 
 		public SettingsTests()
@@ -292,14 +292,12 @@ namespace Programs.Tests
 		}
 
 		[Fact]
-		public void PgrabaloglogiWritesTheLog()
+		public void PgrabalogloginWritesTheLog()
 		{
 			string marca = "login " + Guid.NewGuid().ToString("N");
 			new pgrabaloglogin().execute(marca);
-			Assert.Contains(marca, LogText());
+			Assert.Contains("PGrabaLogLogin: " + marca, File.ReadAllText(GeneXus.Core.genexus.common.SdtLog.LogPath));
 		}
-
-		static string LogText() { return ""; }
 
 		// Lookups
 
