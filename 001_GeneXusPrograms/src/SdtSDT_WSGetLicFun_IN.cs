@@ -3,12 +3,16 @@
         Description: SDT_WSGetLicFun_IN
 */
 using System;
+using System.Xml.Serialization;
 using GeneXus.Application;
 using GeneXus.Utils;
 namespace GeneXus.Programs {
    /// <summary>
-   /// Structured data type SDT_WSGetLicFun_IN; its XML form (ToXml/FromXml) is the base type's, one element per member.
+   /// Structured data type SDT_WSGetLicFun_IN; its XML form (ToXml/FromXml) is the base
+   /// type's: the root named below, one element per member.
    /// </summary>
+   [XmlRoot(ElementName = "SDT_WSGetLicFun_IN" )]
+   [XmlType(TypeName =  "SDT_WSGetLicFun_IN" , Namespace = "Gente" )]
    public class SdtSDT_WSGetLicFun_IN : GxUserType
    {
       public SdtSDT_WSGetLicFun_IN( )
