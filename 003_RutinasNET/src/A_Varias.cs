@@ -68,7 +68,7 @@ namespace RutinasNET
         {
             string apppath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 
-            apppath = apppath.Replace("file:\\", "");
+            apppath = apppath.Replace("file:\\", "").Replace("file:", "");
 
             
             
