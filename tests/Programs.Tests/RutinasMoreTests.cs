@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Data.SqlClient;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using RutinasNET;
 using Xunit;
 
@@ -78,6 +80,81 @@ namespace Programs.Tests
 			listener.Stop();
 			Assert.Equal(0, ret);
 			Assert.Equal(page, texto);
+		}
+
+		const string Servidor = "127.0.0.1", Usuario = "sa", Clave = "Gente.2026";
+
+		static void Sql(string db, string sql)
+		{
+			using (var c = new SqlConnection("Server=" + Servidor + ";Database=" + db + ";User Id=" + Usuario + ";Password=" + Clave + ";"))
+			{
+				c.Open();
+				new SqlCommand(sql, c).ExecuteNonQuery();
+			}
+		}
+
+		/// <summary>Runs act on the first visible form of type T once it opens (what a person would do there).</summary>
+		static void CuandoAbra<T>(Action<T> act) where T : Form
+		{
+			var t = new Timer { Interval = 200 };
+			int ticks = 0;
+			t.Tick += (s, e) =>
+			{
+				T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if (f != null) { t.Stop(); act(f); }
+				else if (++ticks > 150) { t.Stop(); foreach (Form x in Application.OpenForms.Cast<Form>().ToList()) x.Close(); }
+			};
+			t.Start();
+		}
+
+		static Control Control(Control padre, string nombre) => padre.Controls.Find(nombre, true).Single();
+
+		[Fact]
+		public void ReportWindowShowsTheTableAndPrintsItsLabels()
+		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+			try { Sql("master", "CREATE DATABASE gentetest1"); } catch (SqlException) { }
+			string tabla = "InfPrueba" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Sql("gentetest1", "CREATE TABLE " + tabla + " (Legajo int, Nombre varchar(40), [*] varchar(1), Importe decimal(12,2), Acumulado decimal(12,2), Id int)");
+			try
+			{
+				Sql("gentetest1", "INSERT INTO " + tabla + " VALUES (7, 'Ana Pérez', '', 100.50, NULL, 1), (12, 'Luis Gómez', '', 200, NULL, 2), (NULL, 'Total', '*', 300.50, NULL, 3)");
+				new A_Informes().CalculaAcumulado(Usuario, Clave, Servidor, "gentetest1.." + tabla, " order by Id", out int ret, out string retMsg);
+				Assert.True(ret == 0, retMsg);
+
+				string dir = NewDir("etiquetas"), plantilla = Path.Combine(dir, "sobre.txt"), formulario = Path.Combine(dir, "etiquetas.prn");
+				File.WriteAllText(plantilla, "<Nombre          >|\r\nLeg. [Legajo  ]|\r\n");
+				string[] campos = null, celdas = null, encabezado = null;
+				Action<string> emite = salida => new A_Informes().Emite(Servidor, Usuario, Clave, "gentetest1", tabla, "Legajo, Nombre, [*], Importe, Acumulado, Id", "Id", 2,
+					"Sueldos", "Noviembre", "Empresa de prueba", "V", 1, "Liquidación 11", salida, new decimal[] { 6, 30, 1, 12, 12, 0 },
+					plantilla, formulario, new[] { "N", "C", "C", "N", "N", "N" }, new[] { "<Nombre          >", "[Legajo  ]" }, new[] { "I", "D" }, new[] { "", "0000" });
+
+				CuandoAbra<MuestraInforme>(f =>
+				{
+					var grid = f.Controls.OfType<DataGridView>().Single();
+					campos = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
+					celdas = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray();
+					encabezado = f.Controls.OfType<Label>().OrderBy(l => l.Top).Select(l => l.Text).ToArray();
+					f.Close();
+				});
+				emite("P");
+				Assert.Equal(new[] { "Legajo", "Nombre", "*", "Importe", "Acumulado" }, campos);
+				Assert.Equal(new[] { "7|Ana Pérez||100.5|100.5|1", "12|Luis Gómez||200|300.5|2", "|Total|*|300.5||3" }, celdas);
+				Assert.Equal(new[] { "Sueldos", "Empresa de prueba", "Liquidación 11 - Noviembre" }, encabezado);
+
+				CuandoAbra<WPrefImpEtiquetas>(f =>
+				{
+					((NumericUpDown)Control(f, "NU_Repeticiones")).Value = 2;
+					((Button)Control(f, "btnConfirmar")).PerformClick();
+				});
+				emite("E");
+				string ana = "Ana Pérez         |\r\nLeg.       0007|\r\n", luis = "Luis Gómez        |\r\nLeg.       0012|\r\n";
+				Assert.Equal(ana + ana + luis + luis, File.ReadAllText(formulario, System.Text.Encoding.GetEncoding(1252)));
+			}
+			finally
+			{
+				Sql("gentetest1", "DROP TABLE " + tabla);
+			}
 		}
 	}
 }
