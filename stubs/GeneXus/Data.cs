@@ -351,6 +351,7 @@ namespace GeneXus.Data.NTier
 		DateTime getGXDate(int i);
 		DateTime getGXDateTime(int i);
 		bool wasNull(int i);
+		string getBLOBFile(int i, string extension, string name);
 	}
 
 	public interface IFieldSetter
@@ -401,6 +402,14 @@ namespace GeneXus.Data.NTier
 		public DateTime getGXDate(int i) { return getGXDateTime(i).Date; }
 		public DateTime getGXDateTime(int i) { object v = V(i); return v == null ? DateTime.MinValue : Convert.ToDateTime(v); }
 		public bool wasNull(int i) { return V(i) == null; }
+		/// <summary>Writes a binary column to a new temporary file with the given extension; its path, or "" when null.</summary>
+		public string getBLOBFile(int i, string extension, string name)
+		{
+			if (!(V(i) is byte[] b)) return "";
+			string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), (name == "" ? Guid.NewGuid().ToString("N") : name) + (extension == "" ? "" : "." + extension));
+			System.IO.File.WriteAllBytes(path, b);
+			return path;
+		}
 	}
 
 	class CommandSetter : IFieldSetter
