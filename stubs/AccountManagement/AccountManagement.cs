@@ -1,11 +1,13 @@
 // Stand-in for System.DirectoryServices.AccountManagement (absent from Mono): only the members
 // A_LDAP calls, over an LDAP server through Mono's Novell.Directory.Ldap. The domain is the server
-// named by the "ServidorLDAP" setting of the program's config (host[:port]), bound with the
-// optional "UsuarioLDAP"/"ContraseniaLDAP" settings; searches start at its first naming context.
+// named by the "ServidorLDAP" setting of Programs.exe.config (host[:port]), bound with the optional
+// "UsuarioLDAP"/"ContraseniaLDAP" settings (anonymous without them); searches start at its first
+// naming context.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using Novell.Directory.Ldap;
 
 namespace System.DirectoryServices.AccountManagement
@@ -20,9 +22,11 @@ namespace System.DirectoryServices.AccountManagement
 		public PrincipalContext(ContextType contextType)
 		{
 			if (contextType != ContextType.Domain) throw new NotSupportedException(contextType.ToString());
-			string[] server = (ConfigurationManager.AppSettings["ServidorLDAP"] ?? "127.0.0.1").Split(':');
+			var map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Programs.exe.config") };
+			KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
+			string[] server = (settings["ServidorLDAP"]?.Value ?? "127.0.0.1").Split(':');
 			Connection.Connect(server[0], server.Length > 1 ? int.Parse(server[1]) : 389);
-			Connection.Bind(ConfigurationManager.AppSettings["UsuarioLDAP"], ConfigurationManager.AppSettings["ContraseniaLDAP"]);
+			Connection.Bind(settings["UsuarioLDAP"]?.Value, settings["ContraseniaLDAP"]?.Value);
 			BaseDn = Connection.Read("", new[] { "namingContexts" }).getAttribute("namingContexts").StringValueArray[0];
 		}
 

@@ -156,5 +156,24 @@ namespace Programs.Tests
 				Sql("gentetest1", "DROP TABLE " + tabla);
 			}
 		}
+
+		[Fact]
+		public void GetGroupsAndMembersListsTheDirectory()
+		{
+			// The directory server of .ci/slapd; the group and the user are added as an administrator would.
+			var add = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ldapadd",
+				"-c -x -H ldap://127.0.0.1:3389 -D cn=admin,dc=gente,dc=test -w Gente.2026") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardError = true });
+			add.StandardInput.Write("dn: uid=rperez,ou=usuarios,dc=gente,dc=test\nobjectClass: inetOrgPerson\nuid: rperez\ncn: Rosa Perez\nsn: Perez\n\n"
+				+ "dn: cn=Liquidadores,ou=grupos,dc=gente,dc=test\nobjectClass: groupOfNames\ncn: Liquidadores\nmember: uid=rperez,ou=usuarios,dc=gente,dc=test\n");
+			add.StandardInput.Close();
+			add.WaitForExit();
+			var salida = new StringWriter();
+			TextWriter consola = Console.Out;
+			Console.SetOut(salida);
+			try { A_LDAP.GetGroupsAndMembers(); }
+			finally { Console.SetOut(consola); }
+			string[] nombres = salida.ToString().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+			Assert.True(Array.IndexOf(nombres, "Liquidadores") >= 0 && Array.IndexOf(nombres, "Liquidadores") < Array.IndexOf(nombres, "Rosa Perez"), salida.ToString());
+		}
 	}
 }
