@@ -216,6 +216,7 @@ public sealed class Executor
 
     void Statement(TSqlStatement st)
     {
+        later.Clear();
         switch (st)
         {
             case UseStatement u: Use(u.DatabaseName.Value); break;
@@ -310,6 +311,11 @@ public sealed class Executor
         return (db ?? s.Conn.Database, tbl, db == null ? Rewriter.Q(tbl) : Rewriter.Q(db) + "." + Rewriter.Q(tbl));
     }
 
+    readonly List<Action> later = new();
+    void Later(Action a) => later.Add(a);
+    /// <summary>Catalogue changes of a DDL statement, made once MariaDB has accepted it.</summary>
+    void Commit(bool ok) { if (ok) foreach (var a in later) a(); later.Clear(); }
+
     static string Hex() => Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
 
     string ColDef(ColumnDefinition cd, string db, string tbl, List<string> after, bool add)
@@ -325,17 +331,17 @@ public sealed class Executor
             else if (c is UniqueConstraintDefinition u)
             {
                 sb.Append(u.IsPrimaryKey ? " PRIMARY KEY" : " UNIQUE");
-                Catalog.AddObject(s, db, u.ConstraintIdentifier?.Value ?? (u.IsPrimaryKey ? "PK__" : "UQ__") + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, u.IsPrimaryKey ? "PK" : "UQ", null);
+                Later(() => Catalog.AddObject(s, db, u.ConstraintIdentifier?.Value ?? (u.IsPrimaryKey ? "PK__" : "UQ__") + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, u.IsPrimaryKey ? "PK" : "UQ", null));
             }
             else if (c is ForeignKeyConstraintDefinition fk)
-                Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "F", null);
+                Later(() => Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "F", null));
         }
         if (nullable == false) sb.Append(" NOT NULL"); else if (nullable == true) sb.Append(" NULL");
         if (cd.DefaultConstraint is DefaultConstraintDefinition df)
         {
             string expr = T(df.Expression);
             sb.Append(" DEFAULT (").Append(expr).Append(')');
-            Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + cd.ColumnIdentifier.Value + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "D", "(" + expr + ")");
+            Later(() => Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + cd.ColumnIdentifier.Value + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "D", "(" + expr + ")"));
             if (add && nullable != false && !df.WithValues) after.Add($"UPDATE {{0}} SET {Rewriter.Q(cd.ColumnIdentifier.Value)} = NULL");
         }
         if (identity) sb.Append(" AUTO_INCREMENT");
@@ -349,10 +355,10 @@ public sealed class Executor
         var (n, args) = rw.TypeOf(type.FirstTokenIndex, type.LastTokenIndex + 1);
         bool pad = n is "char" or "nchar" or "character" && args.Count > 0 && int.TryParse(args[0], out int len) && len > 255;
         string name = "cp:" + tbl.ToLowerInvariant() + "." + col;
-        if (pad) Catalog.AddObject(s, db, name, tbl, col, "CP", args[0]);
-        else if (Catalog.FindObject(s, db, name) != null) Catalog.DropObject(s, db, name);
+        if (pad) Later(() => Catalog.AddObject(s, db, name, tbl, col, "CP", args[0]));
+        else if (Catalog.FindObject(s, db, name) != null) Later(() => Catalog.DropObject(s, db, name));
         else return;
-        Catalog.PadCache = null;
+        Later(() => Catalog.PadCache = null);
     }
 
     string Cols(IEnumerable<ColumnWithSortOrder> cols) =>
@@ -365,18 +371,18 @@ public sealed class Executor
         {
             case UniqueConstraintDefinition u:
                 string name = u.ConstraintIdentifier?.Value ?? (u.IsPrimaryKey ? "PK__" : "UQ__") + tbl + "__" + Hex();
-                Catalog.AddObject(s, db, name, tbl, null, u.IsPrimaryKey ? "PK" : "UQ", null);
+                Later(() => Catalog.AddObject(s, db, name, tbl, null, u.IsPrimaryKey ? "PK" : "UQ", null));
                 return u.IsPrimaryKey ? $"PRIMARY KEY ({Cols(u.Columns)})" : $"UNIQUE KEY {Rewriter.Q(name)} ({Cols(u.Columns)})";
             case ForeignKeyConstraintDefinition fk:
-                Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, fk.Columns.FirstOrDefault()?.Value, "F", null);
+                Later(() => Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, fk.Columns.FirstOrDefault()?.Value, "F", null));
                 return null;
             case DefaultConstraintDefinition df:
                 string expr = T(df.Expression);
-                Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + df.Column.Value + "__" + Hex(), tbl, df.Column.Value, "D", "(" + expr + ")");
+                Later(() => Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + df.Column.Value + "__" + Hex(), tbl, df.Column.Value, "D", "(" + expr + ")"));
                 after.Add($"ALTER TABLE {{0}} ALTER COLUMN {Rewriter.Q(df.Column.Value)} SET DEFAULT ({expr})");
                 return null;
             case CheckConstraintDefinition ck:
-                Catalog.AddObject(s, db, ck.ConstraintIdentifier?.Value ?? "CK__" + tbl + "__" + Hex(), tbl, null, "C", T(ck.CheckCondition));
+                Later(() => Catalog.AddObject(s, db, ck.ConstraintIdentifier?.Value ?? "CK__" + tbl + "__" + Hex(), tbl, null, "C", T(ck.CheckCondition)));
                 return null;
         }
         return null;
@@ -391,7 +397,8 @@ public sealed class Executor
         parts.AddRange(ct.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null));
         foreach (var ix in ct.Definition.Indexes)
             parts.Add($"{(ix.Unique ? "UNIQUE " : "")}KEY {Rewriter.Q(ix.Name.Value)} ({Cols(ix.Columns)})");
-        NonQuery($"CREATE TABLE {sql} ({string.Join(", ", parts)}) DEFAULT CHARSET=utf8mb4");
+        try { NonQuery($"CREATE TABLE {sql} ({string.Join(", ", parts)}) DEFAULT CHARSET=utf8mb4"); } catch { Commit(false); throw; }
+        Commit(true);
         foreach (var a in after) NonQuery(string.Format(a, sql));
         DoneOk(false, 0);
     }
@@ -405,8 +412,9 @@ public sealed class Executor
         var after = new List<string>();
         var clauses = add.Definition.ColumnDefinitions.Select(cd => "ADD COLUMN " + ColDef(cd, db, tbl, after, true)).ToList();
         clauses.AddRange(add.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null).Select(x => "ADD " + x));
-        if (clauses.Count > 0) NonQuery($"ALTER TABLE {sql} {string.Join(", ", clauses)}");
-        else if (!Exists(db, tbl)) throw new SqlError(4902, $"Cannot find the object \"{tbl}\" because it does not exist or you do not have permissions.");
+        try { if (clauses.Count > 0) NonQuery($"ALTER TABLE {sql} {string.Join(", ", clauses)}"); } catch { Commit(false); throw; }
+        if (clauses.Count == 0 && !Exists(db, tbl)) { Commit(false); throw new SqlError(4902, $"Cannot find the object \"{tbl}\" because it does not exist or you do not have permissions."); }
+        Commit(true);
         foreach (var a in after) NonQuery(string.Format(a, sql));
         DoneOk(false, 0);
     }
@@ -423,8 +431,9 @@ public sealed class Executor
         if (extra == null || Scalar($"SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}") == null)
             throw new SqlError(4924, $"ALTER TABLE ALTER COLUMN failed because column '{col}' does not exist in table '{tbl}'.");
         bool auto = extra.Contains("auto_increment");
-        NonQuery($"ALTER TABLE {sql} MODIFY COLUMN {Rewriter.Q(col)} {(auto ? rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, true) : type)}" +
-                 $"{(alt.AlterTableAlterColumnOption == AlterTableAlterColumnOption.NotNull || auto ? " NOT NULL" : " NULL")}{(def != null ? " DEFAULT " + def : "")}{(auto ? " AUTO_INCREMENT" : "")}");
+        try { NonQuery($"ALTER TABLE {sql} MODIFY COLUMN {Rewriter.Q(col)} {(auto ? rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, true) : type)}" +
+                 $"{(alt.AlterTableAlterColumnOption == AlterTableAlterColumnOption.NotNull || auto ? " NOT NULL" : " NULL")}{(def != null ? " DEFAULT " + def : "")}{(auto ? " AUTO_INCREMENT" : "")}"); } catch { Commit(false); throw; }
+        Commit(true);
         DoneOk(false, 0);
     }
 
