@@ -279,6 +279,7 @@ namespace GeneXus.Programs
 				new GeneXus.Programs.pencriptar(context ).execute(  AV17PrfDatos,  282,  "D", out  AV11error, out  GXt_char11) ;
 				AV17PrfDatos = GXt_char11;
 				AV20permisos = StringUtil.Substring( AV17PrfDatos, 83, 200);
+				AV18UsuPerfil = StringUtil.Substring( AV17PrfDatos, 3, 20);
 				AV21PrfCorrelativo = A6PrfCorrela;
 				/* Exit For each command. Update data (if necessary), close cursors & exit. */
 				if (true) break;

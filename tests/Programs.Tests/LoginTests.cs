@@ -51,7 +51,7 @@ namespace Programs.Tests
 		public void LdapUserGetsTheProfileOfItsGroup()
 		{
 			string db = NuevaEmpresa("gentetestlogin3");
-			using (LdapConnection ldap = new LdapConnection())
+			LdapConnection ldap = new LdapConnection();
 			{
 				ldap.Connect("127.0.0.1", 3389);
 				ldap.Bind(LdapConnection.Ldap_V3, "cn=admin,dc=gente,dc=test", "Gente.2026");
@@ -66,6 +66,7 @@ namespace Programs.Tests
 				grupo.Add(new LdapAttribute("cn", "Gerentes"));
 				grupo.Add(new LdapAttribute("member", "uid=mlopez,ou=usuarios,dc=gente,dc=test"));
 				ldap.Add(new LdapEntry("cn=Gerentes,ou=grupos,dc=gente,dc=test", grupo));
+				ldap.Disconnect();
 			}
 			Perfil(db, "GERENCIA", "Gerentes,ou=grupos,dc=gente,dc=test");
 			Parametro(db, "LDAP", "USALDAP", 1, "");
