@@ -19,12 +19,14 @@ namespace Programs.Tests
 		static readonly string Bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "bin"));
 		public static readonly Encoding W1252 = Encoding.GetEncoding(1252);
 
-		/// <summary>A copy of the program folder; extra lines go to the end of its gente.ini.</summary>
+		/// <summary>A copy of the program folder (hard links, its own gente.ini); extra lines go to the end of gente.ini.</summary>
 		public static string Folder(string iniLines = "")
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "gente" + Guid.NewGuid().ToString("N"));
-			Run("cp", "-r", Bin, dir);
-			File.AppendAllText(Path.Combine(dir, "gente.ini"), iniLines, W1252);
+			string dir = Path.Combine(Path.GetTempPath(), "gente" + Guid.NewGuid().ToString("N")), ini = Path.Combine(dir, "gente.ini");
+			Run("cp", "-al", Bin, dir);
+			string text = File.ReadAllText(ini, W1252) + iniLines;
+			File.Delete(ini);
+			File.WriteAllText(ini, text, W1252);
 			return dir;
 		}
 
@@ -67,11 +69,7 @@ namespace Programs.Tests
 			}
 		}
 
-		/// <summary>
-		/// The company database: Empresa.sql run by pejecutascript, the leave tables by their upgrade step
-		/// (pcnvplanlicencia, which also adds the leave types ANUAL, ESTUDIO and CERTIFIC), AreaTrab and CateTrab as
-		/// pcnv370 makes them.
-		/// </summary>
+		/// <summary>The company database: Empresa.sql run by pejecutascript, then brought up to date as the login does (pcnv, psdocnv).</summary>
 		public static readonly Lazy<string> Empresa = new Lazy<string>(() =>
 		{
 			const string db = "gentetestlic";
@@ -79,9 +77,9 @@ namespace Programs.Tests
 			Sql("master", "CREATE DATABASE [" + db + "]");
 			string dir = Folder(), global = Path.Combine(dir, "global.xml");
 			File.WriteAllText(global, "<sdtGlobal><Base>" + db + "</Base></sdtGlobal>");
-			Run("mono", Path.Combine(dir, "Programs.exe"), "setglobal", global, "+", "pejecutascript", db, Path.Combine(dir, "Empresa.sql"), "N", "", "+", "pcnvplanlicencia");
-			Sql(db, "CREATE TABLE [AREATRAB] ([GrupoCod] smallint NOT null, [SbGrupoCod] int, [CapCod] smallint, [BandejaCod] smallint, [AreaCod] smallint NOT null, [AreaDesc] char(80) null, PRIMARY KEY([GrupoCod],[SbGrupoCod],[CapCod],[BandejaCod],[AreaCod]))");
-			Sql(db, "CREATE TABLE [CATETRAB] ([GrupoCod] smallint NOT null, [SbGrupoCod] int, [CapCod] smallint, [BandejaCod] smallint, [AreaCod] smallint NOT null, [CateCod] smallint NOT null, [CateDesc] char(80) null, PRIMARY KEY([GrupoCod],[SbGrupoCod],[CapCod],[BandejaCod],[AreaCod],[CateCod]))");
+			string output = Run("mono", Path.Combine(dir, "Programs.exe"), "setglobal", global, "+", "pejecutascript", db, Path.Combine(dir, "Empresa.sql"), "N", "",
+				"+", "pcnv", "35", "", "+", "psdocnv");
+			Assert.True(Sql(db, "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME IN ('PlanLice', 'AreaTrab', 'CateTrab')")[0] == "3", output);
 			return db;
 		});
 	}
@@ -90,13 +88,13 @@ namespace Programs.Tests
 	{
 		/// <summary>Each import reads its ';' file (header line, a quoted field, accents in Windows-1252) into its table.</summary>
 		[Theory]
-		[InlineData("paddgrupos", "GruposPTU.txt", "GrupoTra", "GrupoDsc", 1)]
-		[InlineData("paddsbgrupos", "SubGruposPTU.txt", "SubGruTr", "SbGrupoDsc", 2)]
-		[InlineData("paddcapitulos", "CapitulosPTU.txt", "Capitulo", "CapDesc", 3)]
-		[InlineData("paddbandejas", "BandejasPTU.txt", "BandejaT", "BandejaDsc", 4)]
-		[InlineData("paddarea", "AreasPTU.txt", "AreaTrab", "AreaDesc", 5)]
-		[InlineData("paddcateg", "CategoriasPTU.txt", "CateTrab", "CateDesc", 6)]
-		public void ImportFillsItsTable(string procedure, string file, string table, string desc, int keys)
+		[InlineData("paddgrupos", "GruposPTU.txt", "GrupoTra", 1)]
+		[InlineData("paddsbgrupos", "SubGruposPTU.txt", "SubGruTr", 2)]
+		[InlineData("paddcapitulos", "CapitulosPTU.txt", "Capitulo", 3)]
+		[InlineData("paddbandejas", "BandejasPTU.txt", "BandejaT", 4)]
+		[InlineData("paddarea", "AreasPTU.txt", "AreaTrab", 5)]
+		[InlineData("paddcateg", "CategoriasPTU.txt", "CateTrab", 6)]
+		public void ImportFillsItsTable(string procedure, string file, string table, int keys)
 		{
 			string dir = Gente.Folder();
 			string Keys(int n) => string.Join(";", Enumerable.Range(n, keys));
