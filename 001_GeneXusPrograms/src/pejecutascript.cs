@@ -68,7 +68,7 @@ namespace GeneXus.Programs {
 				{
 					using (SqlConnection con = new SqlConnection(cs.ConnectionString))
 					{
-						con.InfoMessage += (s, e) => salida.AppendLine(e.Message);
+						con.InfoMessage += (s, e) => Mensajes(salida, e.Errors);
 						con.Open();
 						foreach (string lote in Regex.Split(texto, @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
 						{
@@ -84,7 +84,7 @@ namespace GeneXus.Programs {
 							}
 							catch (SqlException ex)
 							{
-								salida.AppendLine(ex.Message);
+								Mensajes(salida, ex.Errors);
 								AV12ret = 2;
 							}
 						}
@@ -92,7 +92,7 @@ namespace GeneXus.Programs {
 				}
 				catch (SqlException ex)
 				{
-					salida.AppendLine(ex.Message);
+					Mensajes(salida, ex.Errors);
 					AV12ret = 1;
 				}
 			}
@@ -105,6 +105,13 @@ namespace GeneXus.Programs {
 				GX_msglist.addItem("Error al ejecutar el script " + AV9archScript + ": " + salida.ToString().Trim());
 			}
 			cleanup();
+		}
+
+		static void Mensajes( StringBuilder salida ,
+		                      SqlErrorCollection errores )
+		{
+			foreach (SqlError error in errores)
+				salida.AppendLine(error.Message);
 		}
 
 		public override void cleanup( )
