@@ -19,22 +19,17 @@ namespace Programs.Tests
 		static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 		static bool made;
 
+		/// <summary>Each test starts from a session that names the test database and no server yet.</summary>
 		public SettingsTests()
 		{
 			SdtsdtGlobal g = new SdtsdtGlobal(null);
-			new setglobal().execute(ref g);
 			g.gxTpr_Base = Db;
 			g.gxTpr_Usunombre = "tester";
-			new leeservidor().execute(out string s, out string u, out string p, out short ret);
-			new getglobal().execute(out SdtsdtGlobal cached);
-			g.gxTpr_Servidor = cached.gxTpr_Servidor;
-			g.gxTpr_Usuariobd = cached.gxTpr_Usuariobd;
-			g.gxTpr_Contraseniabd = cached.gxTpr_Contraseniabd;
 			new setglobal().execute(ref g);
 			if (made) return;
-			X("DROP DATABASE IF EXISTS " + Db);
-			X("CREATE DATABASE " + Db);
-			X("USE " + Db + " CREATE TABLE Parametr (ParTabla char(10) NOT NULL, ParParamet char(10) NOT NULL, ParIndice smallint NOT NULL, ParValorNu decimal(18,5) NULL, ParValorCa char(100) NULL, ParValorFe datetime NULL, ParBinario varbinary(max) NULL, ParValorLV varchar(max) NULL, PRIMARY KEY (ParTabla, ParParamet, ParIndice))"
+			X("DROP DATABASE IF EXISTS <db>");
+			X("CREATE DATABASE <db>");
+			X("USE <db> CREATE TABLE Parametr (ParTabla char(10) NOT NULL, ParParamet char(10) NOT NULL, ParIndice smallint NOT NULL, ParValorNu decimal(18,5) NULL, ParValorCa char(100) NULL, ParValorFe datetime NULL, ParBinario varbinary(max) NULL, ParValorLV varchar(max) NULL, PRIMARY KEY (ParTabla, ParParamet, ParIndice))"
 				+ " CREATE TABLE Auditori (AudCorrela bigint NOT NULL, AudLinea smallint NOT NULL, AudFecha datetime NULL, AudHora char(8) NULL, UsuNombre char(20) NULL, TarCodigo smallint NULL, AudDescrip char(200) NULL, AudFunId int NULL, PRIMARY KEY (AudCorrela, AudLinea))"
 				+ " CREATE TABLE Tareas (TarCodigo smallint NOT NULL PRIMARY KEY, TarDescrip char(50) NULL)"
 				+ " CREATE TABLE FunAtrib (FunAId smallint NOT NULL PRIMARY KEY, FunADescri char(50) NULL)"
@@ -47,17 +42,18 @@ namespace Programs.Tests
 			made = true;
 		}
 
-		static void X(string sql)
-		{
-			new leeservidor().execute(out string s, out string u, out string p, out short r);
-			new A_VariosSQL().ExecSQL(u, p, s, sql, out int ret, out string msg);
-			Assert.True(ret == 0, msg);
-		}
+		/// <summary>Runs a statement (&lt;db&gt; names the test database) with the credentials leeservidor reads.</summary>
+		static void X(string sql) { Q(sql, false); }
 
-		static string Q(string sql)
+		/// <summary>The first column of the first row a query gives, trimmed.</summary>
+		static string Q(string sql, bool query = true)
 		{
 			new leeservidor().execute(out string s, out string u, out string p, out short r);
-			new A_VariosSQL().ExecSQLReturn(u, p, s, sql.Replace("<db>", Db), out string value, out int ret, out string msg);
+			string value = "";
+			int ret;
+			string msg;
+			if (query) new A_VariosSQL().ExecSQLReturn(u, p, s, sql.Replace("<db>", Db), out value, out ret, out msg);
+			else new A_VariosSQL().ExecSQL(u, p, s, sql.Replace("<db>", Db), out ret, out msg);
 			Assert.True(ret == 0, msg);
 			return value.Trim();
 		}
@@ -217,7 +213,7 @@ namespace Programs.Tests
 		[Fact]
 		public void PparlvReadsTheLongText()
 		{
-			X("INSERT INTO " + Db + "..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorLV) VALUES ('FmtReloj', 'Texto', 1, '', '" + new string('x', 300) + "')");
+			X("INSERT INTO <db>..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorLV) VALUES ('FmtReloj', 'Texto', 1, '', '" + new string('x', 300) + "')");
 			string t = "FmtReloj", p = "Texto", v = "";
 			short i = 1;
 			new pparlv().execute(ref t, ref p, ref i, ref v);
@@ -227,7 +223,7 @@ namespace Programs.Tests
 		[Fact]
 		public void PparlbWritesTheStoredFile()
 		{
-			X("INSERT INTO " + Db + "..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParBinario) VALUES ('AFIP', 'produccion', 0, 'crt', 0x48656C6C6F)");
+			X("INSERT INTO <db>..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParBinario) VALUES ('AFIP', 'produccion', 0, 'crt', 0x48656C6C6F)");
 			new pparlb().execute("AFIP", "produccion", out string ruta, out string ext, out short ret);
 			Assert.Equal(("crt", (short)0, "Hello"), (ext, ret, File.ReadAllText(ruta)));
 		}
@@ -248,7 +244,7 @@ namespace Programs.Tests
 		[Fact]
 		public void Ppare1AndPpare2Delete()
 		{
-			X("INSERT INTO " + Db + "..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa) VALUES ('BORRAR', 'a', 0, ''), ('BORRAR', 'a', 1, ''), ('BORRAR', 'b', 0, ''), ('BORRAR2', 'a', 0, '')");
+			X("INSERT INTO <db>..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa) VALUES ('BORRAR', 'a', 0, ''), ('BORRAR', 'a', 1, ''), ('BORRAR', 'b', 0, ''), ('BORRAR2', 'a', 0, '')");
 			string t = "BORRAR", p = "a", t2 = "BORRAR2";
 			new ppare1().execute(ref t, ref p);
 			string tras1 = Q("SELECT COUNT(*) FROM <db>..Parametr WHERE ParTabla = 'BORRAR'");
