@@ -43,6 +43,7 @@ public static class Catalog
                 $@"CREATE OR REPLACE FUNCTION {Db}.object_id(db VARCHAR(64), n VARCHAR(300), t VARCHAR(4)) RETURNS INT READS SQL DATA
                     BEGIN
                       SET n = REPLACE(REPLACE(n, '[', ''), ']', '');
+                      IF LENGTH(n) - LENGTH(REPLACE(n, '.', '')) >= 2 THEN SET db = SUBSTRING_INDEX(n, '.', 1); END IF;
                       SET n = SUBSTRING_INDEX(n, '.', -1);
                       SET t = UPPER(TRIM(t));
                       IF (t IS NULL OR t = 'U') AND EXISTS (SELECT 1 FROM information_schema.TABLES WHERE TABLE_SCHEMA = db AND TABLE_NAME = n) THEN

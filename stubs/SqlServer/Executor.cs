@@ -183,6 +183,7 @@ public sealed class Executor
         foreach (MySqlDbColumn c in r.GetColumnSchema())
         {
             var col = new Col { Name = c.ColumnName, Nullable = c.AllowDBNull != false };
+            if (string.IsNullOrEmpty(c.BaseColumnName) && c.ColumnName.IndexOfAny(new[] { '(', ' ', '`', '\'' }) >= 0) col.Name = ""; // no alias: SQL Server names it "".
             if (c.ProviderType is MySqlDbType.VarChar or MySqlDbType.VarString && c.BaseTableName is { Length: > 0 } bt)
                 col.Pad = Catalog.Pad(s, c.BaseSchemaName, bt, c.BaseColumnName);
             int size = c.ColumnSize ?? 0;

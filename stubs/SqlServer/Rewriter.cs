@@ -156,12 +156,16 @@ public sealed class Rewriter
         if (parts.Count == 1 && Type(nx, end) == TSqlTokenType.LeftParenthesis)
             return Func(parts[0].ToUpperInvariant(), nx, end, emit);
         if (parts.Count == 4) parts.RemoveAt(0);
-        string db = null;
-        if (parts.Count == 3) { db = parts[0]; parts.RemoveAt(1); }
+        string db = null, key = null;
+        if (parts.Count == 3)
+        {
+            db = parts[0];
+            key = (parts[1] is "" || parts[1].Equals("dbo", StringComparison.OrdinalIgnoreCase) ? parts[2] : parts[1] + "." + parts[2]).ToLowerInvariant();
+            parts.RemoveAt(1);
+        }
         if (parts.Count == 2 && parts[0].Equals("dbo", StringComparison.OrdinalIgnoreCase)) parts.RemoveAt(0);
         var pv = Type(Prev(i, start), end);
-        string key = parts.Count == 1 ? parts[0].ToLowerInvariant() : parts.Count == 2 ? (parts[0] + "." + parts[1]).ToLowerInvariant() : null;
-        if (db != null && parts.Count == 2) key = parts[1].ToLowerInvariant();
+        key ??= parts.Count == 1 ? parts[0].ToLowerInvariant() : parts.Count == 2 ? (parts[0] + "." + parts[1]).ToLowerInvariant() : null;
         if (key != null && pv is TSqlTokenType.From or TSqlTokenType.Join or TSqlTokenType.Comma or TSqlTokenType.Exists && CatalogView(key, db) is string view)
         {
             bool alias = IsName(nx, end) && Type(nx, end) != TSqlTokenType.Identifier || Type(nx, end) == TSqlTokenType.As ||
