@@ -22,6 +22,7 @@ public sealed class Rewriter
     bool IsName(int i, int end) => Type(i, end) is TSqlTokenType.Identifier or TSqlTokenType.QuotedIdentifier;
     public static string Q(string name) => "`" + name.Replace("`", "``") + "`";
     public static string Lit(string v) => v == null ? "NULL" : "'" + v.Replace("'", "''") + "'";
+    static bool IsWord(char c) => char.IsLetterOrDigit(c) || c is '_' or '`' or '@' or '\'';
     static bool IsString(TSqlTokenType k) => k is TSqlTokenType.AsciiStringLiteral or TSqlTokenType.UnicodeStringLiteral;
 
     public string Unquote(int i)
@@ -64,10 +65,15 @@ public sealed class Rewriter
     {
         var sb = new StringBuilder();
         string limit = null;
-        void Emit(string x) { if (sb.Length > 0 && sb[^1] != ' ' && sb[^1] != '(' && x.Length > 0 && x[0] != ')' && x[0] != ',' && x[0] != '.') sb.Append(' '); sb.Append(x); }
+        bool ws = false;
+        void Emit(string x)
+        {
+            if (sb.Length > 0 && x.Length > 0 && sb[^1] != ' ' && (ws || IsWord(sb[^1]) && IsWord(x[0]))) sb.Append(' ');
+            sb.Append(x); ws = false;
+        }
         for (int i = start; i < end; i++)
         {
-            if (!Sig(i)) continue;
+            if (!Sig(i)) { ws = true; continue; }
             var k = t[i].TokenType;
             int nx = Next(i, end);
             switch (k)
@@ -116,7 +122,7 @@ public sealed class Rewriter
             }
             Emit(t[i].Text);
         }
-        if (limit != null) Emit("LIMIT " + limit);
+        if (limit != null) { ws = true; Emit("LIMIT " + limit); }
         return sb.ToString();
     }
 
@@ -150,12 +156,16 @@ public sealed class Rewriter
         if (parts.Count == 1 && Type(nx, end) == TSqlTokenType.LeftParenthesis)
             return Func(parts[0].ToUpperInvariant(), nx, end, emit);
         if (parts.Count == 4) parts.RemoveAt(0);
-        string db = null;
-        if (parts.Count == 3) { db = parts[0]; parts.RemoveAt(1); }
+        string db = null, key = null;
+        if (parts.Count == 3)
+        {
+            db = parts[0];
+            key = (parts[1] is "" || parts[1].Equals("dbo", StringComparison.OrdinalIgnoreCase) ? parts[2] : parts[1] + "." + parts[2]).ToLowerInvariant();
+            parts.RemoveAt(1);
+        }
         if (parts.Count == 2 && parts[0].Equals("dbo", StringComparison.OrdinalIgnoreCase)) parts.RemoveAt(0);
         var pv = Type(Prev(i, start), end);
-        string key = parts.Count == 1 ? parts[0].ToLowerInvariant() : parts.Count == 2 ? (parts[0] + "." + parts[1]).ToLowerInvariant() : null;
-        if (db != null && parts.Count == 2) key = parts[1].ToLowerInvariant();
+        key ??= parts.Count == 1 ? parts[0].ToLowerInvariant() : parts.Count == 2 ? (parts[0] + "." + parts[1]).ToLowerInvariant() : null;
         if (key != null && pv is TSqlTokenType.From or TSqlTokenType.Join or TSqlTokenType.Comma or TSqlTokenType.Exists && CatalogView(key, db) is string view)
         {
             bool alias = IsName(nx, end) && Type(nx, end) != TSqlTokenType.Identifier || Type(nx, end) == TSqlTokenType.As ||
