@@ -159,6 +159,7 @@ public sealed class Executor
     /// <summary>Runs sql on MariaDB and sends its result sets (or its row count) to the client.</summary>
     void Query(string sql, bool count)
     {
+        Catalog.Pad(s, "", "", ""); // loads the padding list before the reader holds the connection
         using var c = Cmd(sql);
         using var r = c.ExecuteReader();
         bool any = false;
@@ -176,12 +177,14 @@ public sealed class Executor
         if (!any) DoneOk(count, Math.Max(r.RecordsAffected, 0));
     }
 
-    static List<Col> Columns(MySqlDataReader r)
+    List<Col> Columns(MySqlDataReader r)
     {
         var l = new List<Col>();
         foreach (MySqlDbColumn c in r.GetColumnSchema())
         {
             var col = new Col { Name = c.ColumnName, Nullable = c.AllowDBNull != false };
+            if (c.ProviderType is MySqlDbType.VarChar or MySqlDbType.VarString && c.BaseTableName is { Length: > 0 } bt)
+                col.Pad = Catalog.Pad(s, c.BaseSchemaName, bt, c.BaseColumnName);
             int size = c.ColumnSize ?? 0;
             switch (c.ProviderType)
             {
@@ -213,6 +216,7 @@ public sealed class Executor
 
     void Statement(TSqlStatement st)
     {
+        later.Clear();
         switch (st)
         {
             case UseStatement u: Use(u.DatabaseName.Value); break;
@@ -307,6 +311,11 @@ public sealed class Executor
         return (db ?? s.Conn.Database, tbl, db == null ? Rewriter.Q(tbl) : Rewriter.Q(db) + "." + Rewriter.Q(tbl));
     }
 
+    readonly List<Action> later = new();
+    void Later(Action a) => later.Add(a);
+    /// <summary>Catalogue changes of a DDL statement, made once MariaDB has accepted it.</summary>
+    void Commit(bool ok) { if (ok) foreach (var a in later) a(); later.Clear(); }
+
     static string Hex() => Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
 
     string ColDef(ColumnDefinition cd, string db, string tbl, List<string> after, bool add)
@@ -314,6 +323,7 @@ public sealed class Executor
         var sb = new StringBuilder(Rewriter.Q(cd.ColumnIdentifier.Value));
         bool identity = cd.IdentityOptions != null;
         sb.Append(' ').Append(cd.DataType == null ? "LONGTEXT" : rw.ColumnType(cd.DataType.FirstTokenIndex, cd.DataType.LastTokenIndex + 1, identity));
+        if (cd.DataType != null) LongChar(db, tbl, cd.ColumnIdentifier.Value, cd.DataType);
         bool? nullable = null;
         foreach (var c in cd.Constraints)
         {
@@ -321,21 +331,34 @@ public sealed class Executor
             else if (c is UniqueConstraintDefinition u)
             {
                 sb.Append(u.IsPrimaryKey ? " PRIMARY KEY" : " UNIQUE");
-                Catalog.AddObject(s, db, u.ConstraintIdentifier?.Value ?? (u.IsPrimaryKey ? "PK__" : "UQ__") + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, u.IsPrimaryKey ? "PK" : "UQ", null);
+                Later(() => Catalog.AddObject(s, db, u.ConstraintIdentifier?.Value ?? (u.IsPrimaryKey ? "PK__" : "UQ__") + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, u.IsPrimaryKey ? "PK" : "UQ", null));
             }
             else if (c is ForeignKeyConstraintDefinition fk)
-                Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "F", null);
+                Later(() => Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "F", null));
         }
         if (nullable == false) sb.Append(" NOT NULL"); else if (nullable == true) sb.Append(" NULL");
         if (cd.DefaultConstraint is DefaultConstraintDefinition df)
         {
             string expr = T(df.Expression);
             sb.Append(" DEFAULT (").Append(expr).Append(')');
-            Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + cd.ColumnIdentifier.Value + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "D", "(" + expr + ")");
+            Later(() => Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + cd.ColumnIdentifier.Value + "__" + Hex(), tbl, cd.ColumnIdentifier.Value, "D", "(" + expr + ")"));
             if (add && nullable != false && !df.WithValues) after.Add($"UPDATE {{0}} SET {Rewriter.Q(cd.ColumnIdentifier.Value)} = NULL");
         }
         if (identity) sb.Append(" AUTO_INCREMENT");
         return sb.ToString();
+    }
+
+    /// <summary>MariaDB's CHAR stops at 255: longer CHAR columns are VARCHAR, and the catalogue keeps
+    /// their length so that their values are padded with spaces as SQL Server does.</summary>
+    void LongChar(string db, string tbl, string col, DataTypeReference type)
+    {
+        var (n, args) = rw.TypeOf(type.FirstTokenIndex, type.LastTokenIndex + 1);
+        bool pad = n is "char" or "nchar" or "character" && args.Count > 0 && int.TryParse(args[0], out int len) && len > 255;
+        string name = "cp:" + tbl.ToLowerInvariant() + "." + col;
+        if (pad) Later(() => Catalog.AddObject(s, db, name, tbl, col, "CP", args[0]));
+        else if (Catalog.FindObject(s, db, name) != null) Later(() => Catalog.DropObject(s, db, name));
+        else return;
+        Later(() => Catalog.PadCache = null);
     }
 
     string Cols(IEnumerable<ColumnWithSortOrder> cols) =>
@@ -348,18 +371,18 @@ public sealed class Executor
         {
             case UniqueConstraintDefinition u:
                 string name = u.ConstraintIdentifier?.Value ?? (u.IsPrimaryKey ? "PK__" : "UQ__") + tbl + "__" + Hex();
-                Catalog.AddObject(s, db, name, tbl, null, u.IsPrimaryKey ? "PK" : "UQ", null);
+                Later(() => Catalog.AddObject(s, db, name, tbl, null, u.IsPrimaryKey ? "PK" : "UQ", null));
                 return u.IsPrimaryKey ? $"PRIMARY KEY ({Cols(u.Columns)})" : $"UNIQUE KEY {Rewriter.Q(name)} ({Cols(u.Columns)})";
             case ForeignKeyConstraintDefinition fk:
-                Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, fk.Columns.FirstOrDefault()?.Value, "F", null);
+                Later(() => Catalog.AddObject(s, db, fk.ConstraintIdentifier?.Value ?? "FK__" + tbl + "__" + Hex(), tbl, fk.Columns.FirstOrDefault()?.Value, "F", null));
                 return null;
             case DefaultConstraintDefinition df:
                 string expr = T(df.Expression);
-                Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + df.Column.Value + "__" + Hex(), tbl, df.Column.Value, "D", "(" + expr + ")");
+                Later(() => Catalog.AddObject(s, db, df.ConstraintIdentifier?.Value ?? "DF__" + tbl + "__" + df.Column.Value + "__" + Hex(), tbl, df.Column.Value, "D", "(" + expr + ")"));
                 after.Add($"ALTER TABLE {{0}} ALTER COLUMN {Rewriter.Q(df.Column.Value)} SET DEFAULT ({expr})");
                 return null;
             case CheckConstraintDefinition ck:
-                Catalog.AddObject(s, db, ck.ConstraintIdentifier?.Value ?? "CK__" + tbl + "__" + Hex(), tbl, null, "C", T(ck.CheckCondition));
+                Later(() => Catalog.AddObject(s, db, ck.ConstraintIdentifier?.Value ?? "CK__" + tbl + "__" + Hex(), tbl, null, "C", T(ck.CheckCondition)));
                 return null;
         }
         return null;
@@ -374,7 +397,8 @@ public sealed class Executor
         parts.AddRange(ct.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null));
         foreach (var ix in ct.Definition.Indexes)
             parts.Add($"{(ix.Unique ? "UNIQUE " : "")}KEY {Rewriter.Q(ix.Name.Value)} ({Cols(ix.Columns)})");
-        NonQuery($"CREATE TABLE {sql} ({string.Join(", ", parts)}) DEFAULT CHARSET=utf8mb4");
+        try { NonQuery($"CREATE TABLE {sql} ({string.Join(", ", parts)}) DEFAULT CHARSET=utf8mb4"); } catch { Commit(false); throw; }
+        Commit(true);
         foreach (var a in after) NonQuery(string.Format(a, sql));
         DoneOk(false, 0);
     }
@@ -388,8 +412,9 @@ public sealed class Executor
         var after = new List<string>();
         var clauses = add.Definition.ColumnDefinitions.Select(cd => "ADD COLUMN " + ColDef(cd, db, tbl, after, true)).ToList();
         clauses.AddRange(add.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null).Select(x => "ADD " + x));
-        if (clauses.Count > 0) NonQuery($"ALTER TABLE {sql} {string.Join(", ", clauses)}");
-        else if (!Exists(db, tbl)) throw new SqlError(4902, $"Cannot find the object \"{tbl}\" because it does not exist or you do not have permissions.");
+        try { if (clauses.Count > 0) NonQuery($"ALTER TABLE {sql} {string.Join(", ", clauses)}"); } catch { Commit(false); throw; }
+        if (clauses.Count == 0 && !Exists(db, tbl)) { Commit(false); throw new SqlError(4902, $"Cannot find the object \"{tbl}\" because it does not exist or you do not have permissions."); }
+        Commit(true);
         foreach (var a in after) NonQuery(string.Format(a, sql));
         DoneOk(false, 0);
     }
@@ -400,13 +425,15 @@ public sealed class Executor
         string col = alt.ColumnIdentifier.Value;
         if (alt.DataType == null) { DoneOk(false, 0); return; }
         string type = rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, false);
+        LongChar(db, tbl, col, alt.DataType);
         string def = Catalog.ObjectsOf(s, db, tbl, col).Where(o => o.type == "D").Select(o => o.expr).FirstOrDefault();
         string extra = Convert.ToString(Scalar($"SELECT EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}"));
         if (extra == null || Scalar($"SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}") == null)
             throw new SqlError(4924, $"ALTER TABLE ALTER COLUMN failed because column '{col}' does not exist in table '{tbl}'.");
         bool auto = extra.Contains("auto_increment");
-        NonQuery($"ALTER TABLE {sql} MODIFY COLUMN {Rewriter.Q(col)} {(auto ? rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, true) : type)}" +
-                 $"{(alt.AlterTableAlterColumnOption == AlterTableAlterColumnOption.NotNull || auto ? " NOT NULL" : " NULL")}{(def != null ? " DEFAULT " + def : "")}{(auto ? " AUTO_INCREMENT" : "")}");
+        try { NonQuery($"ALTER TABLE {sql} MODIFY COLUMN {Rewriter.Q(col)} {(auto ? rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, true) : type)}" +
+                 $"{(alt.AlterTableAlterColumnOption == AlterTableAlterColumnOption.NotNull || auto ? " NOT NULL" : " NULL")}{(def != null ? " DEFAULT " + def : "")}{(auto ? " AUTO_INCREMENT" : "")}"); } catch { Commit(false); throw; }
+        Commit(true);
         DoneOk(false, 0);
     }
 
