@@ -1,7 +1,8 @@
 -- Company database at the level the upgrade chains start from: VARIOS/VERGEN 35 (pcnv: pcnv360 ... pcnv660),
 -- VARIOS/CNVSEUDO 0 (psdocnv), no VERGENWEB (web steps pcnvw001 ... pcnvw005). Run on an empty database.
--- Only the tables and columns the code uses, without what the upgrade steps add or create (AreaTrab, CateTrab,
--- TipoLice, PlanLice, DetCal ... come from pcnv370, pcnvplanlicencia, pcnvw002 ...). Columns the steps widen
+-- Only the tables and columns the code uses, without what the upgrade steps add or create (TipoLice, PlanLice,
+-- DetCal ... come from pcnvplanlicencia, pcnvw002 ...); the catalogue tables AreaTrab and CateTrab are here as
+-- pcnv370 makes them, which pcnv370 then finds (it masks "already exists"). Columns the steps widen
 -- (ALTER COLUMN) have their narrower first width. A table whose columns the code names only where a step adds
 -- them gets one key column. TipLiqui has the 21 columns that psdocnv step 12 fills by position before TLNoAcCant.
 CREATE TABLE [Parametr] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(100) NULL, [ParValorNu] decimal(18,5) NULL, [ParValorFe] datetime NULL, [ParBinario] image NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]));
@@ -66,6 +67,8 @@ CREATE TABLE [GrupoTra] ([GrupoCod] smallint NOT NULL, [GrupoDsc] char(80) NULL,
 CREATE TABLE [SubGruTr] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [SbGrupoDsc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod]));
 CREATE TABLE [Capitulo] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [CapDesc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod]));
 CREATE TABLE [BandejaT] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [BandejaCod] smallint NOT NULL, [BandejaDsc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod], [BandejaCod]));
+CREATE TABLE [AreaTrab] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [BandejaCod] smallint NOT NULL, [AreaCod] smallint NOT NULL, [AreaDesc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod], [BandejaCod], [AreaCod]));
+CREATE TABLE [CateTrab] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [BandejaCod] smallint NOT NULL, [AreaCod] smallint NOT NULL, [CateCod] smallint NOT NULL, [CateDesc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod], [BandejaCod], [AreaCod], [CateCod]));
 INSERT INTO [Configur] ([CfId], [CfEmpresa], [CfVersion]) VALUES (0, 'Empresa', 10.00);
 INSERT INTO [Parametr] ([ParTabla], [ParParamet], [ParIndice], [ParValorCa], [ParValorNu], [ParValorFe]) VALUES ('VARIOS', 'Aplicacion', 0, 'GEN', 0, '1753-01-01');
 INSERT INTO [Parametr] ([ParTabla], [ParParamet], [ParIndice], [ParValorCa], [ParValorNu], [ParValorFe]) VALUES ('VARIOS', 'VERGEN', 0, '', 35, '1753-01-01');
