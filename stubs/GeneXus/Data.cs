@@ -397,7 +397,7 @@ namespace GeneXus.Data.NTier
 		public short getShort(int i) { return Convert.ToInt16(V(i) ?? 0); }
 		public int getInt(int i) { return Convert.ToInt32(V(i) ?? 0); }
 		public long getLong(int i) { return Convert.ToInt64(V(i) ?? 0); }
-		public decimal getDecimal(int i) { return Convert.ToDecimal(V(i) ?? 0); }
+		public decimal getDecimal(int i) { return Convert.ToDecimal(V(i) ?? 0) / 1.000000000000000000000000000000000m; } // without the column's trailing zeros
 		public bool getBool(int i) { object v = V(i); return v is string s ? s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) : Convert.ToBoolean(v ?? false); }
 		public DateTime getGXDate(int i) { return getGXDateTime(i).Date; }
 		public DateTime getGXDateTime(int i) { object v = V(i); return v == null ? DateTime.MinValue : Convert.ToDateTime(v); }
