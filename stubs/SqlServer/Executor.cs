@@ -57,6 +57,7 @@ public sealed class Executor
         {
             var e = errors[0];
             Error(new SqlError(102, e.Message.StartsWith("Incorrect syntax") ? e.Message : "Incorrect syntax near '" + Near(text, e.Offset) + "'.", true), e.Line);
+            Console.WriteLine($"spid {s.Spid} parse error: {e.Message} <- {(text.Length > 300 ? text[..300] + "..." : text)}");
             return;
         }
         var outer = rw;
@@ -137,6 +138,8 @@ public sealed class Executor
             if (e is MySqlException me && me.ErrorCode == MySqlErrorCode.QueryInterrupted) throw;
             if (e is SqlError { Number: 0 }) return false;
             Error(e, st.StartLine);
+            string src = string.Concat(Enumerable.Range(st.FirstTokenIndex, st.LastTokenIndex - st.FirstTokenIndex + 1).Select(i => st.ScriptTokenStream[i].Text));
+            Console.WriteLine($"spid {s.Spid} [{s.Conn.Database}] error: {e.Message.Replace('\n', ' ')} <- {(src.Length > 300 ? src[..300] + "..." : src)}");
             return !Aborts(e);
         }
     }
