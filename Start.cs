@@ -53,6 +53,8 @@ namespace Programs
 			{
 				type = FindType(asm, "GeneXus.Programs." + name);
 				methodName = "execute";
+				if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GENTE_EMPRESA")))
+					Empresa(Environment.GetEnvironmentVariable("GENTE_EMPRESA"));
 			}
 			if (type == null)
 				throw new ArgumentException("no such program: " + name);
@@ -124,6 +126,18 @@ namespace Programs
 			if (toXml != null)
 				return (string)toXml.Invoke(value, new object[] { false, true, "", "" });
 			return value.ToString();
+		}
+
+		/// <summary>
+		/// The company picker's part for a single procedure (GENTE_EMPRESA=&lt;database&gt;): the chosen company
+		/// database into the globals' Base, which beforeconnect gives the Default data store.
+		/// </summary>
+		static void Empresa(string database)
+		{
+			GeneXus.Application.GxContext context = new GeneXus.Application.GxContext();
+			new GeneXus.Programs.getglobal(context).execute(out GeneXus.Programs.SdtsdtGlobal global);
+			global.gxTpr_Base = database;
+			new GeneXus.Programs.setglobal(context).execute(ref global);
 		}
 	}
 }
