@@ -1,5 +1,6 @@
 using System;
 using GeneXus.Programs;
+using RutinasNET;
 using Xunit;
 
 namespace Programs.Tests
@@ -44,6 +45,30 @@ namespace Programs.Tests
 		{
 			new psubstrright().execute("12.5-", 2, out string last);
 			Assert.Equal("5-", last);
+		}
+
+		/// <summary>Needs the SQL Server stand-in; the database is made here with the server settings of gente.ini.</summary>
+		[Fact]
+		public void PpargnsWritesWhatPparlnsReads()
+		{
+			SdtsdtGlobal global = new SdtsdtGlobal(null);
+			global.gxTpr_Base = "gentetestgx";
+			new setglobal().execute(ref global);
+			new leeservidor().execute(out string server, out string user, out string password, out short found);
+			foreach (string sql in new[] { "IF db_id('gentetestgx') IS NOT NULL DROP DATABASE gentetestgx", "CREATE DATABASE gentetestgx",
+				"USE gentetestgx CREATE TABLE [Parametr] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(100) NULL, [ParValorNu] decimal(18,5) NULL, [ParValorFe] datetime NULL, [ParBinario] image NULL, [ParValorLV] varchar(max) NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]))" })
+			{
+				new A_VariosSQL().ExecSQL(user, password, server, sql, out int ret, out string msg);
+				Assert.True(ret == 0, msg);
+			}
+			string table = "VARIOS", parameter = "VERGEN";
+			short index = 0;
+			decimal written = 45, read = 0;
+			new ppargns().execute(ref table, ref parameter, ref index, ref written);
+			written = 46.5m;
+			new ppargns().execute(ref table, ref parameter, ref index, ref written);
+			new pparlns().execute(ref table, ref parameter, ref index, ref read);
+			Assert.Equal(46.5m, read);
 		}
 	}
 }
