@@ -157,11 +157,12 @@ namespace GeneXus.Data
 					if (Duplicate(e)) { context.Gx_err = 1; return 1; }
 					if (Masked(e, mask)) { context.Gx_err = 0; return 0; }
 					context.Gx_err = 1;
-					context.Gx_dbt = e.Number + ": " + e.Message;
-					context.Gx_emsg = e.Message;
+					string message = e.Errors.Count > 0 ? e.Errors[0].Message : e.Message;
+					context.Gx_dbt = e.Number + ": " + message;
+					context.Gx_emsg = message;
 					context.Gx_ope = text.TrimStart().Split(' ')[0].ToUpperInvariant();
 					Match m = table.Match(text);
-					if (m.Success) context.Gx_etb = m.Groups[1].Value;
+					if (bind != null && m.Success) context.Gx_etb = m.Groups[1].Value; // a cursor's table (commands set their own)
 					GxErrorHandlerInfo info = context.ErrorHandlerInfo;
 					info.NativeCode = e.Number;
 					info.Message = e.Message;
@@ -485,14 +486,14 @@ namespace GeneXus.Data.NTier
 				});
 				rows[cursor] = list;
 				next[cursor] = 0;
-				if (r != 0) { status[cursor] = r == 1 ? 1 : 101; rows[cursor].Clear(); return; }
+				if (r != 0) { status[cursor] = r; rows[cursor].Clear(); return; }
 				readNext(cursor);
 			}
 			else
 			{
 				int affected = 0;
 				int r = DbErrors.Run(ds, def.Statement, def.ErrorMask, handler, bind, c => affected = c.ExecuteNonQuery());
-				status[cursor] = r == 1 ? 1 : r == 0 && affected == 0 ? 101 : 0;
+				status[cursor] = r != 0 ? r : affected == 0 ? 101 : 0;
 			}
 		}
 
@@ -549,7 +550,7 @@ namespace GeneXus.Data.NTier.ADO
 		public ForEachCursor(CursorDef def) : base(def) { }
 		public override bool IsSelect => true;
 	}
-	/// <summary>An INSERT, UPDATE or DELETE: status 101 when it touched no row, 1 on a duplicate key.</summary>
+	/// <summary>An INSERT, UPDATE or DELETE: status 101 when it touched no row, 1 on a duplicate key, -1 after an error its handler took.</summary>
 	public class UpdateCursor : Cursor
 	{
 		public UpdateCursor(CursorDef def) : base(def) { }
