@@ -14,6 +14,7 @@ public sealed class Executor
     readonly TdsWriter w;
     Dictionary<string, object> pars = new(StringComparer.OrdinalIgnoreCase);
     bool inProc, anyError;
+    int? handle;
     Rewriter rw;
     static string Server => Program.Settings.ServerName;
 
@@ -33,7 +34,7 @@ public sealed class Executor
         while (r.More)
         {
             int n = r.U16();
-            string name = n == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "sp_prepexec") : r.Chars(n);
+            string name = n == 0xFFFF ? r.U16() switch { 10 => "sp_executesql", 11 => "sp_prepare", 12 => "sp_execute", 13 => "sp_prepexec", 15 => "sp_unprepare", int id => "procid " + id } : r.Chars(n);
             r.U16();
             var ps = new List<(string name, object value)>();
             while (r.More && r.Peek() is not (0x80 or 0xFF)) { var (pn, pv, _) = r.Param(); ps.Add((pn, pv)); }
@@ -42,6 +43,7 @@ public sealed class Executor
             if (r.More) r.B();
         }
         w.ReturnStatus(anyError ? -6 : 0);
+        if (handle != null) w.ReturnInt(handle.Value);
         w.Done(0xFE, 0, 0);
     }
 
@@ -559,6 +561,17 @@ public sealed class Executor
                     if (!string.IsNullOrWhiteSpace(text)) Nested(text, named);
                     break;
                 }
+            case "sp_prepexec" or "sp_prepare":
+                {
+                    handle = Interlocked.Increment(ref s.LastHandle);
+                    s.Prepared[handle.Value] = Convert.ToString(P(2));
+                    if (name == "sp_prepexec") Proc("sp_executesql", new[] { ps[2], ps[1] }.Concat(ps.Skip(3)).ToList());
+                    break;
+                }
+            case "sp_execute":
+                Proc("sp_executesql", new List<(string, object)> { (null, s.Prepared.GetValueOrDefault(Convert.ToInt32(P(0)))), (null, null) }.Concat(ps.Skip(1)).ToList());
+                break;
+            case "sp_unprepare": s.Prepared.Remove(Convert.ToInt32(P(0))); break;
             case "sp_rename":
                 {
                     string obj = Convert.ToString(P(0)).Replace("[", "").Replace("]", ""), nw = Convert.ToString(P(1)).Replace("[", "").Replace("]", "");

@@ -53,6 +53,8 @@ public sealed class Session
     public MySqlConnection Conn;
     public MySqlTransaction Tx;
     public MySqlCommand Running;
+    public int LastHandle;
+    public readonly Dictionary<int, string> Prepared = new();
     int packetSize = 4096;
     static readonly byte[] TxId = { 1, 0, 0, 0, 0, 0, 0, 0 };
 

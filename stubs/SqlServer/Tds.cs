@@ -62,6 +62,8 @@ public sealed class TdsWriter
     public const int DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
     public void Done(byte token, int status, long count) { B(token); U16(status); U16(0); I64(count); }
     public void ReturnStatus(int v) { B(0x79); I32(v); }
+    /// <summary>The value of an int output parameter (the handle of sp_prepexec / sp_prepare).</summary>
+    public void ReturnInt(int v) { B(0xAC); U16(0); BVarchar("@handle"); B(1); U32(0); U16(0x09); B(0x26); B(4); B(4); I32(v); }
 
     public void ColMetadata(IList<Col> cols)
     {
