@@ -124,6 +124,7 @@ public sealed class Executor
             MySqlErrorCode.DataTooLong => (8152, 16, "String or binary data would be truncated."),
             MySqlErrorCode.WrongValueCountOnRow => (213, 16, "Column name or number of supplied values does not match table definition."),
             MySqlErrorCode.TruncatedWrongValueForField or MySqlErrorCode.TruncatedWrongValue => (245, 16, "Conversion failed: " + m),
+            MySqlErrorCode.KeyColumnDoesNotExist => (1911, 16, $"Column name '{Between(m, "Key column ")}' does not exist in the target table or view."),
             MySqlErrorCode.LockWaitTimeout => (1222, 16, "Lock request time out period exceeded."),
             MySqlErrorCode.LockDeadlock => (1205, 13, "Transaction was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction."),
             MySqlErrorCode.QueryInterrupted => (3621, 0, "The statement has been terminated."),
