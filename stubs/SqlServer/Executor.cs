@@ -327,7 +327,7 @@ public sealed class Executor
 
     static string Hex() => Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
 
-    string ColDef(ColumnDefinition cd, string db, string tbl, List<string> after, bool add)
+    string ColDef(ColumnDefinition cd, string db, string tbl, List<string> after, bool add, List<string> tableParts)
     {
         var sb = new StringBuilder(Rewriter.Q(cd.ColumnIdentifier.Value));
         bool identity = cd.IdentityOptions != null;
@@ -337,6 +337,8 @@ public sealed class Executor
         foreach (var c in cd.Constraints)
         {
             if (c is NullableConstraintDefinition nc) nullable = nc.Nullable;
+            else if (c is UniqueConstraintDefinition { Columns.Count: > 0 } tu) // "col type PRIMARY KEY (a, b)": a table constraint
+                tableParts.Add(Constraint(tu, db, tbl, after));
             else if (c is UniqueConstraintDefinition u)
             {
                 sb.Append(u.IsPrimaryKey ? " PRIMARY KEY" : " UNIQUE");
@@ -402,7 +404,9 @@ public sealed class Executor
         var (db, tbl, sql) = Obj(ct.SchemaObjectName);
         if (Exists(db, tbl)) throw new SqlError(2714, $"There is already an object named '{tbl}' in the database.");
         var after = new List<string>();
-        var parts = ct.Definition.ColumnDefinitions.Select(cd => ColDef(cd, db, tbl, after, false)).ToList();
+        var extra = new List<string>();
+        var parts = ct.Definition.ColumnDefinitions.Select(cd => ColDef(cd, db, tbl, after, false, extra)).ToList();
+        parts.AddRange(extra);
         parts.AddRange(ct.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null));
         foreach (var ix in ct.Definition.Indexes)
             parts.Add($"{(ix.Unique ? "UNIQUE " : "")}KEY {Rewriter.Q(ix.Name.Value)} ({Cols(ix.Columns)})");
@@ -419,7 +423,9 @@ public sealed class Executor
     {
         var (db, tbl, sql) = Obj(add.SchemaObjectName);
         var after = new List<string>();
-        var clauses = add.Definition.ColumnDefinitions.Select(cd => "ADD COLUMN " + ColDef(cd, db, tbl, after, true)).ToList();
+        var extra = new List<string>();
+        var clauses = add.Definition.ColumnDefinitions.Select(cd => "ADD COLUMN " + ColDef(cd, db, tbl, after, true, extra)).ToList();
+        clauses.AddRange(extra.Select(x => "ADD " + x));
         clauses.AddRange(add.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null).Select(x => "ADD " + x));
         try { if (clauses.Count > 0) NonQuery($"ALTER TABLE {sql} {string.Join(", ", clauses)}"); } catch { Commit(false); throw; }
         if (clauses.Count == 0 && !Exists(db, tbl)) { Commit(false); throw new SqlError(4902, $"Cannot find the object \"{tbl}\" because it does not exist or you do not have permissions."); }
