@@ -205,7 +205,7 @@ public sealed class Session
             };
             Conn = new MySqlConnection(cs.ConnectionString);
             Conn.Open();
-            new MySqlCommand("SET SESSION sql_mode='STRICT_ALL_TABLES,PAD_CHAR_TO_FULL_LENGTH,NO_BACKSLASH_ESCAPES,PIPES_AS_CONCAT,NO_ENGINE_SUBSTITUTION';" +
+            new MySqlCommand("SET SESSION sql_mode='STRICT_ALL_TABLES,PAD_CHAR_TO_FULL_LENGTH,PIPES_AS_CONCAT,NO_ENGINE_SUBSTITUTION';" +
                              "SET SESSION TRANSACTION ISOLATION LEVEL READ COMMITTED; SET SESSION lock_wait_timeout = 60", Conn).ExecuteNonQuery();
             Catalog.Ensure(Conn);
             Catalog.SessionUpdate(this);

@@ -21,7 +21,7 @@ public sealed class Rewriter
     TSqlTokenType Type(int i, int end) => i < end && i >= 0 ? t[i].TokenType : TSqlTokenType.EndOfFile;
     bool IsName(int i, int end) => Type(i, end) is TSqlTokenType.Identifier or TSqlTokenType.QuotedIdentifier;
     public static string Q(string name) => "`" + name.Replace("`", "``") + "`";
-    public static string Lit(string v) => v == null ? "NULL" : "'" + v.Replace("'", "''") + "'";
+    public static string Lit(string v) => v == null ? "NULL" : "'" + v.Replace("\\", "\\\\").Replace("'", "''") + "'";
     static bool IsWord(char c) => char.IsLetterOrDigit(c) || c is '_' or '`' or '@' or '\'';
     static bool IsString(TSqlTokenType k) => k is TSqlTokenType.AsciiStringLiteral or TSqlTokenType.UnicodeStringLiteral;
 
@@ -99,7 +99,8 @@ public sealed class Rewriter
                     if (Type(nx, end) == TSqlTokenType.LeftParenthesis) { int c = Match(nx, end); limit = Text(nx + 1, c); i = c; }
                     else { limit = t[nx].Text; i = nx; }
                     continue;
-                case TSqlTokenType.UnicodeStringLiteral: Emit(t[i].Text[1..]); continue;
+                case TSqlTokenType.UnicodeStringLiteral or TSqlTokenType.AsciiStringLiteral: // MariaDB reads \ as an escape
+                    Emit((k == TSqlTokenType.UnicodeStringLiteral ? t[i].Text[1..] : t[i].Text).Replace("\\", "\\\\")); continue;
                 case TSqlTokenType.Plus:
                     Emit(IsString(Type(Prev(i, start), end)) || IsString(Type(nx, end)) ? "||" : "+"); continue;
                 case TSqlTokenType.Variable:
