@@ -190,7 +190,7 @@ public sealed class Executor
         var l = new List<Col>();
         foreach (MySqlDbColumn c in r.GetColumnSchema())
         {
-            var col = new Col { Name = c.ColumnName, Nullable = c.AllowDBNull != false };
+            var col = new Col { Name = c.ColumnName };
             if (string.IsNullOrEmpty(c.BaseColumnName) && c.ColumnName.IndexOfAny(new[] { '(', ' ', '`', '\'' }) >= 0) col.Name = ""; // no alias: SQL Server names it "".
             if (c.ProviderType is MySqlDbType.VarChar or MySqlDbType.VarString && c.BaseTableName is { Length: > 0 } bt)
                 col.Pad = Catalog.Pad(s, c.BaseSchemaName, bt, c.BaseColumnName);

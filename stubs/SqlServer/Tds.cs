@@ -22,7 +22,6 @@ public sealed class Col
     public int Pad;        // pad string values to this length (CHAR longer than MariaDB's 255)
     public int Len;        // fixed length (INTN/FLTN/BITN/DATETIMN) or max byte length; -1 = PLP (MAX)
     public byte Prec, Scale;
-    public bool Nullable = true;
 }
 
 public sealed class TdsWriter
@@ -70,7 +69,7 @@ public sealed class TdsWriter
         B(0x81); U16(cols.Count);
         foreach (var c in cols)
         {
-            U32(0); U16(0x09); // user type; flags: nullable, updateable unknown
+            U32(0); U16(0x09); // user type; flags: nullable (Mono's client reads a non-nullable INTN as fixed length)
             B(c.Type);
             switch (c.Type)
             {
