@@ -49,7 +49,7 @@ public static class Catalog
                       IF (t IS NULL OR t = 'U') AND EXISTS (SELECT 1 FROM information_schema.TABLES WHERE TABLE_SCHEMA = db AND TABLE_NAME = n) THEN
                         RETURN {string.Format(TableIdSql, "n")};
                       END IF;
-                      IF EXISTS (SELECT 1 FROM {Db}.objects o WHERE o.db = db AND o.name = n AND (t IS NULL OR o.type = t)) THEN
+                      IF EXISTS (SELECT 1 FROM {Db}.objects o WHERE o.db = db AND o.name = n AND (t IS NULL AND o.type NOT IN ('CP', 'DI') OR o.type = t)) THEN
                         RETURN {string.Format(TableIdSql, "CONCAT('c:', n)")};
                       END IF;
                       RETURN NULL;
@@ -125,21 +125,22 @@ public static class Catalog
         return l;
     }
 
-    public static Dictionary<string, int> PadCache;
+    public static Dictionary<string, (string type, int n)> PadCache;
 
-    /// <summary>The length to pad a VARCHAR column to when it stands for a CHAR longer than 255 (else 0).</summary>
-    public static int Pad(Session s, string db, string tbl, string col)
+    /// <summary>What MariaDB's type of a column does not tell: 'CP' = a CHAR longer than 255 (padded to n),
+    /// 'DI' = a DECIMAL(n) identity (kept as BIGINT); type null for any other column.</summary>
+    public static (string type, int n) Hint(Session s, string db, string tbl, string col)
     {
         var cache = PadCache;
         if (cache == null)
         {
-            cache = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-            using var cmd = new MySqlCommand($"SELECT db, tbl, col, expr FROM {Db}.objects WHERE type = 'CP'", s.Conn, s.Tx);
+            cache = new(StringComparer.OrdinalIgnoreCase);
+            using var cmd = new MySqlCommand($"SELECT db, tbl, col, type, expr FROM {Db}.objects WHERE type IN ('CP', 'DI')", s.Conn, s.Tx);
             using var r = cmd.ExecuteReader();
-            while (r.Read()) cache[r.GetString(0) + "." + r.GetString(1) + "." + r.GetString(2)] = int.Parse(r.GetString(3));
+            while (r.Read()) cache[r.GetString(0) + "." + r.GetString(1) + "." + r.GetString(2)] = (r.GetString(3), int.Parse(r.GetString(4)));
             PadCache = cache;
         }
-        return cache.TryGetValue(db + "." + tbl + "." + col, out int n) ? n : 0;
+        return cache.TryGetValue(db + "." + tbl + "." + col, out var h) ? h : (null, 0);
     }
 
     public static void DropObject(Session s, string db, string name) =>

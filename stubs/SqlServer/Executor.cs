@@ -167,7 +167,7 @@ public sealed class Executor
     /// <summary>Runs sql on MariaDB and sends its result sets (or its row count) to the client.</summary>
     void Query(string sql, bool count)
     {
-        Catalog.Pad(s, "", "", ""); // loads the padding list before the reader holds the connection
+        Catalog.Hint(s, "", "", ""); // loads the column hints before the reader holds the connection
         using var c = Cmd(sql);
         using var r = c.ExecuteReader();
         bool any = false;
@@ -192,8 +192,7 @@ public sealed class Executor
         {
             var col = new Col { Name = c.ColumnName };
             if (string.IsNullOrEmpty(c.BaseColumnName) && c.ColumnName.IndexOfAny(new[] { '(', ' ', '`', '\'' }) >= 0) col.Name = ""; // no alias: SQL Server names it "".
-            if (c.ProviderType is MySqlDbType.VarChar or MySqlDbType.VarString && c.BaseTableName is { Length: > 0 } bt)
-                col.Pad = Catalog.Pad(s, c.BaseSchemaName, bt, c.BaseColumnName);
+            var hint = c.BaseTableName is { Length: > 0 } bt ? Catalog.Hint(s, c.BaseSchemaName, bt, c.BaseColumnName) : (null, 0);
             int size = c.ColumnSize ?? 0;
             switch (c.ProviderType)
             {
@@ -214,6 +213,8 @@ public sealed class Executor
                 default:
                     col.Type = 0xE7; col.Len = size > 0 && size <= 4000 ? size * 2 : -1; break;
             }
+            if (hint.type == "CP" && col.Type == 0xE7) col.Pad = hint.n;
+            if (hint.type == "DI" && col.Type == 0x26) { col.Type = 0x6A; col.Prec = (byte)hint.n; col.Scale = 0; }
             l.Add(col);
         }
         return l;
@@ -332,7 +333,7 @@ public sealed class Executor
         var sb = new StringBuilder(Rewriter.Q(cd.ColumnIdentifier.Value));
         bool identity = cd.IdentityOptions != null;
         sb.Append(' ').Append(cd.DataType == null ? "LONGTEXT" : rw.ColumnType(cd.DataType.FirstTokenIndex, cd.DataType.LastTokenIndex + 1, identity));
-        if (cd.DataType != null) LongChar(db, tbl, cd.ColumnIdentifier.Value, cd.DataType);
+        if (cd.DataType != null) Hints(db, tbl, cd.ColumnIdentifier.Value, cd.DataType, identity);
         bool? nullable = null;
         foreach (var c in cd.Constraints)
         {
@@ -359,14 +360,16 @@ public sealed class Executor
         return sb.ToString();
     }
 
-    /// <summary>MariaDB's CHAR stops at 255: longer CHAR columns are VARCHAR, and the catalogue keeps
-    /// their length so that their values are padded with spaces as SQL Server does.</summary>
-    void LongChar(string db, string tbl, string col, DataTypeReference type)
+    /// <summary>MariaDB's CHAR stops at 255 and AUTO_INCREMENT takes no DECIMAL: such columns are VARCHAR and
+    /// BIGINT there, and the catalogue keeps what they were, so that values come back padded with spaces or
+    /// as decimals, as SQL Server sends them.</summary>
+    void Hints(string db, string tbl, string col, DataTypeReference type, bool identity)
     {
         var (n, args) = rw.TypeOf(type.FirstTokenIndex, type.LastTokenIndex + 1);
-        bool pad = n is "char" or "nchar" or "character" && args.Count > 0 && int.TryParse(args[0], out int len) && len > 255;
-        string name = "cp:" + tbl.ToLowerInvariant() + "." + col;
-        if (pad) Later(() => Catalog.AddObject(s, db, name, tbl, col, "CP", args[0]));
+        int.TryParse(args.Count > 0 ? args[0] : "", out int len);
+        string kind = n is "char" or "nchar" or "character" && len > 255 ? "CP" : identity && n is "decimal" or "numeric" ? "DI" : null;
+        string name = "hint:" + tbl.ToLowerInvariant() + "." + col;
+        if (kind != null) Later(() => Catalog.AddObject(s, db, name, tbl, col, kind, (len > 0 ? len : 18).ToString()));
         else if (Catalog.FindObject(s, db, name) != null) Later(() => Catalog.DropObject(s, db, name));
         else return;
         Later(() => Catalog.PadCache = null);
@@ -440,12 +443,12 @@ public sealed class Executor
         string col = alt.ColumnIdentifier.Value;
         if (alt.DataType == null) { DoneOk(false, 0); return; }
         string type = rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, false);
-        LongChar(db, tbl, col, alt.DataType);
         string def = Catalog.ObjectsOf(s, db, tbl, col).Where(o => o.type == "D").Select(o => o.expr).FirstOrDefault();
         string extra = Convert.ToString(Scalar($"SELECT EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}"));
         if (extra == null || Scalar($"SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}") == null)
             throw new SqlError(4924, $"ALTER TABLE ALTER COLUMN failed because column '{col}' does not exist in table '{tbl}'.");
         bool auto = extra.Contains("auto_increment");
+        Hints(db, tbl, col, alt.DataType, auto);
         try { NonQuery($"ALTER TABLE {sql} MODIFY COLUMN {Rewriter.Q(col)} {(auto ? rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, true) : type)}" +
                  $"{(alt.AlterTableAlterColumnOption == AlterTableAlterColumnOption.NotNull || auto ? " NOT NULL" : " NULL")}{(def != null ? " DEFAULT " + def : "")}{(auto ? " AUTO_INCREMENT" : "")}"); } catch { Commit(false); throw; }
         Commit(true);
