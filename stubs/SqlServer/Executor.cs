@@ -66,9 +66,9 @@ public sealed class Executor
         rw = new Rewriter(frag.ScriptTokenStream, s);
         try
         {
-            foreach (var b in ((TSqlScript)frag).Batches)
+            foreach (var b in ((TSqlScript)frag).Batches) // GO-separated batches: an aborted one ends only itself
                 foreach (var st in b.Statements)
-                    if (!Run(st)) return;
+                    if (!Run(st)) break;
         }
         finally { rw = outer; }
     }
