@@ -53,6 +53,8 @@ public sealed class Session
     public MySqlConnection Conn;
     public MySqlTransaction Tx;
     public MySqlCommand Running;
+    public int LastHandle;
+    public readonly Dictionary<int, string> Prepared = new();
     int packetSize = 4096;
     static readonly byte[] TxId = { 1, 0, 0, 0, 0, 0, 0, 0 };
 
@@ -203,8 +205,8 @@ public sealed class Session
             };
             Conn = new MySqlConnection(cs.ConnectionString);
             Conn.Open();
-            new MySqlCommand("SET SESSION sql_mode='STRICT_ALL_TABLES,PAD_CHAR_TO_FULL_LENGTH,NO_BACKSLASH_ESCAPES,PIPES_AS_CONCAT,NO_ENGINE_SUBSTITUTION';" +
-                             "SET SESSION TRANSACTION ISOLATION LEVEL READ COMMITTED", Conn).ExecuteNonQuery();
+            new MySqlCommand("SET SESSION sql_mode='STRICT_ALL_TABLES,PAD_CHAR_TO_FULL_LENGTH,PIPES_AS_CONCAT,NO_ENGINE_SUBSTITUTION';" +
+                             "SET SESSION TRANSACTION ISOLATION LEVEL READ COMMITTED; SET SESSION lock_wait_timeout = 60", Conn).ExecuteNonQuery();
             Catalog.Ensure(Conn);
             Catalog.SessionUpdate(this);
         }
