@@ -14,6 +14,7 @@ public sealed class Executor
     readonly TdsWriter w;
     Dictionary<string, object> pars = new(StringComparer.OrdinalIgnoreCase);
     bool inProc, anyError;
+    int? handle;
     Rewriter rw;
     static string Server => Program.Settings.ServerName;
 
@@ -33,7 +34,7 @@ public sealed class Executor
         while (r.More)
         {
             int n = r.U16();
-            string name = n == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "sp_prepexec") : r.Chars(n);
+            string name = n == 0xFFFF ? r.U16() switch { 10 => "sp_executesql", 11 => "sp_prepare", 12 => "sp_execute", 13 => "sp_prepexec", 15 => "sp_unprepare", int id => "procid " + id } : r.Chars(n);
             r.U16();
             var ps = new List<(string name, object value)>();
             while (r.More && r.Peek() is not (0x80 or 0xFF)) { var (pn, pv, _) = r.Param(); ps.Add((pn, pv)); }
@@ -42,6 +43,7 @@ public sealed class Executor
             if (r.More) r.B();
         }
         w.ReturnStatus(anyError ? -6 : 0);
+        if (handle != null) w.ReturnInt(handle.Value);
         w.Done(0xFE, 0, 0);
     }
 
@@ -57,15 +59,16 @@ public sealed class Executor
         {
             var e = errors[0];
             Error(new SqlError(102, e.Message.StartsWith("Incorrect syntax") ? e.Message : "Incorrect syntax near '" + Near(text, e.Offset) + "'.", true), e.Line);
+            Console.WriteLine($"spid {s.Spid} parse error: {e.Message} <- {(text.Length > 300 ? text[..300] + "..." : text)}");
             return;
         }
         var outer = rw;
         rw = new Rewriter(frag.ScriptTokenStream, s);
         try
         {
-            foreach (var b in ((TSqlScript)frag).Batches)
+            foreach (var b in ((TSqlScript)frag).Batches) // GO-separated batches: an aborted one ends only itself
                 foreach (var st in b.Statements)
-                    if (!Run(st)) return;
+                    if (!Run(st)) break;
         }
         finally { rw = outer; }
     }
@@ -121,6 +124,9 @@ public sealed class Executor
             MySqlErrorCode.DataTooLong => (8152, 16, "String or binary data would be truncated."),
             MySqlErrorCode.WrongValueCountOnRow => (213, 16, "Column name or number of supplied values does not match table definition."),
             MySqlErrorCode.TruncatedWrongValueForField or MySqlErrorCode.TruncatedWrongValue => (245, 16, "Conversion failed: " + m),
+            MySqlErrorCode.KeyColumnDoesNotExist => (1911, 16, $"Column name '{Between(m, "Key column ")}' does not exist in the target table or view."),
+            MySqlErrorCode.LockWaitTimeout => (1222, 16, "Lock request time out period exceeded."),
+            MySqlErrorCode.LockDeadlock => (1205, 13, "Transaction was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction."),
             MySqlErrorCode.QueryInterrupted => (3621, 0, "The statement has been terminated."),
             MySqlErrorCode.TableAccessDenied or MySqlErrorCode.DatabaseAccessDenied => (229, 14, "The permission was denied: " + m),
             _ => (50000, 16, m),
@@ -137,6 +143,8 @@ public sealed class Executor
             if (e is MySqlException me && me.ErrorCode == MySqlErrorCode.QueryInterrupted) throw;
             if (e is SqlError { Number: 0 }) return false;
             Error(e, st.StartLine);
+            string src = string.Concat(Enumerable.Range(st.FirstTokenIndex, st.LastTokenIndex - st.FirstTokenIndex + 1).Select(i => st.ScriptTokenStream[i].Text));
+            Console.WriteLine($"spid {s.Spid} [{s.Conn.Database}] error: {e.Message.Replace('\n', ' ')} <- {(src.Length > 300 ? src[..300] + "..." : src)}");
             return !Aborts(e);
         }
     }
@@ -159,7 +167,7 @@ public sealed class Executor
     /// <summary>Runs sql on MariaDB and sends its result sets (or its row count) to the client.</summary>
     void Query(string sql, bool count)
     {
-        Catalog.Pad(s, "", "", ""); // loads the padding list before the reader holds the connection
+        Catalog.Hint(s, "", "", ""); // loads the column hints before the reader holds the connection
         using var c = Cmd(sql);
         using var r = c.ExecuteReader();
         bool any = false;
@@ -182,9 +190,9 @@ public sealed class Executor
         var l = new List<Col>();
         foreach (MySqlDbColumn c in r.GetColumnSchema())
         {
-            var col = new Col { Name = c.ColumnName, Nullable = c.AllowDBNull != false };
-            if (c.ProviderType is MySqlDbType.VarChar or MySqlDbType.VarString && c.BaseTableName is { Length: > 0 } bt)
-                col.Pad = Catalog.Pad(s, c.BaseSchemaName, bt, c.BaseColumnName);
+            var col = new Col { Name = c.ColumnName };
+            if (string.IsNullOrEmpty(c.BaseColumnName) && c.ColumnName.IndexOfAny(new[] { '(', ' ', '`', '\'' }) >= 0) col.Name = ""; // no alias: SQL Server names it "".
+            var hint = c.BaseTableName is { Length: > 0 } bt ? Catalog.Hint(s, c.BaseSchemaName, bt, c.BaseColumnName) : (null, 0);
             int size = c.ColumnSize ?? 0;
             switch (c.ProviderType)
             {
@@ -205,6 +213,8 @@ public sealed class Executor
                 default:
                     col.Type = 0xE7; col.Len = size > 0 && size <= 4000 ? size * 2 : -1; break;
             }
+            if (hint.type == "CP" && col.Type == 0xE7) col.Pad = hint.n;
+            if (hint.type == "DI" && col.Type == 0x26) { col.Type = 0x6A; col.Prec = (byte)hint.n; col.Scale = 0; }
             l.Add(col);
         }
         return l;
@@ -318,16 +328,18 @@ public sealed class Executor
 
     static string Hex() => Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
 
-    string ColDef(ColumnDefinition cd, string db, string tbl, List<string> after, bool add)
+    string ColDef(ColumnDefinition cd, string db, string tbl, List<string> after, bool add, List<string> tableParts)
     {
         var sb = new StringBuilder(Rewriter.Q(cd.ColumnIdentifier.Value));
         bool identity = cd.IdentityOptions != null;
         sb.Append(' ').Append(cd.DataType == null ? "LONGTEXT" : rw.ColumnType(cd.DataType.FirstTokenIndex, cd.DataType.LastTokenIndex + 1, identity));
-        if (cd.DataType != null) LongChar(db, tbl, cd.ColumnIdentifier.Value, cd.DataType);
+        if (cd.DataType != null) Hints(db, tbl, cd.ColumnIdentifier.Value, cd.DataType, identity);
         bool? nullable = null;
         foreach (var c in cd.Constraints)
         {
             if (c is NullableConstraintDefinition nc) nullable = nc.Nullable;
+            else if (c is UniqueConstraintDefinition { Columns.Count: > 0 } tu) // "col type PRIMARY KEY (a, b)": a table constraint
+                tableParts.Add(Constraint(tu, db, tbl, after));
             else if (c is UniqueConstraintDefinition u)
             {
                 sb.Append(u.IsPrimaryKey ? " PRIMARY KEY" : " UNIQUE");
@@ -348,14 +360,16 @@ public sealed class Executor
         return sb.ToString();
     }
 
-    /// <summary>MariaDB's CHAR stops at 255: longer CHAR columns are VARCHAR, and the catalogue keeps
-    /// their length so that their values are padded with spaces as SQL Server does.</summary>
-    void LongChar(string db, string tbl, string col, DataTypeReference type)
+    /// <summary>MariaDB's CHAR stops at 255 and AUTO_INCREMENT takes no DECIMAL: such columns are VARCHAR and
+    /// BIGINT there, and the catalogue keeps what they were, so that values come back padded with spaces or
+    /// as decimals, as SQL Server sends them.</summary>
+    void Hints(string db, string tbl, string col, DataTypeReference type, bool identity)
     {
         var (n, args) = rw.TypeOf(type.FirstTokenIndex, type.LastTokenIndex + 1);
-        bool pad = n is "char" or "nchar" or "character" && args.Count > 0 && int.TryParse(args[0], out int len) && len > 255;
-        string name = "cp:" + tbl.ToLowerInvariant() + "." + col;
-        if (pad) Later(() => Catalog.AddObject(s, db, name, tbl, col, "CP", args[0]));
+        int.TryParse(args.Count > 0 ? args[0] : "", out int len);
+        string kind = n is "char" or "nchar" or "character" && len > 255 ? "CP" : identity && n is "decimal" or "numeric" ? "DI" : null;
+        string name = "hint:" + tbl.ToLowerInvariant() + "." + col;
+        if (kind != null) Later(() => Catalog.AddObject(s, db, name, tbl, col, kind, (len > 0 ? len : 18).ToString()));
         else if (Catalog.FindObject(s, db, name) != null) Later(() => Catalog.DropObject(s, db, name));
         else return;
         Later(() => Catalog.PadCache = null);
@@ -393,7 +407,9 @@ public sealed class Executor
         var (db, tbl, sql) = Obj(ct.SchemaObjectName);
         if (Exists(db, tbl)) throw new SqlError(2714, $"There is already an object named '{tbl}' in the database.");
         var after = new List<string>();
-        var parts = ct.Definition.ColumnDefinitions.Select(cd => ColDef(cd, db, tbl, after, false)).ToList();
+        var extra = new List<string>();
+        var parts = ct.Definition.ColumnDefinitions.Select(cd => ColDef(cd, db, tbl, after, false, extra)).ToList();
+        parts.AddRange(extra);
         parts.AddRange(ct.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null));
         foreach (var ix in ct.Definition.Indexes)
             parts.Add($"{(ix.Unique ? "UNIQUE " : "")}KEY {Rewriter.Q(ix.Name.Value)} ({Cols(ix.Columns)})");
@@ -410,7 +426,9 @@ public sealed class Executor
     {
         var (db, tbl, sql) = Obj(add.SchemaObjectName);
         var after = new List<string>();
-        var clauses = add.Definition.ColumnDefinitions.Select(cd => "ADD COLUMN " + ColDef(cd, db, tbl, after, true)).ToList();
+        var extra = new List<string>();
+        var clauses = add.Definition.ColumnDefinitions.Select(cd => "ADD COLUMN " + ColDef(cd, db, tbl, after, true, extra)).ToList();
+        clauses.AddRange(extra.Select(x => "ADD " + x));
         clauses.AddRange(add.Definition.TableConstraints.Select(c => Constraint(c, db, tbl, after)).Where(x => x != null).Select(x => "ADD " + x));
         try { if (clauses.Count > 0) NonQuery($"ALTER TABLE {sql} {string.Join(", ", clauses)}"); } catch { Commit(false); throw; }
         if (clauses.Count == 0 && !Exists(db, tbl)) { Commit(false); throw new SqlError(4902, $"Cannot find the object \"{tbl}\" because it does not exist or you do not have permissions."); }
@@ -425,12 +443,12 @@ public sealed class Executor
         string col = alt.ColumnIdentifier.Value;
         if (alt.DataType == null) { DoneOk(false, 0); return; }
         string type = rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, false);
-        LongChar(db, tbl, col, alt.DataType);
         string def = Catalog.ObjectsOf(s, db, tbl, col).Where(o => o.type == "D").Select(o => o.expr).FirstOrDefault();
         string extra = Convert.ToString(Scalar($"SELECT EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}"));
         if (extra == null || Scalar($"SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}") == null)
             throw new SqlError(4924, $"ALTER TABLE ALTER COLUMN failed because column '{col}' does not exist in table '{tbl}'.");
         bool auto = extra.Contains("auto_increment");
+        Hints(db, tbl, col, alt.DataType, auto);
         try { NonQuery($"ALTER TABLE {sql} MODIFY COLUMN {Rewriter.Q(col)} {(auto ? rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, true) : type)}" +
                  $"{(alt.AlterTableAlterColumnOption == AlterTableAlterColumnOption.NotNull || auto ? " NOT NULL" : " NULL")}{(def != null ? " DEFAULT " + def : "")}{(auto ? " AUTO_INCREMENT" : "")}"); } catch { Commit(false); throw; }
         Commit(true);
@@ -553,6 +571,17 @@ public sealed class Executor
                     if (!string.IsNullOrWhiteSpace(text)) Nested(text, named);
                     break;
                 }
+            case "sp_prepexec" or "sp_prepare":
+                {
+                    handle = Interlocked.Increment(ref s.LastHandle);
+                    s.Prepared[handle.Value] = Convert.ToString(P(2));
+                    if (name == "sp_prepexec") Proc("sp_executesql", new[] { ps[2], ps[1] }.Concat(ps.Skip(3)).ToList());
+                    break;
+                }
+            case "sp_execute":
+                Proc("sp_executesql", new List<(string, object)> { (null, s.Prepared.GetValueOrDefault(Convert.ToInt32(P(0)))), (null, null) }.Concat(ps.Skip(1)).ToList());
+                break;
+            case "sp_unprepare": s.Prepared.Remove(Convert.ToInt32(P(0))); break;
             case "sp_rename":
                 {
                     string obj = Convert.ToString(P(0)).Replace("[", "").Replace("]", ""), nw = Convert.ToString(P(1)).Replace("[", "").Replace("]", "");

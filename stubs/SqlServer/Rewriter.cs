@@ -21,7 +21,7 @@ public sealed class Rewriter
     TSqlTokenType Type(int i, int end) => i < end && i >= 0 ? t[i].TokenType : TSqlTokenType.EndOfFile;
     bool IsName(int i, int end) => Type(i, end) is TSqlTokenType.Identifier or TSqlTokenType.QuotedIdentifier;
     public static string Q(string name) => "`" + name.Replace("`", "``") + "`";
-    public static string Lit(string v) => v == null ? "NULL" : "'" + v.Replace("'", "''") + "'";
+    public static string Lit(string v) => v == null ? "NULL" : "'" + v.Replace("\\", "\\\\").Replace("'", "''") + "'";
     static bool IsWord(char c) => char.IsLetterOrDigit(c) || c is '_' or '`' or '@' or '\'';
     static bool IsString(TSqlTokenType k) => k is TSqlTokenType.AsciiStringLiteral or TSqlTokenType.UnicodeStringLiteral;
 
@@ -99,7 +99,8 @@ public sealed class Rewriter
                     if (Type(nx, end) == TSqlTokenType.LeftParenthesis) { int c = Match(nx, end); limit = Text(nx + 1, c); i = c; }
                     else { limit = t[nx].Text; i = nx; }
                     continue;
-                case TSqlTokenType.UnicodeStringLiteral: Emit(t[i].Text[1..]); continue;
+                case TSqlTokenType.UnicodeStringLiteral or TSqlTokenType.AsciiStringLiteral: // MariaDB reads \ as an escape
+                    Emit((k == TSqlTokenType.UnicodeStringLiteral ? t[i].Text[1..] : t[i].Text).Replace("\\", "\\\\")); continue;
                 case TSqlTokenType.Plus:
                     Emit(IsString(Type(Prev(i, start), end)) || IsString(Type(nx, end)) ? "||" : "+"); continue;
                 case TSqlTokenType.Variable:
@@ -156,12 +157,16 @@ public sealed class Rewriter
         if (parts.Count == 1 && Type(nx, end) == TSqlTokenType.LeftParenthesis)
             return Func(parts[0].ToUpperInvariant(), nx, end, emit);
         if (parts.Count == 4) parts.RemoveAt(0);
-        string db = null;
-        if (parts.Count == 3) { db = parts[0]; parts.RemoveAt(1); }
+        string db = null, key = null;
+        if (parts.Count == 3)
+        {
+            db = parts[0];
+            key = (parts[1] is "" || parts[1].Equals("dbo", StringComparison.OrdinalIgnoreCase) ? parts[2] : parts[1] + "." + parts[2]).ToLowerInvariant();
+            parts.RemoveAt(1);
+        }
         if (parts.Count == 2 && parts[0].Equals("dbo", StringComparison.OrdinalIgnoreCase)) parts.RemoveAt(0);
         var pv = Type(Prev(i, start), end);
-        string key = parts.Count == 1 ? parts[0].ToLowerInvariant() : parts.Count == 2 ? (parts[0] + "." + parts[1]).ToLowerInvariant() : null;
-        if (db != null && parts.Count == 2) key = parts[1].ToLowerInvariant();
+        key ??= parts.Count == 1 ? parts[0].ToLowerInvariant() : parts.Count == 2 ? (parts[0] + "." + parts[1]).ToLowerInvariant() : null;
         if (key != null && pv is TSqlTokenType.From or TSqlTokenType.Join or TSqlTokenType.Comma or TSqlTokenType.Exists && CatalogView(key, db) is string view)
         {
             bool alias = IsName(nx, end) && Type(nx, end) != TSqlTokenType.Identifier || Type(nx, end) == TSqlTokenType.As ||
@@ -188,7 +193,7 @@ public sealed class Rewriter
             "sysdatabases" or "sys.databases" => $"SELECT * FROM {C}.sysdatabases",
             "sysprocesses" or "sys.sysprocesses" => $"SELECT * FROM {C}.sysprocesses",
             "sys.tables" or "sys.objects" or "sysobjects" => $"SELECT TABLE_NAME AS name, {tid} AS object_id, {tid} AS id, 'U' AS type, 'U' AS xtype, 'USER_TABLE' AS type_desc, 1 AS schema_id FROM information_schema.TABLES WHERE TABLE_SCHEMA = {D} AND TABLE_TYPE = 'BASE TABLE'" +
-                (key == "sys.tables" ? "" : $" UNION ALL SELECT o.name, {string.Format(Catalog.TableIdSql, "CONCAT('c:', o.name)")}, {string.Format(Catalog.TableIdSql, "CONCAT('c:', o.name)")}, o.type, o.type, o.type, 1 FROM {C}.objects o WHERE o.db = LOWER({D})"),
+                (key == "sys.tables" ? "" : $" UNION ALL SELECT o.name, {string.Format(Catalog.TableIdSql, "CONCAT('c:', o.name)")}, {string.Format(Catalog.TableIdSql, "CONCAT('c:', o.name)")}, o.type, o.type, o.type, 1 FROM {C}.objects o WHERE o.db = LOWER({D}) AND o.type NOT IN ('CP', 'DI')"),
             "sys.columns" or "syscolumns" => $"SELECT COLUMN_NAME AS name, {tid} AS object_id, {tid} AS id, ORDINAL_POSITION AS column_id, IS_NULLABLE = 'YES' AS is_nullable, EXTRA LIKE '%auto_increment%' AS is_identity FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {D}",
             "sys.indexes" => $"SELECT DISTINCT {tid} AS object_id, INDEX_NAME AS name, NON_UNIQUE = 0 AS is_unique, INDEX_NAME = 'PRIMARY' AS is_primary_key, 2 AS type FROM information_schema.STATISTICS WHERE TABLE_SCHEMA = {D}",
             "sys.key_constraints" => $"SELECT COALESCE((SELECT o.name FROM {C}.objects o WHERE o.db = LOWER(k.TABLE_SCHEMA) AND o.tbl = LOWER(k.TABLE_NAME) AND o.type = 'PK' LIMIT 1), CONCAT('PK__', k.TABLE_NAME)) AS name, " +
