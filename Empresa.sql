@@ -5,7 +5,7 @@
 -- pcnv370 makes them, which pcnv370 then finds (it masks "already exists"). Columns the steps widen
 -- (ALTER COLUMN) have their narrower first width. A table whose columns the code names only where a step adds
 -- them gets one key column. TipLiqui has the 21 columns that psdocnv step 12 fills by position before TLNoAcCant.
-CREATE TABLE [Parametr] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(100) NULL, [ParValorNu] decimal(18,5) NULL, [ParValorFe] datetime NULL, [ParBinario] image NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]));
+CREATE TABLE [Parametr] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(100) NULL, [ParValorNu] decimal(18,5) NULL, [ParValorFe] datetime NULL, [ParBinario] image NULL, [ParValorLV] varchar(max) NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]));
 CREATE TABLE [Configur] ([CfId] smallint NOT NULL, [CfEmpresa] char(50) NULL, [CfVersion] decimal(6,2) NULL, PRIMARY KEY ([CfId]));
 CREATE TABLE [Usuarios] ([UsuNombre] nchar(20) NOT NULL, [UsuContra] char(20) NULL, [UsuDatos] char(72) NULL, PRIMARY KEY ([UsuNombre]));
 CREATE TABLE [Perfiles] ([PrfClave] char(20) NOT NULL, [PrfDatos] text NULL, [PrfDatosF] text NULL, [PrfCorrela] smallint NULL, [PrfGruLDAP] char(100) NULL, [PrfJerarqu] smallint NULL, PRIMARY KEY ([PrfClave]));

@@ -273,11 +273,16 @@ public sealed class Session
                 Begin();
                 w.EnvChangeBytes(8, TxId, Array.Empty<byte>());
                 break;
+            case 8 when r.More && r.Peek() > 0: // rollback to a save point: the transaction goes on
+            case 9: // save point
+                string point = "`" + r.Chars(r.B() / 2).Replace("`", "``") + "`"; // SqlClient sends the name's length in bytes
+                // A DDL statement commits MariaDB's transaction (and its save points) on its own, so a save point may be gone.
+                if (Tx != null) try { new MySqlCommand((req == 9 ? "SAVEPOINT " : "ROLLBACK TO SAVEPOINT ") + point, Conn, Tx).ExecuteNonQuery(); } catch (MySqlException) { }
+                break;
             case 7: case 8: // commit, rollback
                 if (Tx != null) { if (req == 7) Tx.Commit(); else Tx.Rollback(); Tx = null; }
                 w.EnvChangeBytes(req == 7 ? (byte)9 : (byte)10, Array.Empty<byte>(), TxId);
                 break;
-            case 9: break; // save point: not kept
         }
         w.Done(0xFD, 0, 0);
     }
