@@ -27,21 +27,12 @@ namespace Programs.Tests
 			// pcnv480 widens columns of the web steps' tables (pcnvw002), so a database from the starting level
 			// gets them first. Level 63 is reached by the steps pcnv360 ... pcnv630, each called as pcnv calls it.
 			Web();
-			decimal nivel = 35;
-			while (nivel < 63)
-			{
-				string paso = nivel == 39 || nivel == 40 ? "pcnv410" : "pcnv" + (nivel + 1) + "0";
-				object[] args = { nivel };
-				object step = Activator.CreateInstance(typeof(pcnv).Assembly.GetType("GeneXus.Programs." + paso), ctx);
-				step.GetType().GetMethod("execute", new[] { typeof(decimal).MakeByRefType() }).Invoke(step, args);
-				Assert.True((decimal)args[0] > nivel, paso);
-				nivel = (decimal)args[0];
-			}
+			Pasos(63);
 			Assert.Equal(63m, Nivel("VERGEN"));
 			for (int vez = 0; vez < 2; vez++)
 			{
 				string cancela = "";
-				nivel = 63;
+				decimal nivel = 63;
 				new pcnv(ctx).execute(ref nivel, ref cancela);
 				Assert.Equal("", cancela);
 				Assert.Equal(66m, nivel);
@@ -56,19 +47,21 @@ namespace Programs.Tests
 		public void PsdocnvFromStep0ReachesStep71()
 		{
 			Empresa("gentetestcnv2");
+			// Step 12 inserts into TipLiqui by position the columns it had from pcnv380 until pcnv630 added three,
+			// so the database is brought to level 62 first (and to 66 after).
 			Web();
-			string cancela = "";
-			decimal nivel = 35;
-			new pcnv(ctx).execute(ref nivel, ref cancela);
-			Assert.Equal(66m, nivel);
+			Pasos(62);
 			for (int vez = 0; vez < 2; vez++)
 			{
 				new psdocnv(ctx).execute();
 				Assert.Equal(71m, Nivel("CNVSEUDO"));
-				Assert.Equal(66m, Nivel("VERGEN"));
 				// CAMPOS.TXT loaded, then the captions of pactualizoetiquetas.
 				Assert.Equal(1, Numero("SELECT COUNT(*) FROM Campos WHERE CamId = 201 AND CamDes = 'Importe 1'"));
 			}
+			string cancela = "";
+			decimal nivel = 62;
+			new pcnv(ctx).execute(ref nivel, ref cancela);
+			Assert.Equal(66m, nivel);
 		}
 
 		[Fact]
@@ -93,6 +86,21 @@ namespace Programs.Tests
 			Assert.Equal("S", cancela);
 			Assert.Equal(35m, Nivel("VERGEN"));
 			Assert.Equal("Convirtiendo", Estado());
+		}
+
+		/// <summary>The steps pcnv360 ... up to the level given, each called as pcnv calls it.</summary>
+		void Pasos(decimal hasta)
+		{
+			decimal nivel = Nivel("VERGEN");
+			while (nivel < hasta)
+			{
+				string paso = nivel == 39 || nivel == 40 ? "pcnv410" : "pcnv" + ((int)nivel + 1) + "0";
+				object[] args = { nivel };
+				object step = Activator.CreateInstance(typeof(pcnv).Assembly.GetType("GeneXus.Programs." + paso), ctx);
+				step.GetType().GetMethod("execute", new[] { typeof(decimal).MakeByRefType() }).Invoke(step, args);
+				Assert.True((decimal)args[0] > nivel, paso);
+				nivel = (decimal)args[0];
+			}
 		}
 
 		/// <summary>The web steps as pgente step 9 runs them; returns the version reached.</summary>
