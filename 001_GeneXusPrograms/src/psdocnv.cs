@@ -1152,7 +1152,7 @@ namespace GeneXus.Programs {
             GXt_int21 = AV24retN;
             AV17A_VariosSQL.execsql(AV21UsuarioBD, AV22ContraseniaBD, AV20SDTGlobal.gxTpr_Servidor, AV16sql, out GXt_int21, out AV23retMsg);
             AV24retN = Convert.ToInt16(GXt_int21);
-            AV16sql = "ALTER TABLE [TablaTra] DROP CONSTRAINT WFunMenJorTablaTra_DEFAULT";
+            AV16sql = "USE " + AV20SDTGlobal.gxTpr_Base + StringUtil.NewLine( ) + "ALTER TABLE [TablaTra] DROP CONSTRAINT WFunMenJorTablaTra_DEFAULT";
             GXt_int21 = AV24retN;
             AV17A_VariosSQL.execsql(AV21UsuarioBD, AV22ContraseniaBD, AV20SDTGlobal.gxTpr_Servidor, AV16sql, out GXt_int21, out AV23retMsg);
             AV24retN = Convert.ToInt16(GXt_int21);
@@ -1237,7 +1237,7 @@ namespace GeneXus.Programs {
             GXt_int21 = AV24retN;
             AV17A_VariosSQL.execsql(AV21UsuarioBD, AV22ContraseniaBD, AV20SDTGlobal.gxTpr_Servidor, AV16sql, out GXt_int21, out AV23retMsg);
             AV24retN = Convert.ToInt16(GXt_int21);
-            AV16sql = "ALTER TABLE [Concept4] DROP CONSTRAINT CanCorrCarConcept4_DEFAULT";
+            AV16sql = "USE " + AV20SDTGlobal.gxTpr_Base + StringUtil.NewLine( ) + "ALTER TABLE [Concept4] DROP CONSTRAINT CanCorrCarConcept4_DEFAULT";
             GXt_int21 = AV24retN;
             AV17A_VariosSQL.execsql(AV21UsuarioBD, AV22ContraseniaBD, AV20SDTGlobal.gxTpr_Servidor, AV16sql, out GXt_int21, out AV23retMsg);
             AV24retN = Convert.ToInt16(GXt_int21);
@@ -1246,7 +1246,7 @@ namespace GeneXus.Programs {
             GXt_int21 = AV24retN;
             AV17A_VariosSQL.execsql(AV21UsuarioBD, AV22ContraseniaBD, AV20SDTGlobal.gxTpr_Servidor, AV16sql, out GXt_int21, out AV23retMsg);
             AV24retN = Convert.ToInt16(GXt_int21);
-            AV16sql = "ALTER TABLE [Concept1] DROP CONSTRAINT OpeCorrCarConcept1_DEFAULT";
+            AV16sql = "USE " + AV20SDTGlobal.gxTpr_Base + StringUtil.NewLine( ) + "ALTER TABLE [Concept1] DROP CONSTRAINT OpeCorrCarConcept1_DEFAULT";
             GXt_int21 = AV24retN;
             AV17A_VariosSQL.execsql(AV21UsuarioBD, AV22ContraseniaBD, AV20SDTGlobal.gxTpr_Servidor, AV16sql, out GXt_int21, out AV23retMsg);
             AV24retN = Convert.ToInt16(GXt_int21);
