@@ -12,7 +12,7 @@ namespace Programs
 	///   Programs.exe RutinasNET.&lt;Class&gt;.&lt;Method&gt; [arg ...] runs a method of the helper library
 	///   Programs.exe pgente &lt;user&gt; &lt;password&gt; &lt;company database&gt;  the login page (see Login)
 	/// Arguments are converted from text (numbers, dates yyyy-mm-dd, S/N or true/false, lists split by ';',
-	/// SDTs read from XML files); out and ref values are printed after the call.
+	/// SDTs read from XML files); out and ref values are printed after the call. Calls joined by "+" share one session.
 	/// </summary>
 	public static class Start
 	{
@@ -28,9 +28,17 @@ namespace Programs
 			System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 			try
 			{
-				if (args[0] == "pgente" && args.Length == 4)
-					return Login(args[1], args[2], args[3]);
-				return Run(args[0], args.Skip(1).ToArray());
+				// Calls separated by "+" run in order in one process and share its session (as the screens do after
+				// the login): e.g. setglobal global.xml + paddgrupos.
+				int rc = 0, from = 0;
+				for (int i = 0; i <= args.Length && rc == 0; i++)
+					if (i == args.Length || args[i] == "+")
+					{
+						string[] call = args.Skip(from).Take(i - from).ToArray();
+						rc = call[0] == "pgente" && call.Length == 4 ? Login(call[1], call[2], call[3]) : Run(call[0], call.Skip(1).ToArray());
+						from = i + 1;
+					}
+				return rc;
 			}
 			catch (Exception e)
 			{
@@ -86,7 +94,8 @@ namespace Programs
 		/// The login page's part: pgente steps 1 to 13 in one context, stopping at the first that answers
 		/// mal = "S". Before step 5 it does what the company picker and the login form do once the master
 		/// database is ready: the chosen database into the globals' Base, the login fields (SDTPGente) into
-		/// the session; before step 8, the profile the user check of step 7 found. 1 when refused.
+		/// the session (connections opened on "master" are closed); before step 8, the profile the user
+		/// check of step 7 found. 1 when refused.
 		/// </summary>
 		public static int Login(string user, string password, string company)
 		{
@@ -104,6 +113,7 @@ namespace Programs
 					{
 						global.gxTpr_Base = company;
 						new GeneXus.Programs.setglobal(context).execute(ref global);
+						context.CloseConnections(); // the next use connects to the chosen database (beforeconnect)
 						form.gxTpr_Usunombre = user; form.gxTpr_Usucontrasenia = password; form.gxTpr_Empresa = company; form.gxTpr_Usuario = user.ToUpperInvariant();
 					}
 					else
