@@ -23,20 +23,20 @@ namespace Programs.Tests
 		public static string Folder(string iniLines = "")
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "gente" + Guid.NewGuid().ToString("N")), ini = Path.Combine(dir, "gente.ini");
-			Run("cp", "-al", Bin, dir);
+			Exec(null, "", "cp", "-al", Bin, dir);
 			string text = File.ReadAllText(ini, W1252) + iniLines;
 			File.Delete(ini);
 			File.WriteAllText(ini, text, W1252);
 			return dir;
 		}
 
-		public static string Run(string program, params string[] args)
+		static string Exec(string dir, string empresa, string program, params string[] args)
 		{
 			var psi = new ProcessStartInfo(program, string.Join(" ", args.Select(a => "\"" + a + "\"")))
-			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8 };
+			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8, WorkingDirectory = dir ?? "" };
 			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
 			psi.EnvironmentVariables["LANG"] = "C.UTF-8";
-			if (program == "mono") psi.WorkingDirectory = Path.GetDirectoryName(args[0]);
+			psi.EnvironmentVariables["GENTE_EMPRESA"] = empresa;
 			using (Process p = Process.Start(psi))
 			{
 				string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
@@ -45,13 +45,11 @@ namespace Programs.Tests
 			}
 		}
 
-		/// <summary>mono Programs.exe args in the folder; the session starts with the company database chosen (setglobal).</summary>
-		public static string Start(string dir, params string[] args)
-		{
-			string global = Path.Combine(dir, "global.xml");
-			File.WriteAllText(global, "<sdtGlobal><Base>" + Empresa.Value + "</Base></sdtGlobal>");
-			return Run("mono", new[] { Path.Combine(dir, "Programs.exe"), "setglobal", global, "+" }.Concat(args).ToArray());
-		}
+		/// <summary>mono Programs.exe args in the folder, as a person runs a job on the company database (GENTE_EMPRESA).</summary>
+		public static string Start(string dir, params string[] args) => Exec(dir, Empresa.Value, "mono", new[] { "Programs.exe" }.Concat(args).ToArray());
+
+		/// <summary>mono Programs.exe args in the folder, no company chosen.</summary>
+		public static string Run(string dir, params string[] args) => Exec(dir, "", "mono", new[] { "Programs.exe" }.Concat(args).ToArray());
 
 		/// <summary>The rows of a query, columns joined by "|" and trimmed.</summary>
 		public static List<string> Sql(string db, string sql)
@@ -75,10 +73,9 @@ namespace Programs.Tests
 			const string db = "gentetestlic";
 			Sql("master", "DROP DATABASE IF EXISTS [" + db + "]");
 			Sql("master", "CREATE DATABASE [" + db + "]");
-			string dir = Folder(), global = Path.Combine(dir, "global.xml");
-			File.WriteAllText(global, "<sdtGlobal><Base>" + db + "</Base></sdtGlobal>");
-			string output = Run("mono", Path.Combine(dir, "Programs.exe"), "setglobal", global, "+", "pejecutascript", db, Path.Combine(dir, "Empresa.sql"), "N", "",
-				"+", "pcnv", "35", "", "+", "psdocnv");
+			string dir = Folder();
+			string output = Run(dir, "pejecutascript", db, Path.Combine(dir, "Empresa.sql"), "N", "")
+				+ Exec(dir, db, "mono", "Programs.exe", "pcnv", "35", "") + Exec(dir, db, "mono", "Programs.exe", "psdocnv");
 			Assert.True(Sql(db, "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME IN ('PlanLice', 'AreaTrab', 'CateTrab')")[0] == "3", output);
 			return db;
 		});

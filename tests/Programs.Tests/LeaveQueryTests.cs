@@ -14,7 +14,7 @@ namespace Programs.Tests
 			File.WriteAllText(input, "<SDT_WSGetLicFun_IN><Fechainicial>" + desde + "</Fechainicial><Fechafinal>" + hasta + "</Fechafinal><Funcionarios>"
 				+ string.Concat(funcionarios.Split(',').Where(f => f != "").Select(f => "<item>" + f + "</item>")) + "</Funcionarios><Estados>"
 				+ string.Concat(estados.Split(',').Where(e => e != "").Select(e => "<item>" + e + "</item>")) + "</Estados></SDT_WSGetLicFun_IN>");
-			string output = Gente.Run("mono", Path.Combine(dir, "Programs.exe"), "pgetlicfun", Gente.Empresa.Value, "consulta", "clave", input, "");
+			string output = Gente.Run(dir, "pgetlicfun", Gente.Empresa.Value, "consulta", "clave", input, "");
 			const string name = "aP4_SDT_WSGetLicFun_OUT = ";
 			string line = output.Split('\n').FirstOrDefault(l => l.StartsWith(name));
 			Assert.True(line != null, output);
