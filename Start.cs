@@ -10,6 +10,7 @@ namespace Programs
 	/// The start of Programs.exe. It plays the part of the screens that are not in this source:
 	///   Programs.exe &lt;procedure&gt; [arg ...]             runs GeneXus.Programs.&lt;procedure&gt;.execute
 	///   Programs.exe RutinasNET.&lt;Class&gt;.&lt;Method&gt; [arg ...] runs a method of the helper library
+	///   Programs.exe pgente &lt;user&gt; &lt;password&gt; &lt;company database&gt;  the login page (see Login)
 	/// Arguments are converted from text (numbers, dates yyyy-mm-dd, S/N or true/false, lists split by ';',
 	/// SDTs read from XML files); out and ref values are printed after the call.
 	/// </summary>
@@ -27,6 +28,8 @@ namespace Programs
 			System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 			try
 			{
+				if (args[0] == "pgente" && args.Length == 4)
+					return Login(args[1], args[2], args[3]);
 				return Run(args[0], args.Skip(1).ToArray());
 			}
 			catch (Exception e)
@@ -79,6 +82,44 @@ namespace Programs
 				if (pars[i].ParameterType.IsByRef)
 					Console.WriteLine(pars[i].Name + " = " + Show(values[i]));
 			return 0;
+		}
+
+		/// <summary>
+		/// The login page's part: pgente steps 1 to 13 in one context, stopping at the first that answers
+		/// mal = "S". Before step 5 it does what the company picker and the login form do once the master
+		/// database is ready: the chosen database into the globals' Base, the login fields (SDTPGente) into
+		/// the session (connections opened on "master" are closed); before step 8, the profile the user
+		/// check of step 7 found. 1 when refused.
+		/// </summary>
+		public static int Login(string user, string password, string company)
+		{
+			GeneXus.Application.GxContext context = new GeneXus.Application.GxContext();
+			GeneXus.Data.NTier.DataStoreUtil.LoadDataStores(context);
+			GeneXus.Programs.SdtsdtGlobal global;
+			GeneXus.Programs.SdtSDTPGente form = new GeneXus.Programs.SdtSDTPGente(context);
+			string mal = "N";
+			for (short step = 1; step <= 13 && mal != "S"; step++)
+			{
+				if (step == 5 || step == 8)
+				{
+					new GeneXus.Programs.getglobal(context).execute(out global);
+					if (step == 5)
+					{
+						global.gxTpr_Base = company;
+						new GeneXus.Programs.setglobal(context).execute(ref global);
+						context.CloseConnections(); // the next use connects to the chosen database (beforeconnect)
+						form.gxTpr_Usunombre = user; form.gxTpr_Usucontrasenia = password; form.gxTpr_Empresa = company; form.gxTpr_Usuario = user.ToUpperInvariant();
+					}
+					else
+						form.gxTpr_Perfil = global.gxTpr_Prfclave;
+					context.GetSession().Set("SDTPGente", form.ToXml(false, true, "", ""));
+				}
+				new GeneXus.Programs.pgente(context).execute(step, ref mal);
+				Console.WriteLine("pgente " + step + ": mal = " + mal);
+				context.GX_msglist.Flush();
+			}
+			context.CloseConnections();
+			return mal == "S" ? 1 : 0;
 		}
 
 		static Type FindType(Assembly asm, string fullName)
