@@ -163,6 +163,8 @@ public sealed class TdsWriter
 /// <summary>Reads the fields of a client message body.</summary>
 public sealed class TdsReader
 {
+    // Non-Unicode values come in the code page of the collation (Latin1_General: Windows-1252), not ISO-8859-1.
+    static readonly Encoding Ansi = CodePagesEncodingProvider.Instance.GetEncoding(1252);
     readonly byte[] d; public int Pos;
     public TdsReader(byte[] data, int pos = 0) { d = data; Pos = pos; }
     public bool More => Pos < d.Length;
@@ -260,7 +262,7 @@ public sealed class TdsReader
                     int max = U16();
                     if (t != 0xA5 && t != 0xAD) Take(5);
                     byte[] raw = max == 0xFFFF ? PlpBytes() : ReadUs();
-                    v = raw == null ? DBNull.Value : t is 0xA5 or 0xAD ? raw : t is 0xE7 or 0xEF ? Encoding.Unicode.GetString(raw) : Encoding.Latin1.GetString(raw);
+                    v = raw == null ? DBNull.Value : t is 0xA5 or 0xAD ? raw : t is 0xE7 or 0xEF ? Encoding.Unicode.GetString(raw) : Ansi.GetString(raw);
                     break;
                 }
             case 0x63: case 0x23: case 0x22:
@@ -269,7 +271,7 @@ public sealed class TdsReader
                     int n = I32();
                     if (n < 0) { v = DBNull.Value; break; }
                     var raw = Take(n);
-                    v = t == 0x63 ? Encoding.Unicode.GetString(raw) : t == 0x23 ? Encoding.Latin1.GetString(raw) : raw;
+                    v = t == 0x63 ? Encoding.Unicode.GetString(raw) : t == 0x23 ? Ansi.GetString(raw) : raw;
                     break;
                 }
             case 0xF1:
