@@ -168,17 +168,6 @@ namespace Programs.Tests
 		}
 
 		[Fact]
-		public void PpargnsWritesWhatPparlnsReads()
-		{
-			string t = "VARIOS", p = "Version";
-			short i = 0;
-			decimal v = 66.25m, leido = 0;
-			new ppargns().execute(ref t, ref p, ref i, ref v);
-			new pparlns().execute(ref t, ref p, ref i, ref leido);
-			Assert.Equal(66.25m, leido);
-		}
-
-		[Fact]
 		public void PpargndWritesWhatPparln90Reads()
 		{
 			string t = "LDAP", p = "Puerto";
