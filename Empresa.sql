@@ -1,10 +1,14 @@
 -- Company database at the level the upgrade chains start from: VARIOS/VERGEN 35 (pcnv: pcnv360 ... pcnv660),
--- VARIOS/CNVSEUDO 0 (psdocnv), no VERGENWEB (web steps pcnvw001 ... pcnvw005). Run on an empty database.
+-- VARIOS/CNVSEUDO 0 (psdocnv), VARIOS/VERGENWEB 2 (web steps pcnvw003 ... pcnvw005). Run on an empty database.
 -- Only the tables and columns the code uses, without what the upgrade steps add or create (TipoLice, PlanLice,
--- DetCal ... come from pcnvplanlicencia, pcnvw002 ...); the catalogue tables AreaTrab and CateTrab are here as
+-- Progreso ... come from pcnvplanlicencia, pcnvw003 ...); the catalogue tables AreaTrab and CateTrab are here as
 -- pcnv370 makes them, which pcnv370 then finds (it masks "already exists"). Columns the steps widen
 -- (ALTER COLUMN) have their narrower first width. A table whose columns the code names only where a step adds
--- them gets one key column. TipLiqui has the 21 columns that psdocnv step 12 fills by position before TLNoAcCant.
+-- them gets one key column. TipLiqui has the 21 columns that psdocnv step 12 fills by position before TLNoAcCant
+-- (pcnv380 adds it as the 22nd, which gets the value 1): pcnv630's TLConIdSue, TLConIdTkS (smallint, values 0) and
+-- TLRecSueRe (char(1), value 'N') are among them, so its guards skip them, and the rest are TLCampoNN.
+-- DetCal and LiquidDC are here as pcnvw002 makes them, with VARIOS/VERGENWEB 2: pcnv480 (level 47) alters them
+-- and the login runs pcnv before the web steps.
 CREATE TABLE [Parametr] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(100) NULL, [ParValorNu] decimal(18,5) NULL, [ParValorFe] datetime NULL, [ParBinario] image NULL, [ParValorLV] varchar(max) NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]));
 CREATE TABLE [Configur] ([CfId] smallint NOT NULL, [CfEmpresa] char(50) NULL, [CfVersion] decimal(6,2) NULL, PRIMARY KEY ([CfId]));
 CREATE TABLE [Usuarios] ([UsuNombre] nchar(20) NOT NULL, [UsuContra] char(20) NULL, [UsuDatos] char(72) NULL, PRIMARY KEY ([UsuNombre]));
@@ -34,7 +38,7 @@ CREATE TABLE [Rubros] ([RubId] char(20) NOT NULL, PRIMARY KEY ([RubId]));
 CREATE TABLE [Concept] ([ConId] smallint NOT NULL, [ConScarhM] char(5) NULL, [ConImpCant] char(1) NULL, PRIMARY KEY ([ConId]));
 CREATE TABLE [Concept1] ([OpeUsar] char(3) NULL);
 CREATE TABLE [Concept4] ([CanUsar] char(3) NULL);
-CREATE TABLE [TipLiqui] ([TLId] char(1) NOT NULL, [TLDesc] char(30) NULL, [TLCampo03] char(1) NULL, [TLCampo04] char(1) NULL, [TLCampo05] smallint NULL, [TLCampo06] char(1) NULL, [TLCampo07] char(1) NULL, [TLCampo08] smallint NULL, [TLCampo09] smallint NULL, [TLCampo10] char(1) NULL, [TLCampo11] smallint NULL, [TLCampo12] char(1) NULL, [TLCampo13] char(1) NULL, [TLCampo14] char(1) NULL, [TLCampo15] char(1) NULL, [TLCampo16] decimal(10,2) NULL, [TLCampo17] char(1) NULL, [TLCampo18] char(1) NULL, [TLCampo19] char(1) NULL, [TLCampo20] char(1) NULL, [TLCampo21] char(1) NULL, PRIMARY KEY ([TLId]));
+CREATE TABLE [TipLiqui] ([TLId] char(1) NOT NULL, [TLDesc] char(30) NULL, [TLCampo03] char(1) NULL, [TLCampo04] char(1) NULL, [TLCampo05] smallint NULL, [TLCampo06] char(1) NULL, [TLCampo07] char(1) NULL, [TLConIdSue] smallint NULL, [TLConIdTkS] smallint NULL, [TLCampo10] char(1) NULL, [TLCampo11] smallint NULL, [TLCampo12] char(1) NULL, [TLCampo13] char(1) NULL, [TLCampo14] char(1) NULL, [TLCampo15] char(1) NULL, [TLCampo16] decimal(10,2) NULL, [TLCampo17] char(1) NULL, [TLCampo18] char(1) NULL, [TLCampo19] char(1) NULL, [TLCampo20] char(1) NULL, [TLRecSueRe] char(1) NULL, PRIMARY KEY ([TLId]));
 CREATE TABLE [Movimien] ([MovUnit] money NULL, [MOVDESCREF] char(30) NULL);
 CREATE TABLE [historia] ([hmovcant] smallmoney NULL, [hmovcants] smallmoney NULL);
 CREATE TABLE [HISLIQ] ([HLFCH] datetime NULL, [HLPENDIENT] char(1) NULL);
@@ -69,7 +73,13 @@ CREATE TABLE [Capitulo] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL
 CREATE TABLE [BandejaT] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [BandejaCod] smallint NOT NULL, [BandejaDsc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod], [BandejaCod]));
 CREATE TABLE [AreaTrab] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [BandejaCod] smallint NOT NULL, [AreaCod] smallint NOT NULL, [AreaDesc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod], [BandejaCod], [AreaCod]));
 CREATE TABLE [CateTrab] ([GrupoCod] smallint NOT NULL, [SbGrupoCod] int NOT NULL, [CapCod] smallint NOT NULL, [BandejaCod] smallint NOT NULL, [AreaCod] smallint NOT NULL, [CateCod] smallint NOT NULL, [CateDesc] char(80) NULL, PRIMARY KEY ([GrupoCod], [SbGrupoCod], [CapCod], [BandejaCod], [AreaCod], [CateCod]));
+CREATE TABLE [DetCal] (FunId INT NOT NULL, [HCorLiq] INT NOT NULL,[HCorLin] SMALLINT NOT NULL,[DCTipo] CHAR(1) NOT NULL,[DCLin] SMALLINT NOT NULL,[DCOpe] CHAR(1) NULL,[DCApar] CHAR(1) NULL,[DCUsar] CHAR(3) NULL,[DCNro] SMALLINT NULL,[DCAnio] CHAR(1) NULL,[BasId] SMALLINT NULL,[DCCargo] CHAR(1) NULL,[DCMult] DECIMAL(10,4) NULL,[DCDiv] SMALLINT NULL,[DCCCosto] CHAR(1) NULL,[DCCPar] CHAR(1) NULL,[DCImpLinea] DECIMAL(14,5) NULL,[DCImpParci] DECIMAL(14,5) NULL,[DCObservac] CHAR(170) NULL,[DCAporId] SMALLINT NULL,[DCConId] SMALLINT NULL,[DCRefAux] CHAR(1) NULL,[DCIniAguin] DATETIME NULL,[DCFinAguin] DATETIME NULL,[DCMovFunAL] SMALLINT NOT NULL,PRIMARY KEY (FunId,[HCorLiq],[HCorLin],DCTipo,[DCLin] ));
+CREATE NONCLUSTERED INDEX [IDETCAL1] ON [DetCal] ([BasId]);
+CREATE NONCLUSTERED INDEX [IDETCAL2] ON [DetCal] ([DCAporId]);
+CREATE NONCLUSTERED INDEX [IDETCAL3] ON [DetCal] ([DCConId]);
+CREATE TABLE [LiquidDC] ([LId] INT NOT NULL,[DCTipo] CHAR(1) NOT NULL,[DCLin] SMALLINT NOT NULL,[LDCImpLine] DECIMAL(14,5) NOT NULL,[LDCImpParc] DECIMAL(14,5) NOT NULL,[LDCMovFunA] SMALLINT NOT NULL, LDCObserva CHAR(70) NOT NULL, PRIMARY KEY ( [LId],[DCTipo],[DCLin] ));
 INSERT INTO [Configur] ([CfId], [CfEmpresa], [CfVersion]) VALUES (0, 'Empresa', 10.00);
 INSERT INTO [Parametr] ([ParTabla], [ParParamet], [ParIndice], [ParValorCa], [ParValorNu], [ParValorFe]) VALUES ('VARIOS', 'Aplicacion', 0, 'GEN', 0, '1753-01-01');
 INSERT INTO [Parametr] ([ParTabla], [ParParamet], [ParIndice], [ParValorCa], [ParValorNu], [ParValorFe]) VALUES ('VARIOS', 'VERGEN', 0, '', 35, '1753-01-01');
 INSERT INTO [Parametr] ([ParTabla], [ParParamet], [ParIndice], [ParValorCa], [ParValorNu], [ParValorFe]) VALUES ('VARIOS', 'CNVSEUDO', 0, '', 0, '1753-01-01');
+INSERT INTO [Parametr] ([ParTabla], [ParParamet], [ParIndice], [ParValorCa], [ParValorNu], [ParValorFe]) VALUES ('VARIOS', 'VERGENWEB', 0, '', 2, '1753-01-01');

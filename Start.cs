@@ -171,7 +171,8 @@ namespace Programs
 
 		/// <summary>
 		/// The company picker's part for a single procedure (GENTE_EMPRESA=&lt;database&gt;): the chosen company
-		/// database into the globals' Base, which beforeconnect gives the Default data store.
+		/// database into the globals' Base, which beforeconnect gives the Default data store; and, as login step 1
+		/// does, the server and credentials (leeservidor) that steps running SQL of their own take from the globals.
 		/// </summary>
 		static void Empresa(string database)
 		{
@@ -179,6 +180,7 @@ namespace Programs
 			new GeneXus.Programs.getglobal(context).execute(out GeneXus.Programs.SdtsdtGlobal global);
 			global.gxTpr_Base = database;
 			new GeneXus.Programs.setglobal(context).execute(ref global);
+			new GeneXus.Programs.leeservidor(context).execute(out string servidor, out string usuario, out string clave, out short ret);
 		}
 	}
 }
