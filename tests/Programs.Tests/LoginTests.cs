@@ -29,6 +29,8 @@ namespace Programs.Tests
 				Assert.Contains("pgente 10: mal = S", salida);
 				Assert.Contains("Falta activar la licencia de uso", salida);
 				Assert.Equal(vez + 1, Numero(db, "SELECT COUNT(*) FROM Auditori WHERE AudDescrip LIKE '%Enter Login%'"));
+				// The login's upgrade chains took the database from Empresa.sql's levels to the current ones.
+				Assert.Equal(3, Numero(db, "SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'VARIOS' AND ((ParParamet = 'VERGEN' AND ParValorNu = 66) OR (ParParamet = 'CNVSEUDO' AND ParValorNu = 71) OR (ParParamet = 'VERGENWEB' AND ParValorNu = 5))"));
 			}
 		}
 
@@ -107,23 +109,6 @@ namespace Programs.Tests
 			Perfil(db, "ADMIN", "");
 			Sql(db, "INSERT INTO Usuarios (UsuNombre, UsuContra, UsuDatos) VALUES (@p0, '', @p1)",
 				Encripta("ADMIN", 20), Encripta(new string(' ', 32) + "Clave.123".PadRight(20) + "ADMIN", 72));
-			// The login runs pcnv (levels up to 44) before the web steps and psdocnv, but pcnv480 widens tables the web
-			// step pcnvw002 makes, and psdocnv's step 12 fills TipLiqui by position as it stood before pcnv630: a
-			// database at level 35 cannot take the login's order. So it gets the first web steps and the levels up to
-			// 62 first (as UpgradeTests does); the login then runs psdocnv and the remaining web steps.
-			global.gxTpr_Base = db;
-			new setglobal(ctx).execute(ref global);
-			decimal nivel = 0;
-			new pcnvw001(ctx).execute(ref nivel);
-			new pcnvw002(ctx).execute(ref nivel);
-			for (nivel = 35; nivel < 62; )
-			{
-				object[] args = { nivel };
-				object paso = Activator.CreateInstance(typeof(pcnv).Assembly.GetType("GeneXus.Programs.pcnv" + (nivel == 39 || nivel == 40 ? 41 : (int)nivel + 1) + "0"), ctx);
-				paso.GetType().GetMethod("execute", new[] { typeof(decimal).MakeByRefType() }).Invoke(paso, args);
-				Assert.True((decimal)args[0] > nivel);
-				nivel = (decimal)args[0];
-			}
 			ctx.CloseConnections();
 			return db;
 		}

@@ -11,7 +11,7 @@ namespace Programs.Tests
 	/// <summary>
 	/// The company database's upgrade chains as the login runs them, in one context whose globals name the
 	/// company: pcnv (VERGEN), psdocnv (CNVSEUDO) and the web steps of pgente step 9 (VERGENWEB), on databases
-	/// made from Empresa.sql (VERGEN 35, CNVSEUDO 0, no VERGENWEB). Needs the services.
+	/// made from Empresa.sql (VERGEN 35, CNVSEUDO 0, VERGENWEB 2). Needs the services.
 	/// </summary>
 	public class UpgradeTests : IDisposable
 	{
@@ -24,9 +24,7 @@ namespace Programs.Tests
 		public void PcnvFromLevel63ReachesLevel66WithTheColumnsOfSteps640To660()
 		{
 			Empresa("gentetestcnv1");
-			// pcnv480 widens columns of the web steps' tables (pcnvw002), so a database from the starting level
-			// gets them first. Level 63 is reached by the steps pcnv360 ... pcnv630, each called as pcnv calls it.
-			Web();
+			// Level 63 is reached by the steps pcnv360 ... pcnv630, each called as pcnv calls it.
 			Pasos(63);
 			Assert.Equal(63m, Nivel("VERGEN"));
 			for (int vez = 0; vez < 2; vez++)
@@ -47,10 +45,10 @@ namespace Programs.Tests
 		public void PsdocnvFromStep0ReachesStep71()
 		{
 			Empresa("gentetestcnv2");
-			// Step 12 inserts into TipLiqui by position the columns it had from pcnv380 until pcnv630 added three,
-			// so the database is brought to level 62 first (and to 66 after).
-			Web();
-			Pasos(62);
+			string cancela = "";
+			decimal nivel = 35;
+			new pcnv(ctx).execute(ref nivel, ref cancela);
+			Assert.Equal(66m, nivel);
 			for (int vez = 0; vez < 2; vez++)
 			{
 				new psdocnv(ctx).execute();
@@ -58,16 +56,15 @@ namespace Programs.Tests
 				// CAMPOS.TXT loaded, then the captions of pactualizoetiquetas.
 				Assert.Equal(1, Numero("SELECT COUNT(*) FROM Campos WHERE CamId = 201 AND CamDes = 'Importe 1'"));
 			}
-			string cancela = "";
-			decimal nivel = 62;
-			new pcnv(ctx).execute(ref nivel, ref cancela);
-			Assert.Equal(66m, nivel);
 		}
 
 		[Fact]
 		public void WebStepsFromVersion0ReachVersion5()
 		{
 			Empresa("gentetestcnv3");
+			// Empresa.sql starts at web level 2; level 0 is a database without the tables of pcnvw002.
+			foreach (string sql in new[] { "DROP TABLE DetCal", "DROP TABLE LiquidDC", "UPDATE Parametr SET ParValorNu = 0 WHERE ParTabla = 'VARIOS' AND ParParamet = 'VERGENWEB'" })
+				Numero(sql);
 			for (int vez = 0; vez < 2; vez++)
 				Assert.Equal(5m, Web());
 			Assert.Equal(5m, Nivel("VERGENWEB"));
