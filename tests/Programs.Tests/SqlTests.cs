@@ -117,5 +117,16 @@ namespace Programs.Tests
 			empresas.BaseEsDeMercado(U, P, S, "gentetestsql1", out es, out ret, out msg);
 			Assert.Equal("N", es);
 		}
+
+		[Fact]
+		public void InformeACsvWritesHeaderTextNumbersDatesAndNulls()
+		{
+			Company("gentetestsql4", "GEN", "Cuatro", "1.5", "Cuatro SA");
+			string csv = System.IO.Path.GetTempFileName();
+			new A_Informes().InformeACsv(U, P, S, "SELECT ParParamet, ParValorNu, CONVERT(datetime, '2024-02-29') AS Fecha, NULL AS Nada FROM gentetestsql4..PARAMETR WHERE ParParamet = 'Version'",
+				";", ",", "S", csv, out int ret, out string msg);
+			Assert.True(ret == 0, msg);
+			Assert.Equal(new[] { "\"ParParamet\";\"ParValorNu\";\"Fecha\";\"Nada\";", "\"Version\";1,50000;29/02/2024;;" }, System.IO.File.ReadAllLines(csv));
+		}
 	}
 }
