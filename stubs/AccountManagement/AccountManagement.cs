@@ -26,7 +26,8 @@ namespace System.DirectoryServices.AccountManagement
 			KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
 			string[] server = (settings["ServidorLDAP"]?.Value ?? "127.0.0.1").Split(':');
 			Connection.Connect(server[0], server.Length > 1 ? int.Parse(server[1]) : 389);
-			Connection.Bind(settings["UsuarioLDAP"]?.Value, settings["ContraseniaLDAP"]?.Value);
+			if (settings["UsuarioLDAP"] != null) // without one the directory is read anonymously, unbound
+				Connection.Bind(settings["UsuarioLDAP"].Value, settings["ContraseniaLDAP"]?.Value);
 			BaseDn = Connection.Read("", new[] { "namingContexts" }).getAttribute("namingContexts").StringValueArray[0];
 		}
 

@@ -2,6 +2,7 @@
 // LDAP procedures use (connect with a user and password, read the values of an attribute).
 using System;
 using System.Text;
+using System.Threading;
 using GeneXus.Utils;
 using Novell.Directory.Ldap;
 
@@ -28,8 +29,9 @@ namespace GeneXus.Utils
 				Disconnect();
 				connection = new LdapConnection { SecureSocketLayer = Secure == 1 };
 				connection.Connect(Host, Port);
-				if (!string.Equals(AuthenticationMethod, "anonymous", StringComparison.OrdinalIgnoreCase))
-					connection.Bind(LdapConnection.Ldap_V3, User, Password);
+				LdapResponse reply = string.Equals(AuthenticationMethod, "anonymous", StringComparison.OrdinalIgnoreCase) ? null : Bind(connection, User, Password);
+				if (reply != null && reply.ResultCode != LdapException.SUCCESS)
+					throw new LdapException(reply.ErrorMessage, reply.ResultCode, reply.ErrorMessage);
 				ErrDescription = "";
 				return 1;
 			}
@@ -71,6 +73,19 @@ namespace GeneXus.Utils
 			}
 			catch (LdapException e) { ErrDescription = e.Message; }
 			return values;
+		}
+
+		/// <summary>
+		/// A bind that takes its reply only once the library is done with it: Mono's LDAP library hands the reply
+		/// to a waiting caller before its reader thread has finished with the bind, and a caller that takes it in
+		/// that moment clears the connection under the reader, whose failure ends the process.
+		/// </summary>
+		static LdapResponse Bind(LdapConnection connection, string dn, string password)
+		{
+			LdapResponseQueue queue = connection.Bind(LdapConnection.Ldap_V3, dn, password == null ? null : (sbyte[])(Array)Encoding.UTF8.GetBytes(password), (LdapResponseQueue)null);
+			while (!queue.isResponseReceived()) Thread.Sleep(5);
+			Thread.Sleep(50);
+			return (LdapResponse)queue.getResponse();
 		}
 
 		static string Escape(string v)
