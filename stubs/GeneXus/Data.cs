@@ -204,7 +204,7 @@ namespace GeneXus.Data.ADO
 		SqlConnection Open()
 		{
 			if (connection != null) return connection;
-			string name = ConfigurationManager.AppSettings["BEFORE_CONNECT"];
+			string name = DataStoreUtil.Setting("BEFORE_CONNECT");
 			if (!string.IsNullOrEmpty(name))
 			{
 				Type t = null;
@@ -325,10 +325,17 @@ namespace GeneXus.Data.NTier
 {
 	public static class DataStoreUtil
 	{
+		/// <summary>A setting of the program's own config file (Programs.exe.config beside it), whichever process hosts it.</summary>
+		internal static string Setting(string key)
+		{
+			var map = new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Programs.exe.config") };
+			return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings[key]?.Value;
+		}
+
 		/// <summary>Adds to the context the data stores named in appSettings "DataStores" (ids separated by ';').</summary>
 		public static void LoadDataStores(IGxContext context)
 		{
-			string names = ConfigurationManager.AppSettings["DataStores"] ?? "";
+			string names = Setting("DataStores") ?? "";
 			foreach (string id in names.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
 				if (context.GetDataStore(id.Trim()) == null)
 					context.AddDataStore(new GxDataStore(id.Trim(), context));
