@@ -51,14 +51,16 @@ namespace Programs.Tests
 		/// <summary>mono Programs.exe args in the folder, no company chosen.</summary>
 		public static string Run(string dir, params string[] args) => Exec(dir, "", "mono", new[] { "Programs.exe" }.Concat(args).ToArray());
 
-		/// <summary>The rows of a query, columns joined by "|" and trimmed.</summary>
-		public static List<string> Sql(string db, string sql)
+		/// <summary>The rows of a statement (values as parameters @p0, @p1 ...), columns joined by "|" and trimmed.</summary>
+		public static List<string> Sql(string db, string sql, params object[] valores)
 		{
 			using (var c = new SqlConnection("Server=127.0.0.1,1433;User Id=sa;Password=Gente.2026;Database=" + db))
+			using (var cmd = new SqlCommand(sql, c))
 			{
 				c.Open();
+				for (int i = 0; i < valores.Length; i++) cmd.Parameters.AddWithValue("@p" + i, valores[i]);
 				var rows = new List<string>();
-				using (SqlDataReader r = new SqlCommand(sql, c).ExecuteReader())
+				using (SqlDataReader r = cmd.ExecuteReader())
 					do
 						while (r.Read())
 							rows.Add(string.Join("|", Enumerable.Range(0, r.FieldCount).Select(i => Convert.ToString(r[i], CultureInfo.InvariantCulture).TrimEnd())));
@@ -66,6 +68,9 @@ namespace Programs.Tests
 				return rows;
 			}
 		}
+
+		/// <summary>The number a query answers.</summary>
+		public static int Numero(string db, string sql) => int.Parse(Sql(db, sql)[0]);
 
 		/// <summary>The company database: Empresa.sql run by pejecutascript, then brought up to date as the login does (pcnv, psdocnv).</summary>
 		public static readonly Lazy<string> Empresa = new Lazy<string>(() =>

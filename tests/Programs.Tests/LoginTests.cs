@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using GeneXus.Application;
 using GeneXus.Data.NTier;
@@ -28,9 +27,9 @@ namespace Programs.Tests
 				Assert.Contains("pgente 9: mal = N", salida);
 				Assert.Contains("pgente 10: mal = S", salida);
 				Assert.Contains("Falta activar la licencia de uso", salida);
-				Assert.Equal(vez + 1, Numero(db, "SELECT COUNT(*) FROM Auditori WHERE AudDescrip LIKE '%Enter Login%'"));
+				Assert.Equal(vez + 1, Gente.Numero(db, "SELECT COUNT(*) FROM Auditori WHERE AudDescrip LIKE '%Enter Login%'"));
 				// The login's upgrade chains took the database from Empresa.sql's levels to the current ones.
-				Assert.Equal(3, Numero(db, "SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'VARIOS' AND ((ParParamet = 'VERGEN' AND ParValorNu = 66) OR (ParParamet = 'CNVSEUDO' AND ParValorNu = 71) OR (ParParamet = 'VERGENWEB' AND ParValorNu = 5))"));
+				Assert.Equal(3, Gente.Numero(db, "SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'VARIOS' AND ((ParParamet = 'VERGEN' AND ParValorNu = 66) OR (ParParamet = 'CNVSEUDO' AND ParValorNu = 71) OR (ParParamet = 'VERGENWEB' AND ParValorNu = 5))"));
 			}
 		}
 
@@ -41,10 +40,10 @@ namespace Programs.Tests
 			Parametro(db, "Configur", "CANTINTFAL", 3, "");
 			Assert.Contains("Usuario o contraseña incorrectos", Login("admin", "mala", db, out int rc));
 			Assert.Equal(1, rc);
-			Assert.Equal(1, Numero(db, "SELECT UsuContErr FROM Usuarios"));
+			Assert.Equal(1, Gente.Numero(db, "SELECT UsuContErr FROM Usuarios"));
 			Login("admin", "mala", db, out rc);
 			Assert.Contains("Usuario bloqueado", Login("admin", "mala", db, out rc));
-			Assert.Equal(1, Numero(db, "SELECT COUNT(*) FROM Usuarios WHERE UsuBloquea = 1"));
+			Assert.Equal(1, Gente.Numero(db, "SELECT COUNT(*) FROM Usuarios WHERE UsuBloquea = 1"));
 			Assert.Contains("El usuario está bloqueado", Login("admin", "Clave.123", db, out rc));
 			Assert.Equal(1, rc);
 		}
@@ -101,13 +100,13 @@ namespace Programs.Tests
 			SdtsdtGlobal global = new SdtsdtGlobal(ctx);
 			global.gxTpr_Base = "master";
 			new setglobal(ctx).execute(ref global);
-			Sql("master", "DROP DATABASE IF EXISTS [" + db + "]");
-			Sql("master", "CREATE DATABASE [" + db + "]");
+			Gente.Sql("master", "DROP DATABASE IF EXISTS [" + db + "]");
+			Gente.Sql("master", "CREATE DATABASE [" + db + "]");
 			new getpathapplication(ctx).execute(out string carpeta);
 			new pejecutascript(ctx).execute(db, carpeta + "Empresa.sql", "N", "", out short ret);
 			Assert.Equal(0, ret);
 			Perfil(db, "ADMIN", "");
-			Sql(db, "INSERT INTO Usuarios (UsuNombre, UsuContra, UsuDatos) VALUES (@p0, '', @p1)",
+			Gente.Sql(db, "INSERT INTO Usuarios (UsuNombre, UsuContra, UsuDatos) VALUES (@p0, '', @p1)",
 				Encripta("ADMIN", 20), Encripta(new string(' ', 32) + "Clave.123".PadRight(20) + "ADMIN", 72));
 			ctx.CloseConnections();
 			return db;
@@ -115,44 +114,19 @@ namespace Programs.Tests
 
 		static void Perfil(string db, string perfil, string grupoLdap)
 		{
-			Sql(db, "INSERT INTO Perfiles (PrfClave, PrfDatos, PrfCorrela, PrfGruLDAP, PrfJerarqu) VALUES (@p0, @p1, 1, @p2, 1)",
+			Gente.Sql(db, "INSERT INTO Perfiles (PrfClave, PrfDatos, PrfCorrela, PrfGruLDAP, PrfJerarqu) VALUES (@p0, @p1, 1, @p2, 1)",
 				Encripta(perfil, 20), Encripta("  " + perfil.PadRight(80) + new string('S', 200), 282), grupoLdap);
 		}
 
 		static void Parametro(string db, string tabla, string parametro, int numero, string texto)
 		{
-			Sql(db, "INSERT INTO Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorNu) VALUES (@p0, @p1, 0, @p2, @p3)", tabla, parametro, texto, numero);
+			Gente.Sql(db, "INSERT INTO Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorNu) VALUES (@p0, @p1, 0, @p2, @p3)", tabla, parametro, texto, numero);
 		}
 
 		static string Encripta(string texto, short largo)
 		{
 			new pencriptar(new GxContext()).execute(texto.PadRight(largo), largo, "E", out string error, out string salida);
 			return salida;
-		}
-
-		static SqlConnection Conexion(string db)
-		{
-			new leeservidor(new GxContext()).execute(out string servidor, out string usuario, out string clave, out short ret);
-			SqlConnection c = new SqlConnection("Data Source=" + servidor + ";Initial Catalog=" + db + ";User ID=" + usuario + ";Password=" + clave);
-			c.Open();
-			return c;
-		}
-
-		static void Sql(string db, string sql, params object[] valores)
-		{
-			using (SqlConnection c = Conexion(db))
-			using (SqlCommand cmd = new SqlCommand(sql, c))
-			{
-				for (int i = 0; i < valores.Length; i++) cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-				cmd.ExecuteNonQuery();
-			}
-		}
-
-		static int Numero(string db, string sql)
-		{
-			using (SqlConnection c = Conexion(db))
-			using (SqlCommand cmd = new SqlCommand(sql, c))
-				return Convert.ToInt32(cmd.ExecuteScalar());
 		}
 	}
 }

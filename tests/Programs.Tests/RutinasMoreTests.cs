@@ -84,15 +84,6 @@ namespace Programs.Tests
 
 		const string Servidor = "127.0.0.1", Usuario = "sa", Clave = "Gente.2026";
 
-		static void Sql(string db, string sql)
-		{
-			using (var c = new SqlConnection("Server=" + Servidor + ";Database=" + db + ";User Id=" + Usuario + ";Password=" + Clave + ";"))
-			{
-				c.Open();
-				new SqlCommand(sql, c).ExecuteNonQuery();
-			}
-		}
-
 		/// <summary>Runs act on the first visible form of type T once it opens (what a person would do there).</summary>
 		static void CuandoAbra<T>(Action<T> act) where T : Form
 		{
@@ -113,12 +104,12 @@ namespace Programs.Tests
 		public void ReportWindowShowsTheTableAndPrintsItsLabels()
 		{
 			System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-			try { Sql("master", "CREATE DATABASE gentetest1"); } catch (SqlException) { }
+			try { Gente.Sql("master", "CREATE DATABASE gentetest1"); } catch (SqlException) { }
 			string tabla = "InfPrueba" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			Sql("gentetest1", "CREATE TABLE " + tabla + " (Legajo int, Nombre varchar(40), [*] varchar(1), Importe decimal(12,2), Acumulado decimal(12,2), Id int)");
+			Gente.Sql("gentetest1", "CREATE TABLE " + tabla + " (Legajo int, Nombre varchar(40), [*] varchar(1), Importe decimal(12,2), Acumulado decimal(12,2), Id int)");
 			try
 			{
-				Sql("gentetest1", "INSERT INTO " + tabla + " VALUES (7, 'Ana Pérez', '', 100.50, NULL, 1), (12, 'Luis Gómez', '', 200, NULL, 2), (NULL, 'Total', '*', 300.50, NULL, 3)");
+				Gente.Sql("gentetest1", "INSERT INTO " + tabla + " VALUES (7, 'Ana Pérez', '', 100.50, NULL, 1), (12, 'Luis Gómez', '', 200, NULL, 2), (NULL, 'Total', '*', 300.50, NULL, 3)");
 				new A_Informes().CalculaAcumulado(Usuario, Clave, Servidor, "gentetest1.." + tabla, " order by Id", out int ret, out string retMsg);
 				Assert.True(ret == 0, retMsg);
 
@@ -153,7 +144,7 @@ namespace Programs.Tests
 			}
 			finally
 			{
-				Sql("gentetest1", "DROP TABLE " + tabla);
+				Gente.Sql("gentetest1", "DROP TABLE " + tabla);
 			}
 		}
 

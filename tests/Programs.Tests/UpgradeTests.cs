@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using GeneXus.Application;
 using GeneXus.Data.NTier;
 using GeneXus.Programs;
@@ -36,8 +35,8 @@ namespace Programs.Tests
 				Assert.Equal(66m, nivel);
 				Assert.Equal(66m, Nivel("VERGEN"));
 				Assert.Equal("", Estado());
-				Assert.Equal(6, Numero("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE (TABLE_NAME = 'HorMarca' AND COLUMN_NAME IN ('HMConDFH', 'HMDPInicio', 'HMReqSupCL')) OR (TABLE_NAME = 'Marcas' AND COLUMN_NAME = 'MarDFH') OR (TABLE_NAME = 'Funciona' AND COLUMN_NAME = 'FunUsuUpn') OR (TABLE_NAME = 'CargosFu' AND COLUMN_NAME = 'GPLEspId')"));
-				Assert.Equal(3, Numero("SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME IN ('TipoObs', 'PLEsp', 'GpoPLEsp')"));
+				Assert.Equal(6, Gente.Numero(db, "SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE (TABLE_NAME = 'HorMarca' AND COLUMN_NAME IN ('HMConDFH', 'HMDPInicio', 'HMReqSupCL')) OR (TABLE_NAME = 'Marcas' AND COLUMN_NAME = 'MarDFH') OR (TABLE_NAME = 'Funciona' AND COLUMN_NAME = 'FunUsuUpn') OR (TABLE_NAME = 'CargosFu' AND COLUMN_NAME = 'GPLEspId')"));
+				Assert.Equal(3, Gente.Numero(db, "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME IN ('TipoObs', 'PLEsp', 'GpoPLEsp')"));
 			}
 		}
 
@@ -54,7 +53,7 @@ namespace Programs.Tests
 				new psdocnv(ctx).execute();
 				Assert.Equal(71m, Nivel("CNVSEUDO"));
 				// CAMPOS.TXT loaded, then the captions of pactualizoetiquetas.
-				Assert.Equal(1, Numero("SELECT COUNT(*) FROM Campos WHERE CamId = 201 AND CamDes = 'Importe 1'"));
+				Assert.Equal(1, Gente.Numero(db, "SELECT COUNT(*) FROM Campos WHERE CamId = 201 AND CamDes = 'Importe 1'"));
 			}
 		}
 
@@ -64,7 +63,7 @@ namespace Programs.Tests
 			Empresa("gentetestcnv3");
 			// Empresa.sql starts at web level 2; level 0 is a database without the tables of pcnvw002.
 			foreach (string sql in new[] { "DROP TABLE DetCal", "DROP TABLE LiquidDC", "UPDATE Parametr SET ParValorNu = 0 WHERE ParTabla = 'VARIOS' AND ParParamet = 'VERGENWEB'" })
-				Numero(sql);
+				Gente.Sql(db, sql);
 			for (int vez = 0; vez < 2; vez++)
 				Assert.Equal(5m, Web());
 			Assert.Equal(5m, Nivel("VERGENWEB"));
@@ -148,17 +147,6 @@ namespace Programs.Tests
 			short indice = 0;
 			new pparlc(ctx).execute(ref tabla, ref parametro, ref indice, ref valor);
 			return valor.Trim();
-		}
-
-		int Numero(string sql)
-		{
-			new leeservidor(ctx).execute(out string servidor, out string usuario, out string clave, out short ret);
-			using (SqlConnection c = new SqlConnection("Data Source=" + servidor + ";Initial Catalog=" + db + ";User ID=" + usuario + ";Password=" + clave))
-			using (SqlCommand cmd = new SqlCommand(sql, c))
-			{
-				c.Open();
-				return Convert.ToInt32(cmd.ExecuteScalar());
-			}
 		}
 	}
 }
