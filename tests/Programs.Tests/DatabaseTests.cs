@@ -34,9 +34,9 @@ namespace Programs.Tests
 		[Fact]
 		public void MasterDatabaseIsCreatedThenUpgradedToVersion6WithTheCompanyList()
 		{
+			Gente.NuevaEmpresa("gentetestdb1");
+			Gente.NuevaEmpresa("gentetestdb2");
 			Sql("DROP DATABASE IF EXISTS [TELLAVIO_MASTER]");
-			NuevaEmpresa("gentetestdb1");
-			NuevaEmpresa("gentetestdb2");
 			// The harmless mistake: a missing temp folder, which pcreasaicomaster has dir make again.
 			new gettemp(ctx).execute(out string temp);
 			if (Directory.Exists(temp))
@@ -134,15 +134,6 @@ namespace Programs.Tests
 			string u = usuario, c = clave, s = servidor;
 			new plgversips(ctx).execute(ref u, ref c, ref s, ref opcion, ref id, ref sipsClave, ref valor);
 			return valor;
-		}
-
-		void NuevaEmpresa(string baseDatos)
-		{
-			Sql("DROP DATABASE IF EXISTS [" + baseDatos + "]");
-			Sql("CREATE DATABASE [" + baseDatos + "]");
-			new getpathapplication(ctx).execute(out string carpeta);
-			new pejecutascript(ctx).execute(baseDatos, carpeta + "Empresa.sql", "N", "", out short ret);
-			Assert.Equal(0, ret);
 		}
 
 		void Sql(string sql)

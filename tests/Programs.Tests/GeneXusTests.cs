@@ -1,6 +1,5 @@
 using System;
 using GeneXus.Programs;
-using RutinasNET;
 using Xunit;
 
 namespace Programs.Tests
@@ -47,21 +46,14 @@ namespace Programs.Tests
 			Assert.Equal("5-", last);
 		}
 
-		/// <summary>Needs the SQL Server stand-in; the database is made here with the server settings of gente.ini.</summary>
+		/// <summary>Needs the services: the company database of the jobs (Gente.Empresa).</summary>
 		[Fact]
 		public void PpargnsWritesWhatPparlnsReads()
 		{
 			SdtsdtGlobal global = new SdtsdtGlobal(null);
-			global.gxTpr_Base = "gentetestgx";
+			global.gxTpr_Base = Gente.Empresa.Value;
 			new setglobal().execute(ref global);
-			new leeservidor().execute(out string server, out string user, out string password, out short found);
-			foreach (string sql in new[] { "IF db_id('gentetestgx') IS NOT NULL DROP DATABASE gentetestgx", "CREATE DATABASE gentetestgx",
-				"USE gentetestgx CREATE TABLE [Parametr] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(100) NULL, [ParValorNu] decimal(18,5) NULL, [ParValorFe] datetime NULL, [ParBinario] image NULL, [ParValorLV] varchar(max) NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]))" })
-			{
-				new A_VariosSQL().ExecSQL(user, password, server, sql, out int ret, out string msg);
-				Assert.True(ret == 0, msg);
-			}
-			string table = "VARIOS", parameter = "VERGEN";
+			string table = "VARIOS", parameter = "PRUEBANS";
 			short index = 0;
 			decimal written = 45, read = 0;
 			new ppargns().execute(ref table, ref parameter, ref index, ref written);

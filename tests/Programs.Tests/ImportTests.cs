@@ -6,6 +6,9 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using GeneXus.Application;
+using GeneXus.Data.NTier;
+using GeneXus.Programs;
 using Xunit;
 
 namespace Programs.Tests
@@ -72,15 +75,38 @@ namespace Programs.Tests
 		/// <summary>The number a query answers.</summary>
 		public static int Numero(string db, string sql) => int.Parse(Sql(db, sql)[0]);
 
-		/// <summary>The company database: Empresa.sql run by pejecutascript, then brought up to date as the login does (pcnv, psdocnv).</summary>
-		public static readonly Lazy<string> Empresa = new Lazy<string>(() =>
+		/// <summary>
+		/// Login steps 1 to 3 (pgente): the server into the session's globals (Base "master"), then the master
+		/// database made and upgraded if missing, as the login makes it before any company is used.
+		/// </summary>
+		public static void Master()
 		{
-			const string db = "gentetestlic";
+			IGxContext ctx = new GxContext();
+			DataStoreUtil.LoadDataStores(ctx);
+			string mal = "N";
+			for (short paso = 1; paso <= 3; paso++)
+				new pgente(ctx).execute(paso, ref mal);
+			Assert.Equal("N", mal);
+			ctx.CloseConnections();
+		}
+
+		/// <summary>A new company database from Empresa.sql, run by pejecutascript once the login's first steps have run (Master).</summary>
+		public static string NuevaEmpresa(string db)
+		{
+			Master();
 			Sql("master", "DROP DATABASE IF EXISTS [" + db + "]");
 			Sql("master", "CREATE DATABASE [" + db + "]");
-			string dir = Folder();
-			string output = Run(dir, "pejecutascript", db, Path.Combine(dir, "Empresa.sql"), "N", "")
-				+ Exec(dir, db, "mono", "Programs.exe", "pcnv", "35", "") + Exec(dir, db, "mono", "Programs.exe", "psdocnv");
+			new getpathapplication().execute(out string carpeta);
+			new pejecutascript().execute(db, carpeta + "Empresa.sql", "N", "", out short ret);
+			Assert.Equal(0, ret);
+			return db;
+		}
+
+		/// <summary>The company database of the jobs: a new one, brought up to date as the login does (pcnv, psdocnv).</summary>
+		public static readonly Lazy<string> Empresa = new Lazy<string>(() =>
+		{
+			string db = NuevaEmpresa("gentetestlic"), dir = Folder();
+			string output = Exec(dir, db, "mono", "Programs.exe", "pcnv", "35", "") + Exec(dir, db, "mono", "Programs.exe", "psdocnv");
 			Assert.True(Sql(db, "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME IN ('PlanLice', 'AreaTrab', 'CateTrab')")[0] == "3", output);
 			return db;
 		});

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using GeneXus.Application;
-using GeneXus.Data.NTier;
 using GeneXus.Programs;
 using Novell.Directory.Ldap;
 using Xunit;
@@ -95,20 +94,10 @@ namespace Programs.Tests
 		/// <summary>A company database at the level the upgrade chains start from, with profile ADMIN and its user.</summary>
 		static string NuevaEmpresa(string db)
 		{
-			IGxContext ctx = new GxContext();
-			DataStoreUtil.LoadDataStores(ctx);
-			SdtsdtGlobal global = new SdtsdtGlobal(ctx);
-			global.gxTpr_Base = "master";
-			new setglobal(ctx).execute(ref global);
-			Gente.Sql("master", "DROP DATABASE IF EXISTS [" + db + "]");
-			Gente.Sql("master", "CREATE DATABASE [" + db + "]");
-			new getpathapplication(ctx).execute(out string carpeta);
-			new pejecutascript(ctx).execute(db, carpeta + "Empresa.sql", "N", "", out short ret);
-			Assert.Equal(0, ret);
+			Gente.NuevaEmpresa(db);
 			Perfil(db, "ADMIN", "");
 			Gente.Sql(db, "INSERT INTO Usuarios (UsuNombre, UsuContra, UsuDatos) VALUES (@p0, '', @p1)",
 				Encripta("ADMIN", 20), Encripta(new string(' ', 32) + "Clave.123".PadRight(20) + "ADMIN", 72));
-			ctx.CloseConnections();
 			return db;
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using GeneXus.Programs;
-using RutinasNET;
 using Xunit;
 
 // The session of a console run is one store for the whole process, so tests must not run side by side.
@@ -11,52 +10,31 @@ namespace Programs.Tests
 {
 	/// <summary>
 	/// Settings, parameter store, audit and lookups, run against the shipped gente.ini (beside the program)
-	/// and a company database made here with the few tables these jobs read and write.
+	/// and the company database of the jobs (Gente.Empresa), with the few rows these jobs read added here.
 	/// </summary>
 	public class SettingsTests
 	{
-		const string Db = "gentetest5";
+		static string Db => Gente.Empresa.Value;
 		static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 		static bool made;
 
 		/// <summary>Each test starts from a session that names the test database and no server yet.</summary>
 		public SettingsTests()
 		{
+			string db = Db;
 			SdtsdtGlobal g = new SdtsdtGlobal(null);
-			g.gxTpr_Base = Db;
+			g.gxTpr_Base = db;
 			g.gxTpr_Usunombre = "tester";
 			new setglobal().execute(ref g);
 			if (made) return;
-			X("DROP DATABASE IF EXISTS <db>");
-			X("CREATE DATABASE <db>");
-			X("USE <db> CREATE TABLE Parametr (ParTabla char(10) NOT NULL, ParParamet char(10) NOT NULL, ParIndice smallint NOT NULL, ParValorNu decimal(18,5) NULL, ParValorCa char(100) NULL, ParValorFe datetime NULL, ParBinario varbinary(max) NULL, ParValorLV varchar(max) NULL, PRIMARY KEY (ParTabla, ParParamet, ParIndice))"
-				+ " CREATE TABLE Auditori (AudCorrela bigint NOT NULL, AudLinea smallint NOT NULL, AudFecha datetime NULL, AudHora char(8) NULL, UsuNombre char(20) NULL, TarCodigo smallint NULL, AudDescrip char(200) NULL, AudFunId int NULL, PRIMARY KEY (AudCorrela, AudLinea))"
-				+ " CREATE TABLE Tareas (TarCodigo smallint NOT NULL PRIMARY KEY, TarDescrip char(50) NULL)"
-				+ " CREATE TABLE FunAtrib (FunAId smallint NOT NULL PRIMARY KEY, FunADescri char(50) NULL)"
-				+ " CREATE TABLE TipoLice (TLicId char(8) NOT NULL PRIMARY KEY, TLicDes char(30) NULL)"
-				+ " CREATE TABLE Informe5 (InfCarId smallint NOT NULL PRIMARY KEY, InfCarDes char(60) NULL)"
-				+ " CREATE TABLE Configur (CfId smallint NOT NULL PRIMARY KEY, CfEmpresa char(50) NULL, CfVersion decimal(6,2) NULL)"
-				+ " INSERT INTO Tareas VALUES (1, 'Ingreso en Gente') INSERT INTO FunAtrib VALUES (3, 'Talle de camisa')"
-				+ " INSERT INTO TipoLice VALUES ('ENF', 'Enfermedad') INSERT INTO Informe5 VALUES (1, 'Uno') INSERT INTO Informe5 VALUES (2, 'Dos')"
-				+ " INSERT INTO Informe5 VALUES (4, 'Cuatro') INSERT INTO Configur VALUES (0, 'Empresa de prueba', 6.6)");
+			Gente.Sql(db, "INSERT INTO FunAtrib (FunAId, FunADescri) VALUES (@p0, @p1)", 3, "Talle de camisa");
+			foreach (int id in new[] { 1, 2, 4 })
+				Gente.Sql(db, "INSERT INTO Informe5 (InfCarId, InfCarDes) VALUES (@p0, @p1)", id, "Informe " + id);
 			made = true;
 		}
 
-		/// <summary>Runs a statement (&lt;db&gt; names the test database) with the credentials leeservidor reads.</summary>
-		static void X(string sql) { Q(sql, false); }
-
-		/// <summary>The first column of the first row a query gives, trimmed.</summary>
-		static string Q(string sql, bool query = true)
-		{
-			new leeservidor().execute(out string s, out string u, out string p, out short r);
-			string value = "";
-			int ret;
-			string msg;
-			if (query) new A_VariosSQL().ExecSQLReturn(u, p, s, sql.Replace("<db>", Db), out value, out ret, out msg);
-			else new A_VariosSQL().ExecSQL(u, p, s, sql.Replace("<db>", Db), out ret, out msg);
-			Assert.True(ret == 0, msg);
-			return value.Trim();
-		}
+		/// <summary>The first row a query of the test database gives (values as @p0 ...), columns joined by "|".</summary>
+		static string Q(string sql, params object[] valores) => Gente.Sql(Db, sql, valores)[0];
 
 		static void WithIni(string from, string to, Action action)
 		{
@@ -182,7 +160,7 @@ namespace Programs.Tests
 		[Fact]
 		public void Ppargn40WritesWhatPparln40Reads()
 		{
-			string t = "VARIOS", p = "CNVSEUDO";
+			string t = "VARIOS", p = "PRUEBA40";
 			short i = 0, v = 57, leido = 0;
 			new ppargn40().execute(ref t, ref p, ref i, ref v);
 			new pparln40().execute(ref t, ref p, ref i, ref leido);
@@ -196,13 +174,13 @@ namespace Programs.Tests
 			short i = 0;
 			DateTime d = new DateTime(2026, 3, 31);
 			new ppargf().execute(ref t, ref p, ref i, ref d);
-			Assert.StartsWith("2026-03-31", Q("SELECT CONVERT(varchar(10), ParValorFe, 120) FROM <db>..Parametr WHERE ParTabla = 'GI_MARCAS'"));
+			Assert.StartsWith("2026-03-31", Q("SELECT CONVERT(varchar(10), ParValorFe, 120) FROM Parametr WHERE ParTabla = 'GI_MARCAS'"));
 		}
 
 		[Fact]
 		public void PparlvReadsTheLongText()
 		{
-			X("INSERT INTO <db>..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorLV) VALUES ('FmtReloj', 'Texto', 1, '', '" + new string('x', 300) + "')");
+			Gente.Sql(Db, "INSERT INTO Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorLV) VALUES ('FmtReloj', 'Texto', 1, '', @p0)", new string('x', 300));
 			string t = "FmtReloj", p = "Texto", v = "";
 			short i = 1;
 			new pparlv().execute(ref t, ref p, ref i, ref v);
@@ -212,7 +190,7 @@ namespace Programs.Tests
 		[Fact]
 		public void PparlbWritesTheStoredFile()
 		{
-			X("INSERT INTO <db>..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParBinario) VALUES ('AFIP', 'produccion', 0, 'crt', 0x48656C6C6F)");
+			Gente.Sql(Db, "INSERT INTO Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParBinario) VALUES ('AFIP', 'produccion', 0, 'crt', @p0)", System.Text.Encoding.ASCII.GetBytes("Hello"));
 			new pparlb().execute("AFIP", "produccion", out string ruta, out string ext, out short ret);
 			Assert.Equal(("crt", (short)0, "Hello"), (ext, ret, File.ReadAllText(ruta)));
 		}
@@ -227,18 +205,19 @@ namespace Programs.Tests
 			new pparamgraba().execute(ref t, ref p, ref i, ref c, ref n, ref d);
 			c = "rehecho";
 			new pparamgraba().execute(ref t, ref p, ref i, ref c, ref n, ref d);
-			Assert.Equal("rehecho|3", Q("SELECT RTRIM(ParValorCa) + '|' + CONVERT(varchar(10), CONVERT(int, ParValorNu)) FROM <db>..Parametr WHERE ParTabla = 'RESPAUTO'"));
+			Assert.Equal("rehecho|3", Q("SELECT RTRIM(ParValorCa) + '|' + CONVERT(varchar(10), CONVERT(int, ParValorNu)) FROM Parametr WHERE ParTabla = 'RESPAUTO'"));
 		}
 
 		[Fact]
 		public void Ppare1AndPpare2Delete()
 		{
-			X("INSERT INTO <db>..Parametr (ParTabla, ParParamet, ParIndice, ParValorCa) VALUES ('BORRAR', 'a', 0, ''), ('BORRAR', 'a', 1, ''), ('BORRAR', 'b', 0, ''), ('BORRAR2', 'a', 0, '')");
+			foreach (object[] fila in new[] { new object[] { "BORRAR", "a", 0 }, new object[] { "BORRAR", "a", 1 }, new object[] { "BORRAR", "b", 0 }, new object[] { "BORRAR2", "a", 0 } })
+				Gente.Sql(Db, "INSERT INTO Parametr (ParTabla, ParParamet, ParIndice, ParValorCa) VALUES (@p0, @p1, @p2, '')", fila);
 			string t = "BORRAR", p = "a", t2 = "BORRAR2";
 			new ppare1().execute(ref t, ref p);
-			string tras1 = Q("SELECT COUNT(*) FROM <db>..Parametr WHERE ParTabla = 'BORRAR'");
+			string tras1 = Q("SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'BORRAR'");
 			new ppare2().execute(ref t2);
-			Assert.Equal(("1", "0"), (tras1, Q("SELECT COUNT(*) FROM <db>..Parametr WHERE ParTabla = 'BORRAR2'")));
+			Assert.Equal(("1", "0"), (tras1, Q("SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'BORRAR2'")));
 		}
 
 		[Fact]
@@ -249,8 +228,8 @@ namespace Programs.Tests
 			bool commit = true, sinCommit = false;
 			new ppargccommit().execute(ref t, ref si, ref i, ref v, ref commit);
 			new ppargccommit().execute(ref t, ref no, ref i, ref v, ref sinCommit);
-			Assert.Equal("Si", Q("SELECT RTRIM(ParParamet) FROM <db>..Parametr WHERE ParTabla = 'COMMIT'"));
-			Assert.Equal("1", Q("SELECT COUNT(*) FROM <db>..Parametr WHERE ParTabla = 'COMMIT'"));
+			Assert.Equal("Si", Q("SELECT RTRIM(ParParamet) FROM Parametr WHERE ParTabla = 'COMMIT'"));
+			Assert.Equal("1", Q("SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'COMMIT'"));
 		}
 
 		// Audit
@@ -258,13 +237,13 @@ namespace Programs.Tests
 		[Fact]
 		public void PauditoriaWrapsLongTextAt200()
 		{
-			string antes = Q("SELECT COALESCE(MAX(AudCorrela), 0) FROM <db>..Auditori");
+			string antes = Q("SELECT COALESCE(MAX(AudCorrela), 0) FROM Auditori");
 			short tarea = 5;
 			string linea = new string('a', 150) + " " + new string('b', 100);
 			new pauditoria().execute(ref tarea, ref linea);
 			long correla = long.Parse(antes) + 1;
-			Assert.Equal("2", Q("SELECT COUNT(*) FROM <db>..Auditori WHERE AudCorrela = " + correla + " AND TarCodigo = 5 AND UsuNombre = 'TESTER'"));
-			Assert.Equal(new string('b', 100), Q("SELECT AudDescrip FROM <db>..Auditori WHERE AudCorrela = " + correla + " AND AudLinea = 2"));
+			Assert.Equal("2", Q("SELECT COUNT(*) FROM Auditori WHERE AudCorrela = @p0 AND TarCodigo = 5 AND UsuNombre = 'TESTER'", correla));
+			Assert.Equal(new string('b', 100), Q("SELECT AudDescrip FROM Auditori WHERE AudCorrela = @p0 AND AudLinea = 2", correla));
 		}
 
 		[Fact]
@@ -272,8 +251,9 @@ namespace Programs.Tests
 		{
 			new pgrabaauditorialogin().execute("ingreso con S");
 			WithIni("AUD_LOGIN=S", "AUD_LOGIN=N", () => new pgrabaauditorialogin().execute("ingreso con N"));
-			Assert.Equal("1", Q("SELECT COUNT(*) FROM <db>..Auditori WHERE TarCodigo = 1 AND AudDescrip LIKE 'ingreso con%'"));
-			Assert.Equal("ingreso con S", Q("SELECT AudDescrip FROM <db>..Auditori WHERE TarCodigo = 1"));
+			const string login = "FROM Auditori a JOIN Tareas t ON t.TarCodigo = a.TarCodigo WHERE t.TarDescrip = 'Ingreso en Gente' AND a.AudDescrip LIKE 'ingreso con%'";
+			Assert.Equal("1", Q("SELECT COUNT(*) " + login));
+			Assert.Equal("ingreso con S", Q("SELECT a.AudDescrip " + login));
 		}
 
 		[Fact]
@@ -290,7 +270,7 @@ namespace Programs.Tests
 		public void GetcodigotareaauditoriaFindsTheTask()
 		{
 			new getcodigotareaauditoria().execute("Ingreso en Gente", out short codigo);
-			Assert.Equal((short)1, codigo);
+			Assert.Equal(Q("SELECT TarCodigo FROM Tareas WHERE TarDescrip = 'Ingreso en Gente'"), codigo.ToString());
 		}
 
 		[Fact]
@@ -303,8 +283,8 @@ namespace Programs.Tests
 		[Fact]
 		public void PgettlicidFindsTheLeaveType()
 		{
-			new GeneXus.Programs.miviren.pgettlicid().execute("Enfermedad", out string id);
-			Assert.Equal("ENF", id.Trim());
+			new GeneXus.Programs.miviren.pgettlicid().execute("Estudio", out string id);
+			Assert.Equal("ESTUDIO", id.Trim());
 		}
 
 		[Fact]
@@ -328,7 +308,7 @@ namespace Programs.Tests
 			string empresa = "";
 			decimal version = 0;
 			new pleeconfiguracion().execute(ref empresa, ref version);
-			Assert.Equal(("Empresa de prueba", 6.6m), (empresa.Trim(), version));
+			Assert.Equal(Q("SELECT CfEmpresa, CfVersion FROM Configur"), empresa.Trim() + "|" + version.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -25,14 +25,14 @@ namespace Programs.Tests
 		}
 
 		/// <summary>A company database with PARAMETR and CONFIGUR, made afresh.</summary>
-		void Company(string db, string aplicacion, string empresa, string version, string cfEmpresa)
+		void Company(string db, string aplicacion, string empresa, decimal version, string cfEmpresa)
 		{
 			Exec("IF db_id('" + db + "') IS NOT NULL DROP DATABASE " + db);
 			Exec("CREATE DATABASE " + db);
 			Exec("USE " + db + "\r\nCREATE TABLE [PARAMETR] ([ParTabla] char(10) NOT NULL, [ParParamet] char(10) NOT NULL, [ParIndice] smallint NOT NULL, [ParValorCa] char(500) NULL, [ParValorNu] decimal(17,5) NULL, PRIMARY KEY ([ParTabla], [ParParamet], [ParIndice]))" +
-				"\r\nCREATE TABLE [CONFIGUR] ([CfId] smallint NOT NULL, [CfEmpresa] char(50) NULL, [CfVersion] decimal(6,2) NULL, PRIMARY KEY ([CfId]))" +
-				"\r\nINSERT INTO PARAMETR VALUES ('VARIOS', 'Aplicacion', 0, N'" + aplicacion + "', 0), ('VARIOS', 'Empresa', 0, '" + empresa + "', 0), ('VARIOS', 'Version', 0, '', " + version + ")" +
-				"\r\nINSERT INTO CONFIGUR VALUES (0, '" + cfEmpresa + "', 6.60)");
+				"\r\nCREATE TABLE [CONFIGUR] ([CfId] smallint NOT NULL, [CfEmpresa] char(50) NULL, [CfVersion] decimal(6,2) NULL, PRIMARY KEY ([CfId]))");
+			Gente.Sql(db, "INSERT INTO PARAMETR VALUES ('VARIOS', 'Aplicacion', 0, @p0, 0), ('VARIOS', 'Empresa', 0, @p1, 0), ('VARIOS', 'Version', 0, '', @p2)" +
+				" INSERT INTO CONFIGUR VALUES (0, @p3, 6.60)", aplicacion, empresa, version, cfEmpresa);
 		}
 
 		[Fact]
@@ -48,7 +48,7 @@ namespace Programs.Tests
 		[Fact]
 		public void ExecSQLAndExecSQLReturn()
 		{
-			Company("gentetestsql0", "GEN", "Cero", "1", "Cero SA");
+			Company("gentetestsql0", "GEN", "Cero", 1m, "Cero SA");
 			Exec("UPDATE gentetestsql0..PARAMETR SET ParValorNu = ParValorNu + 1 WHERE ParTabla = 'VARIOS'");
 			Assert.Equal("2.00000", Scalar("SELECT TOP 1 CONVERT(varchar(20), ParValorNu) FROM [gentetestsql0].dbo.[PARAMETR] WITH (NOLOCK) WHERE ParParamet = 'Version' ORDER BY ParIndice"));
 			Assert.Equal("Cero SA                                           |", Scalar("SELECT CfEmpresa + '|' FROM gentetestsql0..CONFIGUR"));
@@ -64,7 +64,7 @@ namespace Programs.Tests
 			Assert.Equal(15.00m, version);
 			sql.ObtieneEdicionSqlServer(U, P, S, out int express, out ret, out msg);
 			Assert.Equal(1, express);
-			Company("gentetestsql3", "GEN", "Tres", "1", "Tres SA");
+			Company("gentetestsql3", "GEN", "Tres", 1m, "Tres SA");
 			sql.ControlSuspect(U, P, S, "gentetestsql3", out ret, out msg);
 			Assert.Equal(0, ret);
 			sql.ListaCamposDeTabla(U, P, S, "gentetestsql3", "CONFIGUR", out string columnas, out ret, out msg);
@@ -84,7 +84,7 @@ namespace Programs.Tests
 		[Fact]
 		public void SessionsInUseAreSeenAndKilled()
 		{
-			Company("gentetestsql4", "GEN", "Cuatro", "1", "Cuatro SA");
+			Company("gentetestsql4", "GEN", "Cuatro", 1m, "Cuatro SA");
 			SqlConnection other = sql.Conecta("Server=" + S + ";Database=gentetestsql4;User Id=" + U + ";Password=" + P + ";Pooling=false;", out int ret, out string msg);
 			Assert.Equal(0, ret);
 			sql.BaseEnUso(U, P, S, "gentetestsql4", "OTRAPC", out string enUso, out ret, out msg);
@@ -102,10 +102,9 @@ namespace Programs.Tests
 		[Fact]
 		public void CompaniesAreLoadedIntoTableE()
 		{
-			Exec("IF db_id('TELLAVIO_MASTER') IS NULL CREATE DATABASE TELLAVIO_MASTER");
-			Exec("IF OBJECT_ID('TELLAVIO_MASTER..E') IS NULL CREATE TABLE [TELLAVIO_MASTER].dbo.[E] ([AplId] char(3) NOT null , [EBase] char(30) NOT null , [ENombre] char(50) null , [EVersion] smallmoney null , PRIMARY KEY([AplId], [EBase]))");
-			Company("gentetestsql1", "GEN", "Uno", "0", "Uno SA");
-			Company("gentetestsql2", "MER", "Mercado Dos", "2.5", "");
+			Gente.Master();
+			Company("gentetestsql1", "GEN", "Uno", 0m, "Uno SA");
+			Company("gentetestsql2", "MER", "Mercado Dos", 2.5m, "");
 			var empresas = new A_VariosEmpresa();
 			int ret = 0; string msg = "";
 			empresas.CargaEmpresasEnTablaE(U, P, S, out ret, out msg);
@@ -121,7 +120,7 @@ namespace Programs.Tests
 		[Fact]
 		public void InformeACsvWritesHeaderTextNumbersDatesAndNulls()
 		{
-			Company("gentetestsql4", "GEN", "Cuatro", "1.5", "Cuatro SA");
+			Company("gentetestsql4", "GEN", "Cuatro", 1.5m, "Cuatro SA");
 			string csv = System.IO.Path.GetTempFileName();
 			new A_Informes().InformeACsv(U, P, S, "SELECT ParParamet, ParValorNu, CONVERT(datetime, '2024-02-29') AS Fecha, NULL AS Nada FROM gentetestsql4..PARAMETR WHERE ParParamet = 'Version'",
 				";", ",", "S", csv, out int ret, out string msg);

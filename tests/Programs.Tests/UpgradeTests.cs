@@ -2,7 +2,6 @@ using System;
 using GeneXus.Application;
 using GeneXus.Data.NTier;
 using GeneXus.Programs;
-using RutinasNET;
 using Xunit;
 
 namespace Programs.Tests
@@ -114,22 +113,12 @@ namespace Programs.Tests
 		/// <summary>A new company database from Empresa.sql, named in the globals of a new context.</summary>
 		void Empresa(string nombre)
 		{
-			db = nombre;
+			db = Gente.NuevaEmpresa(nombre);
 			ctx = new GxContext();
 			DataStoreUtil.LoadDataStores(ctx);
-			SdtsdtGlobal global = new SdtsdtGlobal(ctx);
+			new getglobal(ctx).execute(out SdtsdtGlobal global);
 			global.gxTpr_Base = db;
 			new setglobal(ctx).execute(ref global);
-			new leeservidor(ctx).execute(out string servidor, out string usuario, out string clave, out short ret);
-			Assert.Equal(0, ret);
-			foreach (string sql in new[] { "DROP DATABASE IF EXISTS [" + db + "]", "CREATE DATABASE [" + db + "]" })
-			{
-				new A_VariosSQL().ExecSQL(usuario, clave, servidor, sql, out int r, out string msg);
-				Assert.True(r == 0, msg);
-			}
-			new getpathapplication(ctx).execute(out string carpeta);
-			new pejecutascript(ctx).execute(db, carpeta + "Empresa.sql", "N", "", out ret);
-			Assert.Equal(0, ret);
 		}
 
 		decimal Nivel(string parametro)
