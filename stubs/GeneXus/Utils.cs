@@ -139,12 +139,13 @@ namespace GeneXus.Utils
 		}
 	}
 
-	/// <summary>Word wrap of a text into lines of at most a given width.</summary>
+	/// <summary>Word wrap of a text into lines of at most a given width; an empty text has none.</summary>
 	public static class LVCharUtil
 	{
 		static List<string> Wrap(string text, int width)
 		{
 			List<string> lines = new List<string>();
+			if (string.IsNullOrWhiteSpace(text)) return lines;
 			foreach (string para in (text ?? "").Replace("\r\n", "\n").Split('\n'))
 			{
 				string rest = para.TrimEnd();

@@ -151,24 +151,26 @@ public sealed class Executor
 
     // ---------- MariaDB calls ----------
 
-    MySqlCommand Cmd(string sql)
+    /// <summary>A command with the client's parameters and, as @x0, @x1 ..., the values of the stand-in's own queries.</summary>
+    MySqlCommand Cmd(string sql, params object[] values)
     {
         var c = new MySqlCommand(sql, s.Conn, s.Tx);
         foreach (var (n, v) in pars) c.Parameters.AddWithValue(n, v ?? DBNull.Value);
+        for (int i = 0; i < values.Length; i++) c.Parameters.AddWithValue("@x" + i, values[i] ?? DBNull.Value);
         s.Running = c;
         return c;
     }
 
-    int NonQuery(string sql) { using var c = Cmd(sql); return c.ExecuteNonQuery(); }
-    object Scalar(string sql) { using var c = Cmd(sql); var v = c.ExecuteScalar(); return v is DBNull ? null : v; }
+    int NonQuery(string sql, params object[] values) { using var c = Cmd(sql, values); return c.ExecuteNonQuery(); }
+    object Scalar(string sql, params object[] values) { using var c = Cmd(sql, values); var v = c.ExecuteScalar(); return v is DBNull ? null : v; }
 
     void DoneOk(bool count, long n) => w.Done(DoneToken, TdsWriter.DoneMore | (count ? TdsWriter.DoneCount : 0), n);
 
     /// <summary>Runs sql on MariaDB and sends its result sets (or its row count) to the client.</summary>
-    void Query(string sql, bool count)
+    void Query(string sql, bool count, params object[] values)
     {
         Catalog.Hint(s, "", "", ""); // loads the column hints before the reader holds the connection
-        using var c = Cmd(sql);
+        using var c = Cmd(sql, values);
         using var r = c.ExecuteReader();
         bool any = false;
         do
@@ -420,7 +422,7 @@ public sealed class Executor
     }
 
     bool Exists(string db, string tbl) =>
-        Scalar($"SELECT 1 FROM information_schema.TABLES WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)}") != null;
+        Scalar("SELECT 1 FROM information_schema.TABLES WHERE TABLE_SCHEMA = @x0 AND TABLE_NAME = @x1", db, tbl) != null;
 
     void AlterAdd(AlterTableAddTableElementStatement add)
     {
@@ -444,8 +446,8 @@ public sealed class Executor
         if (alt.DataType == null) { DoneOk(false, 0); return; }
         string type = rw.ColumnType(alt.DataType.FirstTokenIndex, alt.DataType.LastTokenIndex + 1, false);
         string def = Catalog.ObjectsOf(s, db, tbl, col).Where(o => o.type == "D").Select(o => o.expr).FirstOrDefault();
-        string extra = Convert.ToString(Scalar($"SELECT EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}"));
-        if (extra == null || Scalar($"SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND COLUMN_NAME = {Rewriter.Lit(col)}") == null)
+        string extra = Convert.ToString(Scalar("SELECT EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = @x0 AND TABLE_NAME = @x1 AND COLUMN_NAME = @x2", db, tbl, col));
+        if (extra == null || Scalar("SELECT 1 FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = @x0 AND TABLE_NAME = @x1 AND COLUMN_NAME = @x2", db, tbl, col) == null)
             throw new SqlError(4924, $"ALTER TABLE ALTER COLUMN failed because column '{col}' does not exist in table '{tbl}'.");
         bool auto = extra.Contains("auto_increment");
         Hints(db, tbl, col, alt.DataType, auto);
@@ -474,7 +476,7 @@ public sealed class Executor
             }
             var o = Catalog.FindObject(s, db, name);
             bool isPk = o?.type == "PK" || o == null && name.StartsWith("PK__", StringComparison.OrdinalIgnoreCase) && name.Length > 4 &&
-                        Scalar($"SELECT 1 FROM information_schema.TABLE_CONSTRAINTS WHERE TABLE_SCHEMA = {Rewriter.Lit(db)} AND TABLE_NAME = {Rewriter.Lit(tbl)} AND CONSTRAINT_TYPE = 'PRIMARY KEY'") != null
+                        Scalar("SELECT 1 FROM information_schema.TABLE_CONSTRAINTS WHERE TABLE_SCHEMA = @x0 AND TABLE_NAME = @x1 AND CONSTRAINT_TYPE = 'PRIMARY KEY'", db, tbl) != null
                         && name[4..].StartsWith(tbl, StringComparison.OrdinalIgnoreCase);
             if (o == null && !isPk)
             {
@@ -531,7 +533,7 @@ public sealed class Executor
         if (spid == s.Spid) throw new SqlError(6104, "Cannot use KILL to kill your own process.");
         if (!Session.All.TryGetValue(spid, out var other)) throw new SqlError(6106, $"Process ID {spid} is not an active process ID.");
         try { NonQuery("KILL " + other.Conn.ServerThread); } catch (MySqlException) { }
-        NonQuery($"DELETE FROM {Catalog.Db}.sessions WHERE spid = {spid}");
+        NonQuery($"DELETE FROM {Catalog.Db}.sessions WHERE spid = @x0", spid);
         other.Close();
         DoneOk(false, 0);
     }
@@ -606,7 +608,7 @@ public sealed class Executor
                 }
             case "sp_who" or "sp_who2":
                 Query($"SELECT CAST(spid AS SIGNED) AS spid, 0 AS ecid, 'sleeping' AS status, loginame, hostname, '0' AS blk, dbname, 'AWAITING COMMAND' AS cmd, 0 AS request_id FROM {Catalog.Db}.sessions" +
-                      (P(0) != null ? $" WHERE loginame = {Rewriter.Lit(Convert.ToString(P(0)))} OR CAST(spid AS CHAR) = {Rewriter.Lit(Convert.ToString(P(0)))}" : "") + " ORDER BY spid", true);
+                      (P(0) != null ? " WHERE loginame = @x0 OR CAST(spid AS CHAR) = @x0" : "") + " ORDER BY spid", true, Convert.ToString(P(0)));
                 break;
             default:
                 throw new SqlError(2812, $"Could not find stored procedure '{name}'.");

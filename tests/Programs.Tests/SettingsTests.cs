@@ -235,11 +235,14 @@ namespace Programs.Tests
 		// Audit
 
 		[Fact]
-		public void PauditoriaWrapsLongTextAt200()
+		public void PauditoriaWrapsLongTextAt200AndWritesNothingForAnEmptyText()
 		{
 			string antes = Q("SELECT COALESCE(MAX(AudCorrela), 0) FROM Auditori");
 			short tarea = 5;
-			string linea = new string('a', 150) + " " + new string('b', 100);
+			string linea = "";
+			new pauditoria().execute(ref tarea, ref linea);
+			Assert.Equal(antes, Q("SELECT COALESCE(MAX(AudCorrela), 0) FROM Auditori"));
+			linea = new string('a', 150) + " " + new string('b', 100);
 			new pauditoria().execute(ref tarea, ref linea);
 			long correla = long.Parse(antes) + 1;
 			Assert.Equal("2", Q("SELECT COUNT(*) FROM Auditori WHERE AudCorrela = @p0 AND TarCodigo = 5 AND UsuNombre = 'TESTER'", correla));
