@@ -74,7 +74,6 @@ namespace GeneXus.Application
 		IGxDataStore GetDataStore(string id);
 		void AddDataStore(IGxDataStore ds);
 		void CommitDataStores(string callerName, params IDataStoreProvider[] providers);
-		void RollbackDataStores(string callerName, params IDataStoreProvider[] providers);
 		void CloseConnections();
 		void SetDefaultTheme(string theme);
 		void SetSubmitInitialConfig(IGxContext caller);
@@ -116,10 +115,6 @@ namespace GeneXus.Application
 		public void CommitDataStores(string callerName, params IDataStoreProvider[] providers)
 		{
 			foreach (IGxDataStore ds in dataStores) ds.Commit();
-		}
-		public void RollbackDataStores(string callerName, params IDataStoreProvider[] providers)
-		{
-			foreach (IGxDataStore ds in dataStores) ds.Rollback();
 		}
 		/// <summary>Closes every connection; work not committed is rolled back.</summary>
 		public void CloseConnections()
@@ -213,9 +208,7 @@ namespace GeneXus.Procedure
 	public class msglist
 	{
 		readonly List<string> items = new List<string>();
-		public int ItemCount => items.Count;
 		public void addItem(string text) { items.Add(text); }
-		public string getItemText(int i) { return items[i - 1]; }
 		public void Flush()
 		{
 			foreach (string s in items) Console.WriteLine(s);

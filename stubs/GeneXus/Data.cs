@@ -83,12 +83,10 @@ namespace GeneXus.Data
 	public interface IGxDataStore
 	{
 		string Id { get; }
-		GxConnection Connection { get; }
 		IGxDataStore Db { get; }
 		GxSmartCacheProvider SmartCacheProvider { get; }
 		IGxContext Context { get; }
 		void Commit();
-		void Rollback();
 		void Close();
 		SqlCommand NewCommand(string text, bool forWrite);
 	}
@@ -382,7 +380,6 @@ namespace GeneXus.Data.NTier
 	public abstract class DataStoreHelperBase
 	{
 		public virtual string getDataStoreName() { return "DEFAULT"; }
-		public void getResults(int cursor, IFieldGetter rslt, object[] buf) { }
 		/// <summary>Binds the values in ParDef order; a nullable parameter comes as its null flag followed by its value.</summary>
 		public void setParameters(int cursor, IFieldSetter stmt, object[] parms)
 		{
@@ -530,7 +527,6 @@ namespace GeneXus.Data.NTier.ADO
 {
 	public class CursorDef
 	{
-		public string Name { get; }
 		public string Statement { get; }
 		public GxErrorMask ErrorMask { get; }
 		public ParDef[] Parameters { get; }
@@ -538,7 +534,6 @@ namespace GeneXus.Data.NTier.ADO
 			: this(name, statement, errorMask, parameters) { }
 		public CursorDef(string name, string statement, GxErrorMask errorMask, object[] parameters)
 		{
-			Name = name;
 			Statement = statement;
 			ErrorMask = errorMask;
 			Parameters = parameters == null ? new ParDef[0] : Array.ConvertAll(parameters, p => (ParDef)p);

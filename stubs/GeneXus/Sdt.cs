@@ -37,7 +37,6 @@ namespace GeneXus.Utils
 	{
 		protected IGxContext context;
 		protected GxUserType() { }
-		protected GxUserType(IGxContext context) { this.context = context; }
 
 		const string Prefix = "gxTpr_";
 		/// <summary>The type's XML name: its XmlRoot or XmlType name, else the class name without "Sdt".</summary>

@@ -17,7 +17,6 @@ namespace GeneXus.Utils
 		static string S(string s) { return s ?? ""; }
 		public static string Trim(string s) { return S(s).Trim(' '); }
 		public static string RTrim(string s) { return S(s).TrimEnd(' '); }
-		public static string LTrim(string s) { return S(s).TrimStart(' '); }
 		public static string Upper(string s) { return S(s).ToUpperInvariant(); }
 		public static string Lower(string s) { return S(s).ToLowerInvariant(); }
 		public static int Len(string s) { return S(s).Length; }
@@ -220,7 +219,6 @@ namespace GeneXus.Utils
 			return text;
 		}
 		public void WriteAllText(string text, string encoding) { Do(() => File.WriteAllText(FullName, text, Enc(encoding))); }
-		public void WriteAllText(GxSimpleCollection<string> lines, string encoding) { Do(() => File.WriteAllLines(FullName, lines, Enc(encoding))); }
 		public void AppendAllText(string text, string encoding) { Do(() => File.AppendAllText(FullName, text, Enc(encoding))); }
 	}
 
@@ -244,35 +242,12 @@ namespace GeneXus.Utils
 	public class GXProperties
 	{
 		readonly List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>>();
-		public int Count => items.Count;
 		public void Set(string key, string value)
 		{
 			int i = items.FindIndex(p => p.Key == key);
 			if (i >= 0) items[i] = new KeyValuePair<string, string>(key, value);
 			else items.Add(new KeyValuePair<string, string>(key, value));
 		}
-		public string Get(string key)
-		{
-			int i = items.FindIndex(p => p.Key == key);
-			return i >= 0 ? items[i].Value : "";
-		}
 		internal IEnumerable<KeyValuePair<string, string>> All => items;
-		/// <summary>The pairs as a JSON object.</summary>
-		public string ToJSonString()
-		{
-			StringBuilder b = new StringBuilder("{");
-			foreach (var p in items)
-				b.Append(b.Length > 1 ? "," : "").Append(Json(p.Key)).Append(':').Append(Json(p.Value));
-			return b.Append('}').ToString();
-		}
-		static string Json(string s)
-		{
-			StringBuilder b = new StringBuilder("\"");
-			foreach (char c in s ?? "")
-				if (c == '"' || c == '\\') b.Append('\\').Append(c);
-				else if (c < ' ') b.Append("\\u").Append(((int)c).ToString("x4"));
-				else b.Append(c);
-			return b.Append('"').ToString();
-		}
 	}
 }
