@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -12,7 +13,8 @@ namespace Programs
 	///   Programs.exe RutinasNET.&lt;Class&gt;.&lt;Method&gt; [arg ...] runs a method of the helper library
 	///   Programs.exe pgente &lt;user&gt; &lt;password&gt; &lt;company database&gt;  the login page (see Login)
 	/// Arguments are converted from text (numbers, dates yyyy-mm-dd, S/N or true/false, lists split by ';',
-	/// SDTs read from XML files); out and ref values are printed after the call.
+	/// SDTs read from XML files); out and ref values are printed after the call. Several calls separated by
+	/// a lone '+' run in order in one process, so the library's state stays between them.
 	/// </summary>
 	public static class Start
 	{
@@ -30,11 +32,19 @@ namespace Programs
 			{
 				if (args[0] == "pgente" && args.Length == 4)
 					return Login(args[1], args[2], args[3]);
-				return Run(args[0], args.Skip(1).ToArray());
+				if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GENTE_EMPRESA")))
+					Empresa(Environment.GetEnvironmentVariable("GENTE_EMPRESA"));
+				for (int i = 0, end; i < args.Length; i = end + 1)
+				{
+					end = Array.IndexOf(args, "+", i);
+					if (end < 0) end = args.Length;
+					Run(args[i], args.Skip(i + 1).Take(end - i - 1).ToArray());
+				}
+				return 0;
 			}
 			catch (Exception e)
 			{
-				if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+				while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 				Console.Error.WriteLine(e.GetType().Name + ": " + e.Message);
 				return 1;
 			}
@@ -56,8 +66,6 @@ namespace Programs
 			{
 				type = FindType(asm, "GeneXus.Programs." + name);
 				methodName = "execute";
-				if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GENTE_EMPRESA")))
-					Empresa(Environment.GetEnvironmentVariable("GENTE_EMPRESA"));
 			}
 			if (type == null)
 				throw new ArgumentException("no such program: " + name);
@@ -134,13 +142,17 @@ namespace Programs
 				return text == "" ? new DateTime(1, 1, 1) : DateTime.ParseExact(text, text.Length > 10 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd", CultureInfo.InvariantCulture);
 			if (t == typeof(bool))
 				return text == "S" || text == "s" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || text == "1";
-			if (t.IsArray)
+			if (t.IsArray || typeof(IList).IsAssignableFrom(t))
 			{
 				string[] parts = text == "" ? new string[0] : text.Split(';');
-				Array a = Array.CreateInstance(t.GetElementType(), parts.Length);
+				Type item = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : typeof(string);
+				Array a = Array.CreateInstance(item, parts.Length);
 				for (int i = 0; i < parts.Length; i++)
-					a.SetValue(Convert(parts[i], t.GetElementType(), procedure), i);
-				return a;
+					a.SetValue(Convert(parts[i], item, procedure), i);
+				if (t.IsArray) return a;
+				IList list = (IList)Activator.CreateInstance(t); // a GeneXus collection or an ArrayList
+				foreach (object o in a) list.Add(o);
+				return list;
 			}
 			if (t.IsPrimitive || t == typeof(decimal))
 				return System.Convert.ChangeType(text == "" ? "0" : text, t, CultureInfo.InvariantCulture);
@@ -161,7 +173,7 @@ namespace Programs
 		{
 			if (value == null) return "";
 			if (value is DateTime d) return d.ToString(d.TimeOfDay.Ticks == 0 ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-			if (value is string[] list) return string.Join(";", list);
+			if (value is IEnumerable list && !(value is string)) return string.Join(";", list.Cast<object>().Select(Show));
 			if (value is IFormattable f) return f.ToString(null, CultureInfo.InvariantCulture);
 			MethodInfo toXml = value.GetType().GetMethods().FirstOrDefault(m => m.Name == "ToXml" && m.GetParameters().Length == 4);
 			if (toXml != null)
@@ -170,7 +182,7 @@ namespace Programs
 		}
 
 		/// <summary>
-		/// The company picker's part for a single procedure (GENTE_EMPRESA=&lt;database&gt;): the chosen company
+		/// The company picker's part for a run from the start (GENTE_EMPRESA=&lt;database&gt;): the chosen company
 		/// database into the globals' Base, which beforeconnect gives the Default data store; and, as login step 1
 		/// does, the server and credentials (leeservidor) that steps running SQL of their own take from the globals.
 		/// </summary>
