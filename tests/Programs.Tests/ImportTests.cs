@@ -33,7 +33,9 @@ namespace Programs.Tests
 			return dir;
 		}
 
-		static string Exec(string dir, string empresa, string program, params string[] args)
+		static string Exec(string dir, string empresa, string program, params string[] args) => Exec(dir, empresa, out int rc, program, args);
+
+		static string Exec(string dir, string empresa, out int rc, string program, params string[] args)
 		{
 			var psi = new ProcessStartInfo(program, string.Join(" ", args.Select(a => "\"" + a + "\"")))
 			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8, WorkingDirectory = dir ?? "" };
@@ -44,6 +46,7 @@ namespace Programs.Tests
 			{
 				string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
 				p.WaitForExit();
+				rc = p.ExitCode;
 				return output;
 			}
 		}
@@ -52,7 +55,10 @@ namespace Programs.Tests
 		public static string Start(string dir, params string[] args) => Exec(dir, Empresa.Value, "mono", new[] { "Programs.exe" }.Concat(args).ToArray());
 
 		/// <summary>mono Programs.exe args in the folder, no company chosen.</summary>
-		public static string Run(string dir, params string[] args) => Exec(dir, "", "mono", new[] { "Programs.exe" }.Concat(args).ToArray());
+		public static string Run(string dir, params string[] args) => Run(dir, out int rc, args);
+
+		/// <summary>mono Programs.exe args in the folder, no company chosen; rc is its exit code.</summary>
+		public static string Run(string dir, out int rc, params string[] args) => Exec(dir, "", out rc, "mono", new[] { "Programs.exe" }.Concat(args).ToArray());
 
 		/// <summary>The rows of a statement (values as parameters @p0, @p1 ...), columns joined by "|" and trimmed.</summary>
 		public static List<string> Sql(string db, string sql, params object[] valores)
