@@ -143,7 +143,7 @@ namespace RutinasNET
 		void ImprimeEtiquetas()
 		{
 			var pref = new WPrefImpEtiquetas();
-			pref.ShowDialog(this);
+			using (pref) pref.ShowDialog(this);
 			if (pref.Cancela == "S") return;
 			string[] claves = (string[])plantEtClave.Clone(), lados = (string[])plantEtIzqDer.Clone();
 			foreach (DataGridViewRow row in grid.Rows)

@@ -133,14 +133,17 @@ namespace Programs.Tests
 				Assert.Equal(new[] { "7|Ana Pérez||100.5|100.5|1", "12|Luis Gómez||200|300.5|2", "|Total|*|300.5||3" }, celdas);
 				Assert.Equal(new[] { "Sueldos", "Empresa de prueba", "Liquidación 11 - Noviembre" }, encabezado);
 
+				WPrefImpEtiquetas pref = null;
 				CuandoAbra<WPrefImpEtiquetas>(f =>
 				{
+					pref = f;
 					((NumericUpDown)Control(f, "NU_Repeticiones")).Value = 2;
 					((Button)Control(f, "btnConfirmar")).PerformClick();
 				});
 				emite("E");
 				string ana = "Ana Pérez         |\r\nLeg.       0007|\r\n", luis = "Luis Gómez        |\r\nLeg.       0012|\r\n";
 				Assert.Equal(ana + ana + luis + luis, File.ReadAllText(formulario, System.Text.Encoding.GetEncoding(1252)));
+				Assert.True(pref.IsDisposed);
 			}
 			finally
 			{
