@@ -160,6 +160,7 @@ namespace RutinasNET
                     return;
                 }
 
+                sh.GetRow(currentRow).GetCell(currentCol).CellStyle = styleFecha;
                 DefineFormato();
                 sh.GetRow(currentRow).GetCell(currentCol).SetCellValue(valor);
                 currentCol++;
@@ -172,8 +173,8 @@ namespace RutinasNET
         }
 
         /// <summary>
-        /// Writes a decimal as a number. The style chosen depends on whether the value has a
-        /// fractional part.
+        /// Writes a decimal as a number. With no format, the style chosen depends on whether the
+        /// value has a fractional part.
         /// </summary>
         public void XLSImpo(string formato, decimal valor, out int ret, out string retMsg)
         {
@@ -195,7 +196,6 @@ namespace RutinasNET
                     return;
                 }
 
-                DefineFormato();
                 // NPOI cells store doubles, so the decimal goes through double. Digits beyond
                 // double precision are lost.
                 double dbl = Convert.ToDouble(valor);
@@ -210,6 +210,7 @@ namespace RutinasNET
                 {
                     sh.GetRow(currentRow).GetCell(currentCol).CellStyle = styleImporte;
                 }
+                DefineFormato();
                 currentCol++;
             }
             catch (Exception ex)
@@ -245,8 +246,17 @@ namespace RutinasNET
             }
         }
 
+        /// <summary>
+        /// Gives the current cell the format of the cell writer, else that of the row (XLSFila),
+        /// on top of the style the cell has; with neither, the cell keeps its style.
+        /// </summary>
         private void DefineFormato()
         {
+            string formato = formatoCell ?? formatoRow;
+            if (formato != null)
+            {
+                NPOI.SS.Util.CellUtil.SetCellStyleProperty(sh.GetRow(currentRow).GetCell(currentCol), NPOI.SS.Util.CellUtil.DATA_FORMAT, wb.CreateDataFormat().GetFormat(formato));
+            }
         }
 
         /// <summary>
@@ -442,13 +452,13 @@ namespace RutinasNET
         }
 
         /// <summary>
-        /// Closes the table and writes every buffered line to the file in one call.
+        /// Closes the table and appends the buffered lines to the file, after XLS_Ini's head.
         /// </summary>
         private void XLS_Fin(string archivo)
         {
             // Finalización
             lineas.Add("</TABLE>");
-            A_Varias.EscribirLineasArchivo(archivo, lineas);
+            foreach (string l in lineas) A_Varias.EscribirLineaArchivo(archivo, l);
         }
 
         /// <summary>
@@ -693,6 +703,7 @@ namespace RutinasNET
 
             XSSFWorkbook wb = new XSSFWorkbook();
             ISheet sh = wb.CreateSheet("Hoja1");
+            DefineEstilosCeldasXLSX(wb);
 
             int rowNro = 0;
             sh.CreateRow(rowNro);
@@ -777,11 +788,11 @@ namespace RutinasNET
                                     // fractional part.
                                     if (dbl % 1 == 0)
                                     {
-                                        sh.GetRow(rowNro).GetCell(x).CellStyle = styleImporte;
+                                        sh.GetRow(rowNro).GetCell(x).CellStyle = styleEntero;
                                     }
                                     else
                                     {
-                                        sh.GetRow(rowNro).GetCell(x).CellStyle = styleEntero;
+                                        sh.GetRow(rowNro).GetCell(x).CellStyle = styleImporte;
                                     }
                                 }
                             }
@@ -863,7 +874,7 @@ namespace RutinasNET
             styleEntero.DataFormat = dataFormatCustom.GetFormat("###,###,###,##0");
         }
 
-        private void DefineEstilosCeldasXLSX()
+        private void DefineEstilosCeldasXLSX(XSSFWorkbook wb)
         {
             IDataFormat dataFormatCustom = wb.CreateDataFormat();
 

@@ -81,6 +81,9 @@ namespace Programs.Tests
 			Assert.Equal(0, ret);
 			x.XLSImpo("", 3m, out ret, out msg);
 			x.XLSFecha("", new DateTime(2024, 2, 29), out ret, out msg);
+			x.XLSImpo("0.000", 2m, out ret, out msg);
+			x.XLSFila("0.0");
+			x.XLSImpo("", 4m, out ret, out msg);
 			x.XLSFinDoc(arch, out ret, out msg);
 			Assert.Equal(0, ret);
 
@@ -91,6 +94,9 @@ namespace Programs.Tests
 			Assert.Equal("###,###,###,##0.00##", sh.GetRow(1).GetCell(1).CellStyle.GetDataFormatString());
 			Assert.Equal("###,###,###,##0", sh.GetRow(1).GetCell(2).CellStyle.GetDataFormatString());
 			Assert.Equal(new DateTime(2024, 2, 29), sh.GetRow(1).GetCell(3).DateCellValue);
+			Assert.Equal("dd/MM/yyyy", sh.GetRow(1).GetCell(3).CellStyle.GetDataFormatString());
+			Assert.Equal("0.000", sh.GetRow(1).GetCell(4).CellStyle.GetDataFormatString());
+			Assert.Equal("0.0", sh.GetRow(2).GetCell(0).CellStyle.GetDataFormatString());
 		}
 
 		[Fact]
@@ -100,23 +106,35 @@ namespace Programs.Tests
 			grid.AllowUserToAddRows = false;
 			grid.Columns.Add("nom", "Nombre");
 			grid.Columns.Add("imp", "Importe");
+			grid.Columns.Add("ing", "Ingreso");
 			grid.Columns.Add("tot", "*");
 			grid.Columns.Add("id", "ID");
-			grid.Rows.Add("Ana", 10.25m, "", 1);
-			grid.Rows.Add("Total", 10.25m, "*", 2);
-			string arch = Path.Combine(Path.GetTempPath(), "grilla" + Guid.NewGuid().ToString("N") + ".xls");
+			grid.Rows.Add("Ana", 10.25m, new DateTime(2024, 2, 29), "", 1);
+			grid.Rows.Add("Total", 10.25m, null, "*", 2);
+			string arch = Path.Combine(Path.GetTempPath(), "grilla" + Guid.NewGuid().ToString("N"));
+			string[] tipos = { "C", "N", "F", "C" };
 
-			new A_Excel().ExportarInforme("Sueldos", "", "Todos", new[] { "C", "N", "C" }, grid, arch);
+			new A_Excel().ExportarInforme("Sueldos", "", "Todos", tipos, grid, arch + ".xls");
+			new A_Excel().ExportarInformeXLSX("Sueldos", "", "Todos", tipos, grid, arch + ".xlsx");
 
-			ISheet sh = new HSSFWorkbook(File.OpenRead(arch)).GetSheetAt(0);
-			Assert.Equal("Sueldos", sh.GetRow(0).GetCell(0).StringCellValue);
-			Assert.Equal("Todos", sh.GetRow(1).GetCell(0).StringCellValue);
-			Assert.Equal("Importe", sh.GetRow(2).GetCell(1).StringCellValue);
-			Assert.Null(sh.GetRow(2).GetCell(3));
-			Assert.Equal("Ana", sh.GetRow(3).GetCell(0).StringCellValue);
-			Assert.Equal(10.25, sh.GetRow(3).GetCell(1).NumericCellValue);
-			Assert.Equal("###,###,###,##0.00##", sh.GetRow(3).GetCell(1).CellStyle.GetDataFormatString());
-			Assert.Equal(NPOI.HSSF.Util.HSSFColor.LightTurquoise.Index, sh.GetRow(4).GetCell(0).CellStyle.FillForegroundColor);
+			foreach (string ext in new[] { ".xls", ".xlsx" })
+			{
+				ISheet sh = WorkbookFactory.Create(arch + ext).GetSheetAt(0);
+				Assert.Equal("Sueldos", sh.GetRow(0).GetCell(0).StringCellValue);
+				Assert.Equal("Todos", sh.GetRow(1).GetCell(0).StringCellValue);
+				Assert.Equal("Importe", sh.GetRow(2).GetCell(1).StringCellValue);
+				Assert.Null(sh.GetRow(2).GetCell(4));
+				Assert.Equal("Ana", sh.GetRow(3).GetCell(0).StringCellValue);
+				Assert.Equal(10.25, sh.GetRow(3).GetCell(1).NumericCellValue);
+				Assert.Equal("###,###,###,##0.00##", sh.GetRow(3).GetCell(1).CellStyle.GetDataFormatString());
+				Assert.Equal("dd/MM/yyyy", sh.GetRow(3).GetCell(2).CellStyle.GetDataFormatString());
+				Assert.Equal(NPOI.HSSF.Util.HSSFColor.LightTurquoise.Index, sh.GetRow(4).GetCell(0).CellStyle.FillForegroundColor);
+			}
+
+			new A_Excel().ExportarInformeHTML("Sueldos", "", "Todos", tipos, grid, arch + ".htm");
+			string html = File.ReadAllText(arch + ".htm");
+			Assert.StartsWith("<html", html);
+			Assert.Contains("<TD >Ana</TD><TD >10.250000</TD><TD >2024/02/29</TD>", html);
 		}
 	}
 }
