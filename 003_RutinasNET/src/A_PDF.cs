@@ -77,6 +77,7 @@ namespace RutinasNET
 
             try
             {
+                PdfReader leeTemp = new PdfReader(archivoConVariasPaginas);
                 if (File.Exists(archivoSalida))
                     File.Delete(archivoSalida);
 
@@ -87,7 +88,6 @@ namespace RutinasNET
 
                 PdfContentByte cb = escribe.DirectContent;
                 PdfImportedPage pagina;
-                PdfReader leeTemp = new PdfReader(archivoConVariasPaginas);
 
                 // Width comes from page 1 only, so wider later pages are clipped.
                 Rectangle rectan = leeTemp.GetPageSizeWithRotation(1);

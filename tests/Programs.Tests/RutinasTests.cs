@@ -62,6 +62,8 @@ namespace Programs.Tests
 
 			A_PDF.Proteger(Path.Combine(dir, "noexiste.pdf"), Path.Combine(dir, "x.pdf"), "c", out ret, out msg);
 			Assert.Equal(1, ret);
+			new A_PDF().unirPaginasEnUna(Path.Combine(dir, "noexiste.pdf"), Path.Combine(dir, "y.pdf"), out ret, out msg);
+			Assert.Equal(1, ret);
 		}
 	}
 
