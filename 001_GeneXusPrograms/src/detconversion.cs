@@ -111,17 +111,17 @@ namespace GeneXus.Programs {
             GXt_int3 = 0;
             // Reads the VARIOS/VERGEN entry as the database level.
             new pparlns(context ).execute( ref  GXt_char2, ref  GXt_char1, ref  GXt_int3, ref  AV14NivelBase) ;
-            // An older database is reported for conversion before the 8.2 floor is tested, so for
-            // example a level of 7 still returns 1 while software is 66.
-            if ( AV14NivelBase < AV13NivelSoftware )
+            // An older database is reported for conversion only when it is at least at the 8.2
+            // floor; a level of 7 falls through to the floor test below.
+            if ( AV14NivelBase < AV13NivelSoftware && AV14NivelBase >= 8.2m )
             {
                AV10retN = 1;
                cleanup();
             }
             else
             {
-               // Only reached when the database level is at least the software level, so with the
-               // level fixed at 66 this branch cannot be true.
+               // Reached when the database level is at least the software level or below the 8.2
+               // floor; the latter stops with a message.
                if ( AV14NivelBase < 8.2m )
                {
                   GX_msglist.addItem("La versión 8.5 no puede convertir bases de datos de versiones anteriores a la 8.2");
