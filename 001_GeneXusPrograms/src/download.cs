@@ -69,8 +69,8 @@ namespace GeneXus.Programs {
 			objdownload.AV4arch = aP2_arch;
 			objdownload.context.SetSubmitInitialConfig(context);
 			objdownload.initialize();
+			aP0_NomArch=objdownload.AV2NomArch;
 			System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )),objdownload);
-			aP0_NomArch=this.AV2NomArch;
 		}
 
 		void executePrivateCatch( object stateInfo )
