@@ -75,7 +75,7 @@ namespace GeneXus.Programs {
 			{
 				GXt_char1 = AV8path;
 				new getpathapplication(context ).execute( out  GXt_char1) ;
-				AV8path = GXt_char1 + "gente" + AV11websession.Get("RemoteAddr") + ".ini";
+				AV8path = GXt_char1 + "gente" + StringUtil.StrReplace( AV11websession.Get("RemoteAddr"), ":", "_") + ".ini";
 				// Copies the shared file only the first time; an existing per-client file is never
 				// overwritten.
 				if ( context.FileExists(AV8path) == 0 )
