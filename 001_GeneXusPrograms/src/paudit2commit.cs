@@ -375,10 +375,10 @@ namespace GeneXus.Programs {
             new GeneXus.Data.ADO.ParDef("@AudDescrip",GeneXus.Data.GXType.Char,200,0) ,
             new GeneXus.Data.ADO.ParDef("@AudFunId",GeneXus.Data.GXType.Int32,9,0)
             } ;
-            // NOLOCK lets the read see uncommitted rows, so two callers running at once can
-            // compute the same next AudCorrela.
+            // UPDLOCK and HOLDLOCK keep the read locked until the transaction ends, so callers
+            // running at once take turns computing the next AudCorrela.
             def= new GeneXus.Data.NTier.ADO.CursorDef[] {
-                new GeneXus.Data.NTier.ADO.CursorDef("P00W32", "SELECT TOP 1 [AudCorrela], [AudLinea] FROM [Auditori] WITH (NOLOCK) ORDER BY [AudCorrela] DESC ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00W32,1, GxCacheFrequency.OFF ,false,true )
+                new GeneXus.Data.NTier.ADO.CursorDef("P00W32", "SELECT TOP 1 [AudCorrela], [AudLinea] FROM [Auditori] WITH (UPDLOCK, HOLDLOCK) ORDER BY [AudCorrela] DESC ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00W32,1, GxCacheFrequency.OFF ,false,true )
                ,new GeneXus.Data.NTier.ADO.CursorDef("P00W33", "INSERT INTO [Auditori]([AudCorrela], [AudLinea], [AudFecha], [AudHora], [UsuNombre], [TarCodigo], [AudDescrip], [AudFunId]) VALUES(@AudCorrela, @AudLinea, @AudFecha, @AudHora, @UsuNombre, @TarCodigo, @AudDescrip, @AudFunId)", GxErrorMask.GX_NOMASK,prmP00W33)
             };
          }
