@@ -71,9 +71,9 @@ namespace GeneXus.Programs {
 			GXt_int3 = 1;
 			new pparlc(context ).execute( ref  GXt_char2, ref  GXt_char1, ref  GXt_int3, ref  AV45TextoAux) ;
 			AV46TextoTransferencia += AV45TextoAux;
-			// Empty text and the long wording are left as they are; any other stored text is
+			// Empty text and any customised text are left as they are; only the long wording is
 			// overwritten.
-			if ( ! ( ( StringUtil.StrCmp(StringUtil.RTrim( AV46TextoTransferencia), "") == 0 ) ) && ! ( ( StringUtil.StrCmp(StringUtil.Trim( AV46TextoTransferencia), "Decreto 278/017 Institución de intermediación financiera: %institucion% Sucursal/Cuenta: %sucursal% %cuenta% Nº transferencia: %transferencia%") == 0 ) ) )
+			if ( ! ( ( StringUtil.StrCmp(StringUtil.RTrim( AV46TextoTransferencia), "") == 0 ) ) && ( ( StringUtil.StrCmp(StringUtil.Trim( AV46TextoTransferencia), "Decreto 278/017 Institución de intermediación financiera: %institucion% Sucursal/Cuenta: %sucursal% %cuenta% Nº transferencia: %transferencia%") == 0 ) ) )
 			{
 				// This wording is 101 characters, so part 0 gets the first 100 and part 1 gets
 				// only the final "%".
