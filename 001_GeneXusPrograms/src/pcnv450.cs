@@ -135,8 +135,10 @@ namespace GeneXus.Programs {
             AV27UsuPerfil = StringUtil.Substring( AV9UsuDatos, 53, 20);
             AV26UsuPerfilEnc = StringUtil.PadR( AV27UsuPerfil, 20, " ");
             new pencriptar(context ).execute(  AV26UsuPerfilEnc, 20,  "E", out  AV8error,  out  AV26UsuPerfilEnc) ;
+            new pencriptar(context ).execute(  AV9UsuDatos, 72,  "E", out  AV8error,  out  AV9UsuDatos) ;
+            A1337UsuDatos = AV9UsuDatos;
             /* Using cursor P01003 */
-            pr_default.execute(1, new Object[] {n2032UsuConAnti, A2032UsuConAnti, n3UsuContra, A3UsuContra, A1UsuNombre});
+            pr_default.execute(1, new Object[] {n2032UsuConAnti, A2032UsuConAnti, n3UsuContra, A3UsuContra, A1337UsuDatos, A1UsuNombre});
             pr_default.close(1);
             dsDefault.SmartCacheProvider.SetUpdated("Usuarios");
             pr_default.readNext(0);
@@ -342,6 +344,7 @@ namespace GeneXus.Programs {
           prmP01003 = new Object[] {
           new ParDef("@UsuConAnti",GXType.Boolean,4,0){Nullable=true} ,
           new ParDef("@UsuContra",GXType.VarChar,512,0){Nullable=true} ,
+          new ParDef("@UsuDatos",GXType.Char,72,0) ,
           new ParDef("@UsuNombre",GXType.NChar,20,0)
           };
           Object[] prmP01004;
@@ -354,7 +357,7 @@ namespace GeneXus.Programs {
           };
           def= new CursorDef[] {
               new CursorDef("P01002", "SELECT [UsuConAnti], [UsuDatos], [UsuContra], [UsuNombre] FROM [Usuarios] WITH (UPDLOCK) WHERE [UsuConAnti] = 1 ORDER BY [UsuNombre] ",true, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP01002,1, GxCacheFrequency.OFF,true,false )
-             ,new CursorDef("P01003", "UPDATE [Usuarios] SET [UsuConAnti]=@UsuConAnti, [UsuContra]=@UsuContra  WHERE [UsuNombre] = @UsuNombre", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmP01003)
+             ,new CursorDef("P01003", "UPDATE [Usuarios] SET [UsuConAnti]=@UsuConAnti, [UsuContra]=@UsuContra, [UsuDatos]=@UsuDatos  WHERE [UsuNombre] = @UsuNombre", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmP01003)
              ,new CursorDef("P01004", "SELECT [PrfDatos], [PrfClave] FROM [Perfiles] WITH (UPDLOCK) ORDER BY [PrfClave] ",true, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP01004,1, GxCacheFrequency.OFF,true,false )
              ,new CursorDef("P01005", "UPDATE [Perfiles] SET [PrfDatos]=@PrfDatos  WHERE [PrfClave] = @PrfClave", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmP01005)
           };
