@@ -76,8 +76,8 @@ namespace GeneXus.Programs {
 			executePrivateObject.AV8CfVersion = aP0_CfVersion;
 			executePrivateObject.context.SetSubmitInitialConfig(context);
 			executePrivateObject.initialize();
+			aP0_CfVersion=executePrivateObject.AV8CfVersion;
 			ThreadPool.QueueUserWorkItem(GeneXus.Procedure.GXProcedure.PropagateCulture(new WaitCallback(executePrivateCatch)),executePrivateObject);
-			aP0_CfVersion=this.AV8CfVersion;
 		}
 
 		private void executePrivateCatch(object stateInfo)
