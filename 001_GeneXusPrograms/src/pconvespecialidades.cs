@@ -142,6 +142,7 @@ namespace GeneXus.Programs {
                if (true) return;
             }
             AV19SipsCamTag = StringUtil.Trim( A1234ScrCamCant);
+            AV16ScrCamId = AV19SipsCamTag;
             /* Execute user subroutine: 'BUSCARIDCAMPONOTA' */
             S121 ();
             if ( returnInSub )
