@@ -12,8 +12,8 @@ using GeneXus.Programs;
 namespace GeneXus.Programs
 {
 	/// <summary>
-	/// Creates table E in TELLAVIO_MASTER through a direct SQL connection and, on success, records
-	/// master version 2 and loads the companies into E.
+	/// Creates table E in TELLAVIO_MASTER through a direct SQL connection and, on success, loads the
+	/// companies into E and records master version 2.
 	/// </summary>
 	public class pcvsm02 : GXProcedure
 	{
@@ -98,16 +98,25 @@ namespace GeneXus.Programs
 			}
 			else
 			{
-				AV8version = 2m ;
-				GXt_char1 = "Version";
-				// Master version 2 is written before the companies are loaded, so a failed load
-				// still leaves version 2 recorded.
-				new lgversaicomaster(context ).execute( "G", ref  GXt_char1, ref  AV8version) ;
 				GXt_int2 = AV10ret;
 				AV18A_VariosEmpresa.cargaempresasentablae(  AV14usuarioBD,  AV9ContraseniaBD,  AV12servidor, ref  GXt_int2, ref  AV11retMsg) ;
-				// The result of cargaempresasentablae is stored in AV10ret but not checked, and
-				// retorno stays 0.
+				// The result of cargaempresasentablae is stored in AV10ret; a nonzero value returns 1.
 				AV10ret = Convert.ToInt16(GXt_int2);
+				if ( AV10ret != 0 )
+				{
+					GX_msglist.addItem("Error al cargar las empresas en la tabla E de TELLAVIO_MASTER. "+AV11retMsg);
+					AV15retorno = 1 ;
+					// E is dropped again so that a later call can run the whole step.
+					AV13sql = "DROP TABLE [TELLAVIO_MASTER].dbo.[E]" ;
+					AV17A_VariosSQL.execsql(  AV14usuarioBD,  AV9ContraseniaBD,  AV12servidor,  AV13sql, out  GXt_int2, out  AV11retMsg) ;
+				}
+				else
+				{
+					AV8version = 2m ;
+					GXt_char1 = "Version";
+					// Master version 2 is written only after the companies are loaded.
+					new lgversaicomaster(context ).execute( "G", ref  GXt_char1, ref  AV8version) ;
+				}
 			}
 			cleanup();
 		}
