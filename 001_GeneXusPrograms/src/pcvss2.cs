@@ -10,7 +10,7 @@ using GeneXus.Metadata;
 namespace GeneXus.Programs {
 	/// <summary>
 	/// Creates the SIPSVERSION table in TELLAVIO_SIPS, rebuilds SIPSINFO and records the schema
-	/// version. Output retorno is 1 when SIPSVERSION cannot be created; otherwise it keeps the
+	/// version. Output retorno is 1 when SIPSVERSION or SIPSINFO cannot be created; otherwise it keeps the
 	/// value passed in.
 	/// </summary>
 	public class pcvss2 : GXProcedure {
@@ -138,17 +138,28 @@ namespace GeneXus.Programs {
 				AV16A_VariosSQL.execsql(AV15usuarioBD, AV8contraseniaBD, AV13servidor, AV14Sql, out  GXt_int1, out  AV11retMsg) ;
 				AV10ret = Convert.ToInt16(GXt_int1) ;
 				// The key leads with year and month, then RUT and id, so rows group per month. The
-				// results of this CREATE and of the version write are not checked.
+				// result of the version write is not checked.
 				AV14Sql = "CREATE TABLE [TELLAVIO_SIPS].dbo.[SIPSINFO] ([InfIdSips] decimal( 10) NOT null , [InfSMes] smallint NOT null , [InfSAnio] smallint NOT null , [InfSRut] char(14) NOT null , [InfSConId] smallint null , [InfSEspId] int null , [InfSCodCar] int null , [InfSFunId] int null , [InfSFunCI] char(15) null , [InfSFunNom] char(35) null , [InfSFunApe] char(35) null , [InfSCamCan] decimal( 10) null , [InfSValCan] money null , [InfSCamImp] decimal( 10) null , [InfSValImp] money null , [InfSRefId] char(15) null , [InfSCamTip] char(1) null , [InfSGenera] char(1) null , [InfSFecIng] datetime NULL , [InfSAc_Co] smallint NULL , [InfSConten] char(1) null ,\t[InfSRelId] smallint NULL , [InfSImae] smallint null , PRIMARY KEY([InfSAnio], [InfSMes], [InfSRut], [InfIdSips]))" ;
 				GXt_int1 = (int)(AV10ret) ;
 				AV16A_VariosSQL.execsql(AV15usuarioBD, AV8contraseniaBD, AV13servidor, AV14Sql, out  GXt_int1, out  AV11retMsg) ;
 				AV10ret = Convert.ToInt16(GXt_int1) ;
-				// These four values are passed by ref to plgversips unchanged from these literals.
-				GXt_int2 = 2 ;
-				GXt_int3 = 1 ;
-				GXt_char4 = "VERSION" ;
-				GXt_int5 = 2 ;
-				new plgversips(context ).execute( ref  AV15usuarioBD, ref  AV8contraseniaBD, ref  AV13servidor, ref  GXt_int2, ref  GXt_int3, ref  GXt_char4, ref  GXt_int5) ;
+				if ( AV10ret != 0 )
+				{
+					GX_msglist.addItem("Error al crear la tabla SIPSINFO en TELLAVIO_SIPS. "+AV11retMsg);
+					AV12retorno = 1 ;
+					// SIPSVERSION is removed again so that a later call can run the whole conversion.
+					AV14Sql = "DROP TABLE [TELLAVIO_SIPS].dbo.[SIPSVERSION]" ;
+					AV16A_VariosSQL.execsql(AV15usuarioBD, AV8contraseniaBD, AV13servidor, AV14Sql, out  GXt_int1, out  AV11retMsg) ;
+				}
+				else
+				{
+					// These four values are passed by ref to plgversips unchanged from these literals.
+					GXt_int2 = 2 ;
+					GXt_int3 = 1 ;
+					GXt_char4 = "VERSION" ;
+					GXt_int5 = 2 ;
+					new plgversips(context ).execute( ref  AV15usuarioBD, ref  AV8contraseniaBD, ref  AV13servidor, ref  GXt_int2, ref  GXt_int3, ref  GXt_char4, ref  GXt_int5) ;
+				}
 			}
 			cleanup();
 		}
