@@ -120,7 +120,18 @@ namespace RutinasNET
             finally
             {
                 // Closing the document also closes the output stream it writes to.
-                corixtar.Close();
+                try
+                {
+                    corixtar.Close();
+                }
+                catch (Exception ex)
+                {
+                    if (ret == 0)
+                    {
+                        ret = 1;
+                        retMsg = "Error en RutinasNET.unirPaginasEnUna: " + ex.Message;
+                    }
+                }
             }
         }
     }
