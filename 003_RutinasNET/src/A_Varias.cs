@@ -94,9 +94,10 @@ namespace RutinasNET
                 CreateNoWindow = true,
             };
             
-            // The call blocks until the program ends; output is redirected and never read, so a
-            // program that writes a lot can fill the pipe and never exit.
+            // The call blocks until the program ends; redirected output is read and discarded so
+            // the pipe does not fill.
             proc.Start();
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
 
         }
@@ -114,8 +115,17 @@ namespace RutinasNET
 
 
             // The program starts on a new thread and the caller does not wait; a start failure is
-            // thrown on that thread, not to the caller.
-            ThreadStart threadDelegate = new ThreadStart(() => pr.Start());
+            // caught on that thread and not reported to the caller.
+            ThreadStart threadDelegate = new ThreadStart(() =>
+            {
+                try
+                {
+                    pr.Start();
+                }
+                catch (Exception)
+                {
+                }
+            });
             Thread newThread = new Thread(threadDelegate);
             newThread.Start();
         }
