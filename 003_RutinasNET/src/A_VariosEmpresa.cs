@@ -145,6 +145,10 @@ namespace RutinasNET
                             {
                                 //------No se pudo extraer la información de PARAMETR, puede no existir o pertenecer a otra aplicación
                                 excepcion1 = null; //Para que no genere WARNING al compilar
+                                if (reader2 != null && !reader2.IsClosed)
+                                {
+                                    reader2.Close();
+                                }
                             }
 
                             //-----Inicio Si aplicación=GEN
@@ -229,6 +233,11 @@ namespace RutinasNET
                         }
 
                         reader1.Close();
+                        conexion.Close();
+                        if (conexion2 != null)
+                        {
+                            conexion2.Close();
+                        }
 
                     }
                     catch (Exception excepcion)
@@ -326,6 +335,7 @@ namespace RutinasNET
                     {
                         es = "N";
                     }
+                    conexion.Close();
 
                 }
                 catch (Exception)
