@@ -394,7 +394,7 @@ namespace RutinasNET
 
         /// <summary>
         /// Ends every session on baseDatos by using a second connection to issue KILL while the
-        /// first is still reading the list. On success neither connection is closed here.
+        /// first is still reading the list. Both connections are closed before returning.
         /// </summary>
         public void KillProcessBD(string usuarioBD, string claveBD, string servidor, string baseDatos, out int ret, out string retMsg)
         {
@@ -444,6 +444,21 @@ namespace RutinasNET
             {
                 ret = 1;
                 retMsg = "Error en VariosSQL.BaseKillProcess: " + ex.Message;
+                if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
+                {
+                    sqlCon.Close();
+                    SqlConnection.ClearPool(sqlCon);
+                }
+                if (sqlCon1 != null && sqlCon1.State != System.Data.ConnectionState.Closed)
+                {
+                    sqlCon1.Close();
+                    SqlConnection.ClearPool(sqlCon1);
+                }
+            }
+            finally
+            {
+                if (datar != null)
+                    datar.Close();
                 if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
                 {
                     sqlCon.Close();
@@ -537,6 +552,16 @@ namespace RutinasNET
                     SqlConnection.ClearPool(sqlCon);
                 }
             }
+            finally
+            {
+                if (datar != null)
+                    datar.Close();
+                if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
+                {
+                    sqlCon.Close();
+                    SqlConnection.ClearPool(sqlCon);
+                }
+            }
         }
 
         /// <summary>
@@ -582,6 +607,16 @@ namespace RutinasNET
             {
                 ret = 1;
                 retMsg = "Error en VariosSQL.ControlSuspect: " + ex.Message;
+                if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
+                {
+                    sqlCon.Close();
+                    SqlConnection.ClearPool(sqlCon);
+                }
+            }
+            finally
+            {
+                if (datar != null)
+                    datar.Close();
                 if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
                 {
                     sqlCon.Close();
