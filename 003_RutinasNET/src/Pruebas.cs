@@ -22,31 +22,34 @@ namespace RutinasNET
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls;
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-
-                Stream resStream = response.GetResponseStream();
-
-                string tempString = null;
-                int count = 0;
-
-                byte[] buf = new byte[8192];
-                StringBuilder sb = new StringBuilder();
-                do
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (Stream resStream = response.GetResponseStream())
                 {
-                    count = resStream.Read(buf, 0, buf.Length);
-                    if (count != 0)
+                    string tempString = null;
+                    int count = 0;
+
+                    byte[] buf = new byte[8192];
+                    Decoder decoder = Encoding.UTF8.GetDecoder();
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(buf.Length)];
+                    StringBuilder sb = new StringBuilder();
+                    do
                     {
-                        // Each chunk is decoded as ASCII on its own, so any byte above 127 becomes
-                        // '?'.
-                        tempString = Encoding.ASCII.GetString(buf, 0, count);
+                        count = resStream.Read(buf, 0, buf.Length);
+                        if (count != 0)
+                        {
+                            // Chunks are decoded as UTF-8 with a stateful decoder, so characters
+                            // split across chunks are kept intact.
+                            int charCount = decoder.GetChars(buf, 0, count, chars, 0);
+                            tempString = new string(chars, 0, charCount);
 
-                        sb.Append(tempString);
+                            sb.Append(tempString);
 
+                        }
                     }
-                }
-                while (count > 0);
+                    while (count > 0);
 
-                texto = sb.ToString();
+                    texto = sb.ToString();
+                }
             }
             catch(Exception excepcion)
             {
