@@ -71,8 +71,8 @@ namespace GeneXus.Programs {
          objpcnv630.AV8CfVersion = aP0_CfVersion;
          objpcnv630.context.SetSubmitInitialConfig(context);
          objpcnv630.initialize();
+         aP0_CfVersion=objpcnv630.AV8CfVersion;
          ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objpcnv630);
-         aP0_CfVersion=this.AV8CfVersion;
       }
 
       void executePrivateCatch( object stateInfo )

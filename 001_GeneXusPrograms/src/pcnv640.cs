@@ -93,8 +93,8 @@ namespace GeneXus.Programs {
 			objpcnv640.AV8CfVersion = aP0_CfVersion;
 			objpcnv640.context.SetSubmitInitialConfig(context);
 			objpcnv640.initialize();
+			aP0_CfVersion=objpcnv640.AV8CfVersion;
 			System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )),objpcnv640);
-			aP0_CfVersion=this.AV8CfVersion;
 		}
 
 		void executePrivateCatch( object stateInfo )
