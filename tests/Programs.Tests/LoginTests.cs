@@ -30,6 +30,9 @@ namespace Programs.Tests
 				// The login's upgrade chains took the database from Empresa.sql's levels to the current ones.
 				Assert.Equal(3, Gente.Numero(db, "SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'VARIOS' AND ((ParParamet = 'VERGEN' AND ParValorNu = 66) OR (ParParamet = 'CNVSEUDO' AND ParValorNu = 71) OR (ParParamet = 'VERGENWEB' AND ParValorNu = 5))"));
 			}
+			// pcnv450 keeps only the password's hash: the copy inside UsuDatos is blanked, the profile stays.
+			new pencriptar(new GxContext()).execute(Gente.Sql(db, "SELECT UsuDatos FROM Usuarios")[0].PadRight(72), 72, "D", out string error, out string datos);
+			Assert.Equal(new string(' ', 20) + "ADMIN", datos.Substring(32, 40).TrimEnd());
 		}
 
 		[Fact]

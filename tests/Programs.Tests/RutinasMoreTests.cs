@@ -68,11 +68,11 @@ namespace Programs.Tests
 			for (int p = 18080; port == 0; p++)
 				try { listener.Prefixes.Clear(); listener.Prefixes.Add("http://127.0.0.1:" + p + "/"); listener.Start(); port = p; }
 				catch (HttpListenerException) { listener = new HttpListener(); }
-			string page = "<html>" + new string('x', 20000) + "</html>";
+			string page = "<html>Año" + new string('x', 20000) + "</html>";
 			Task.Run(() =>
 			{
 				HttpListenerContext c = listener.GetContext();
-				byte[] b = System.Text.Encoding.ASCII.GetBytes(page);
+				byte[] b = System.Text.Encoding.UTF8.GetBytes(page);
 				c.Response.OutputStream.Write(b, 0, b.Length);
 				c.Response.Close();
 			});
@@ -80,6 +80,12 @@ namespace Programs.Tests
 			listener.Stop();
 			Assert.Equal(0, ret);
 			Assert.Equal(page, texto);
+		}
+
+		[Fact]
+		public void EjecutaProcesoEndsWhenTheProgramWritesMoreThanAPipeHolds()
+		{
+			Assert.True(Task.Run(() => A_Varias.EjecutaProceso("seq", "1 100000")).Wait(60000));
 		}
 
 		const string Servidor = "127.0.0.1", Usuario = "sa", Clave = "Gente.2026";

@@ -43,10 +43,15 @@ namespace Programs.Tests
 		public void PsdocnvFromStep0ReachesStep71()
 		{
 			Empresa("gentetestcnv2");
+			// A bank-transfer text of the company's own.
+			const string texto = "Transferencia Nº %transferencia% de %institucion%";
+			Gente.Sql(db, "INSERT INTO Parametr (ParTabla, ParParamet, ParIndice, ParValorCa, ParValorNu) VALUES ('RECIBOELEC', 'TextTran', 0, @p0, 0)", texto);
 			string cancela = "";
 			decimal nivel = 35;
 			new pcnv(ctx).execute(ref nivel, ref cancela);
 			Assert.Equal(66m, nivel);
+			// pcnv390ini shortens only the long wording of the decree; this text stays.
+			Assert.Equal(texto, Gente.Sql(db, "SELECT ParValorCa FROM Parametr WHERE ParTabla = 'RECIBOELEC'")[0].Trim());
 			for (int vez = 0; vez < 2; vez++)
 			{
 				new psdocnv(ctx).execute();
