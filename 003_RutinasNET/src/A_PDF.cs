@@ -73,7 +73,7 @@ namespace RutinasNET
 
             ret = 0; retMsg = "";
 
-            Document corixtar = new Document();
+            Document documento = new Document();
 
             try
             {
@@ -81,10 +81,10 @@ namespace RutinasNET
                 if (File.Exists(archivoSalida))
                     File.Delete(archivoSalida);
 
-                // CreateNoWindow-free FileMode.CreateNew requires the file to be absent, which is
+                // FileMode.CreateNew requires the file to be absent, which is
                 // why any existing output is deleted first.
-                PdfWriter escribe = PdfWriter.GetInstance(corixtar, new FileStream(archivoSalida, FileMode.CreateNew));
-                corixtar.Open();
+                PdfWriter escribe = PdfWriter.GetInstance(documento, new FileStream(archivoSalida, FileMode.CreateNew));
+                documento.Open();
 
                 PdfContentByte cb = escribe.DirectContent;
                 PdfImportedPage pagina;
@@ -100,8 +100,8 @@ namespace RutinasNET
                     altoTotal += pagina.Height;
                 }
 
-                corixtar.SetPageSize(new Rectangle(anchoTotal, altoTotal));
-                corixtar.NewPage();
+                documento.SetPageSize(new Rectangle(anchoTotal, altoTotal));
+                documento.NewPage();
                 for (int rows = 1; rows <= leeTemp.NumberOfPages; rows++)
                 {
                     pagina = escribe.GetImportedPage(leeTemp, rows);
@@ -122,7 +122,7 @@ namespace RutinasNET
                 // Closing the document also closes the output stream it writes to.
                 try
                 {
-                    corixtar.Close();
+                    documento.Close();
                 }
                 catch (Exception ex)
                 {
