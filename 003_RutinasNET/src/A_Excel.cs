@@ -37,7 +37,7 @@ namespace RutinasNET
 
             try
             {
-                wb = (HSSFWorkbook)HSSFWorkbook.Create(InternalWorkbook.CreateWorkbook());
+                wb = HSSFWorkbook.Create(InternalWorkbook.CreateWorkbook());
                 sh = (HSSFSheet)wb.CreateSheet("Hoja1");
                 DefineEstilosCeldas();
             }
@@ -266,7 +266,7 @@ namespace RutinasNET
         /// </summary>
         public void ExportarInforme(string titulo, string observaciones, string filtro, string[] camTipo, System.Windows.Forms.DataGridView grid, string archivoExcel)
         {
-            wb = (HSSFWorkbook)HSSFWorkbook.Create(InternalWorkbook.CreateWorkbook());
+            wb = HSSFWorkbook.Create(InternalWorkbook.CreateWorkbook());
             sh = (HSSFSheet)wb.CreateSheet("Hoja1");
 
             // Styles belong to a workbook, so they must be created after wb is replaced on the

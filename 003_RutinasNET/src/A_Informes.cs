@@ -119,8 +119,7 @@ namespace RutinasNET {
                     }
                     li.Add(lineaReg);
                 }
-                string[] textLines = new string[li.Count]; textLines = li.ToArray();
-                System.IO.File.WriteAllLines(archivoSalida, textLines, System.Text.Encoding.Default);        
+                System.IO.File.WriteAllLines(archivoSalida, li.ToArray(), System.Text.Encoding.Default);        
             } catch (Exception ex) {
                 ret = 1;
                 retMsg = "Error en A_Informes.InformeACsv: " + ex.Message;

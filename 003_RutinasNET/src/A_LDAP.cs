@@ -16,13 +16,11 @@ namespace RutinasNET
             // find all groups
             GroupPrincipal group = new GroupPrincipal(yourDomain);
             PrincipalSearcher ps = new PrincipalSearcher(group);
-            Principal a1;
             // Prints every group name and then every user name to the console; no membership is
             // read.
             foreach (Principal result in ps.FindAll())
             {
-                    a1 = result;
-                    System.Console.WriteLine(a1.Name);
+                    System.Console.WriteLine(result.Name);
             }
 
 
@@ -33,8 +31,7 @@ namespace RutinasNET
            
                 foreach (Principal result in ps.FindAll())
                 {
-                            a1 = result;
-                            System.Console.WriteLine(a1.Name);
+                            System.Console.WriteLine(result.Name);
                 }
 
         }        

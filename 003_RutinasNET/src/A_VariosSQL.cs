@@ -779,9 +779,7 @@ namespace RutinasNET
                 datar = sqlCom.ExecuteReader();
                 while (datar.Read())
                 {
-                    string ediccion_sqlserver = "";
-                    ediccion_sqlserver = datar[0].ToString();
-                    if (ediccion_sqlserver.Contains("Express Edition"))
+                    if (datar[0].ToString().Contains("Express Edition"))
                         esExpress = 1;
                     else
                         esExpress = 0;

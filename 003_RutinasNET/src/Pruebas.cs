@@ -25,7 +25,6 @@ namespace RutinasNET
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 using (Stream resStream = response.GetResponseStream())
                 {
-                    string tempString = null;
                     int count = 0;
 
                     byte[] buf = new byte[8192];
@@ -40,10 +39,7 @@ namespace RutinasNET
                             // Chunks are decoded as UTF-8 with a stateful decoder, so characters
                             // split across chunks are kept intact.
                             int charCount = decoder.GetChars(buf, 0, count, chars, 0);
-                            tempString = new string(chars, 0, charCount);
-
-                            sb.Append(tempString);
-
+                            sb.Append(chars, 0, charCount);
                         }
                     }
                     while (count > 0);
