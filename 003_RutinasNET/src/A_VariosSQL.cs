@@ -309,7 +309,7 @@ namespace RutinasNET
                 {
                     verSplit = verSQLServer.Split(',');
                 }
-                // The division assumes a minor version below 100; 10.5 and 10.50 both give 10.50.
+                // The minor part is divided by 100 as written, so 10.50 gives 10.50 but 10.5 gives 10.05.
                 version = decimal.Parse(verSplit[0])+(decimal.Parse(verSplit[1])/100);  //2008.50
             }
 

@@ -28,7 +28,6 @@ namespace GeneXus.Data
 		GX_MASKFOREIGNKEY = 4,
 		/// <summary>Lock timeouts and deadlocks are retried.</summary>
 		GX_MASKLOOPLOCK = 32,
-		GX_MASKLOOPSLOCK = GX_MASKLOOPLOCK,
 		/// <summary>A failing statement is undone back to a savepoint taken just before it.</summary>
 		GX_ROLLBACKSAVEPOINT = 64,
 	}

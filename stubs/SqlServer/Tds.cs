@@ -27,7 +27,7 @@ public sealed class Col
 public sealed class TdsWriter
 {
     public readonly MemoryStream Buf = new();
-    public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1_General_CI_AS
+    public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
 
     public void B(byte b) => Buf.WriteByte(b);
     public void U16(int v) { Span<byte> s = stackalloc byte[2]; BinaryPrimitives.WriteUInt16LittleEndian(s, (ushort)v); Buf.Write(s); }

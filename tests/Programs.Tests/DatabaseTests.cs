@@ -37,7 +37,7 @@ namespace Programs.Tests
 			Gente.NuevaEmpresa("gentetestdb1");
 			Gente.NuevaEmpresa("gentetestdb2");
 			Sql("DROP DATABASE IF EXISTS [TELLAVIO_MASTER]");
-			// The harmless mistake: a missing temp folder, which pcreasaicomaster has dir make again.
+			// A missing temp folder: pcreasaicomaster has dir make it again.
 			new gettemp(ctx).execute(out string temp);
 			if (Directory.Exists(temp))
 				Directory.Delete(temp, true);

@@ -44,7 +44,7 @@ namespace Programs.Tests
 			Assert.Equal(new[] { "3", "1" }, Leaves(Query(dir, "2024-04-01", "2024-04-30", funcionarios: "3,1")).Select(l => l.Split('|')[0]));
 			Assert.Equal(new[] { "1", "3" }, Leaves(Query(dir, "2024-04-01", "2024-04-30", estados: "A")).Select(l => l.Split('|')[0]));
 
-			// The harmless mistake: a range that ends before it starts.
+			// A range that ends before it starts gives no leaves.
 			XElement alReves = Query(dir, "2024-04-30", "2024-04-01");
 			Assert.Empty(alReves.Element("Datos").Elements());
 			Assert.Equal("true", alReves.Element("Error").Value);
