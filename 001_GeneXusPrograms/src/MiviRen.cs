@@ -41,13 +41,13 @@ namespace GeneXus.Programs
 
       public void executeSubmit( )
       {
-         paddbandejas objparddbandejas;
-         objparddbandejas = new paddbandejas();
-         objparddbandejas.context.SetSubmitInitialConfig(context);
-         objparddbandejas.initialize();
+         paddbandejas objpaddbandejas;
+         objpaddbandejas = new paddbandejas();
+         objpaddbandejas.context.SetSubmitInitialConfig(context);
+         objpaddbandejas.initialize();
          // A separate instance with its own context runs the work on a thread-pool thread, so the
          // caller returns at once.
-         ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objparddbandejas);
+         ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objpaddbandejas);
       }
 
       private void executePrivateCatch( object stateInfo )

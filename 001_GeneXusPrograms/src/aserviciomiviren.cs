@@ -52,11 +52,11 @@ namespace GeneXus.Programs {
 		/// </summary>
 		public void executeSubmit( )
 		{
-			paddgrupos objparddgrupos;
-			objparddgrupos = new paddgrupos();
-			objparddgrupos.context.SetSubmitInitialConfig(context);
-			objparddgrupos.initialize();
-			ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )), objparddgrupos);
+			paddgrupos objpaddgrupos;
+			objpaddgrupos = new paddgrupos();
+			objpaddgrupos.context.SetSubmitInitialConfig(context);
+			objpaddgrupos.initialize();
+			ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )), objpaddgrupos);
 		}
 
 		/// <summary>

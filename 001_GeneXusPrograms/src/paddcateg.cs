@@ -57,11 +57,11 @@ namespace GeneXus.Programs {
       /// </summary>
       public void executeSubmit( )
       {
-         paddcateg objparddcateg;
-         objparddcateg = new paddcateg();
-         objparddcateg.context.SetSubmitInitialConfig(context);
-         objparddcateg.initialize();
-         System.Threading.ThreadPool.QueueUserWorkItem( GXProcedure.PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objparddcateg);
+         paddcateg objpaddcateg;
+         objpaddcateg = new paddcateg();
+         objpaddcateg.context.SetSubmitInitialConfig(context);
+         objpaddcateg.initialize();
+         System.Threading.ThreadPool.QueueUserWorkItem( GXProcedure.PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objpaddcateg);
       }
 
       private void executePrivateCatch( Object stateInfo )

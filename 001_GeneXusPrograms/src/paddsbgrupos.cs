@@ -44,11 +44,11 @@ namespace GeneXus.Programs
 
       public void executeSubmit( )
       {
-         paddsbgrupos objparddsbgrupos;
-         objparddsbgrupos = new paddsbgrupos();
-         objparddsbgrupos.context.SetSubmitInitialConfig(context);
-         objparddsbgrupos.initialize();
-         ThreadPool.QueueUserWorkItem(GXProcedure.PropagateCulture(new WaitCallback(executePrivateCatch)), objparddsbgrupos);
+         paddsbgrupos objpaddsbgrupos;
+         objpaddsbgrupos = new paddsbgrupos();
+         objpaddsbgrupos.context.SetSubmitInitialConfig(context);
+         objpaddsbgrupos.initialize();
+         ThreadPool.QueueUserWorkItem(GXProcedure.PropagateCulture(new WaitCallback(executePrivateCatch)), objpaddsbgrupos);
       }
 
       private void executePrivateCatch( object stateInfo )

@@ -72,12 +72,12 @@ namespace GeneXus.Programs {
 		/// </summary>
 		public void executeSubmit( ref decimal aP0_CfVersion )
 		{
-			pcnv660 executePrivateObject = new pcnv660();
-			executePrivateObject.AV8CfVersion = aP0_CfVersion;
-			executePrivateObject.context.SetSubmitInitialConfig(context);
-			executePrivateObject.initialize();
-			aP0_CfVersion=executePrivateObject.AV8CfVersion;
-			ThreadPool.QueueUserWorkItem(GeneXus.Procedure.GXProcedure.PropagateCulture(new WaitCallback(executePrivateCatch)),executePrivateObject);
+			pcnv660 objpcnv660 = new pcnv660();
+			objpcnv660.AV8CfVersion = aP0_CfVersion;
+			objpcnv660.context.SetSubmitInitialConfig(context);
+			objpcnv660.initialize();
+			aP0_CfVersion=objpcnv660.AV8CfVersion;
+			ThreadPool.QueueUserWorkItem(GeneXus.Procedure.GXProcedure.PropagateCulture(new WaitCallback(executePrivateCatch)),objpcnv660);
 		}
 
 		private void executePrivateCatch(object stateInfo)
