@@ -127,7 +127,7 @@ namespace GeneXus.Programs {
          GXt_int3 = 0 ;
          new ppargns(context ).execute( ref  GXt_char1, ref  GXt_char2, ref  GXt_int3, ref  AV8CfVersion) ;
          // The program version recorded separately is 10.64.
-         AV9CfversionPrograma = (decimal)(10.64m) ;
+         AV9CfversionPrograma = 10.64m ;
          new pactversion(context ).execute( ref  AV9CfversionPrograma) ;
          cleanup();
       }

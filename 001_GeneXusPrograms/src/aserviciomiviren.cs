@@ -103,12 +103,12 @@ namespace GeneXus.Programs {
 					// to both campotxt calls, so call order decides which field becomes the code
 					// and which the description.
 					AV11Puntero = 1;
-					GXt_int2 = (short)(AV11Puntero);
+					GXt_int2 = AV11Puntero;
 					new campotxt(context ).execute( AV9Linea, ref  GXt_int2, ";", ".", out  AV8auxCar, out  AV14Tipo) ;
 					AV11Puntero = Convert.ToInt16(GXt_int2);
 					// The code is parsed with "." as the decimal separator and then cast to short.
 					AV13GrupoCod = (short)(NumberUtil.Val( AV8auxCar, "."));
-					GXt_int2 = (short)(AV11Puntero);
+					GXt_int2 = AV11Puntero;
 					new campotxt(context ).execute( AV9Linea, ref  GXt_int2, ";", ".", out  AV8auxCar, out  AV14Tipo) ;
 					AV11Puntero = Convert.ToInt16(GXt_int2);
 					// The description is trimmed, then cut to at most 80 characters from position
@@ -420,7 +420,7 @@ namespace GeneXus.Programs {
 			AV15SQL = "USE ["+StringUtil.RTrim( AV14SDTGlobal.gxTpr_Base ?? "").Replace("]", "]]")+"]";
 			AV15SQL = AV15SQL+StringUtil.NewLine( )+"ALTER TABLE [CONCEP6] ADD [ConExpValo] char(200) null , [ConexpFunA] smallint null ";
 			AV15SQL = AV15SQL+StringUtil.NewLine( )+"CREATE NONCLUSTERED INDEX [ICONCE28] ON [CONCEP6] ([ConexpFunA]) ";
-			GXt_int2 = (short)(AV17retN);
+			GXt_int2 = AV17retN;
 			// All three statements go as one newline-joined batch over this object's own
 			// connection, using the decrypted user and password. The USE line picks the database,
 			// since only the server is passed separately.

@@ -90,7 +90,7 @@ namespace GeneXus.Programs {
 		{
 			// args is passed by reference, so the handler can write a new file name into args[0].
 			this.args = new Object[] {AV2NomArch, AV3tipo, AV4arch };
-			ClassLoader.Execute("adownload", "GeneXus.Programs", "adownload", (Object[])new Object[] { context }, "execute", args);
+			ClassLoader.Execute("adownload", "GeneXus.Programs", "adownload", new Object[] { context }, "execute", args);
 			// The name is read back only when args still holds the three entries, so a handler
 			// that changes the array leaves the name as it was.
 			if ( args != null && args.Length == 3)

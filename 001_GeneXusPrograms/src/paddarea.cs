@@ -93,28 +93,28 @@ namespace GeneXus.Programs {
                // campotxt reads the field starting at the position passed by ref and moves it past
                // the next ";". Each call therefore returns the next column, and the calls must
                // stay in file column order.
-               GXt_int2 = (short)(AV11Puntero);
+               GXt_int2 = AV11Puntero;
                new campotxt(context ).execute(  AV9Linea,  ref  GXt_int2,  ";",  ".", out  AV8auxCar, out  AV17Tipo) ;
                AV11Puntero = (short)(GXt_int2);
                AV13GrupoCod = (short)(NumberUtil.Val( AV8auxCar, "."));
-               GXt_int2 = (short)(AV11Puntero);
+               GXt_int2 = AV11Puntero;
                new campotxt(context ).execute(  AV9Linea,  ref  GXt_int2,  ";",  ".", out  AV8auxCar, out  AV17Tipo) ;
                AV11Puntero = (short)(GXt_int2);
                // SbGrupoCod is kept as int, not short, to match its Int32 parameter.
                AV14SbGrupoCod = (int)(NumberUtil.Val( AV8auxCar, "."));
-               GXt_int2 = (short)(AV11Puntero);
+               GXt_int2 = AV11Puntero;
                new campotxt(context ).execute(  AV9Linea,  ref  GXt_int2,  ";",  ".", out  AV8auxCar, out  AV17Tipo) ;
                AV11Puntero = (short)(GXt_int2);
                AV15CapCod = (short)(NumberUtil.Val( AV8auxCar, "."));
-               GXt_int2 = (short)(AV11Puntero);
+               GXt_int2 = AV11Puntero;
                new campotxt(context ).execute(  AV9Linea,  ref  GXt_int2,  ";",  ".", out  AV8auxCar, out  AV17Tipo) ;
                AV11Puntero = (short)(GXt_int2);
                AV16BandejaCod = (short)(NumberUtil.Val( AV8auxCar, "."));
-               GXt_int2 = (short)(AV11Puntero);
+               GXt_int2 = AV11Puntero;
                new campotxt(context ).execute(  AV9Linea,  ref  GXt_int2,  ";",  ".", out  AV8auxCar, out  AV17Tipo) ;
                AV11Puntero = (short)(GXt_int2);
                AV18AreaCod = (short)(NumberUtil.Val( AV8auxCar, "."));
-               GXt_int2 = (short)(AV11Puntero);
+               GXt_int2 = AV11Puntero;
                new campotxt(context ).execute(  AV9Linea,  ref  GXt_int2,  ";",  ".", out  AV8auxCar, out  AV17Tipo) ;
                AV11Puntero = (short)(GXt_int2);
                // The description is cut to 80 characters to fit the NChar(80) AreaDesc parameter.

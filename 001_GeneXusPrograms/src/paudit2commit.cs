@@ -172,7 +172,7 @@ namespace GeneXus.Programs {
             A1UsuNombre = StringUtil.Upper( AV8sdtglobal.gxTpr_Usunombre);
             A1437AudFunId = AV11FunId;
             A98TarCodigo = AV15TarCodigo;
-            A242AudDescrip = LVCharUtil.GetLineWrap(AV13Linea, (int)AV12i, 200);
+            A242AudDescrip = LVCharUtil.GetLineWrap(AV13Linea, AV12i, 200);
             /* Using cursor P00W33 */
             pr_default.execute(1, new Object[] {A96AudCorrela, A97AudLinea, A511AudFecha, A512AudHora, A1UsuNombre, A98TarCodigo, A242AudDescrip, A1437AudFunId});
             pr_default.close(1);

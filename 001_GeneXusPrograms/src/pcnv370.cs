@@ -39,7 +39,7 @@ namespace GeneXus.Programs
       /// </summary>
       public pcnv370( )
       {
-         context = (GeneXus.Application.IGxContext) new GeneXus.Application.GxContext( ) ;
+         context = new GeneXus.Application.GxContext( ) ;
          DataStoreUtil.LoadDataStores( context);
          dsTELLAVIO_SIPS = context.GetDataStore( "TELLAVIO_SIPS");
          dsTELLAVIO_MASTER = context.GetDataStore( "TELLAVIO_MASTER");

@@ -95,7 +95,7 @@ namespace GeneXus.Programs
 			AV8Cfversion = 38;
 			GXt_char1 = "VARIOS";
 			GXt_char2 = "VERGEN";
-			GXt_int3 = (short)(0);
+			GXt_int3 = 0;
 			// Stores the new schema version under the VARIOS / VERGEN parameter keys.
 			new ppargns(context ).execute( ref  GXt_char1, ref  GXt_char2, ref  GXt_int3, ref  AV8Cfversion) ;
 			// The program version is tracked apart from the schema version: 10.08 here against

@@ -105,7 +105,7 @@ namespace GeneXus.Programs
 			RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
-			AV8CfVersion = (decimal)(46);
+			AV8CfVersion = 46;
 			GXt_char1 = "VARIOS";
 			GXt_char2 = "VERGEN";
 			GXt_int3 = 0;

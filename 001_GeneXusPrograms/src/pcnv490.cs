@@ -90,7 +90,7 @@ namespace GeneXus.Programs {
 			RGZ.Drop();
 			// The schema version is written only after the ALTER has been issued; a failure that
 			// is not masked stops the step before version 49 is recorded.
-			AV8CfVersion = (decimal)(49);
+			AV8CfVersion = 49;
 			GXt_char1 = "VARIOS";
 			GXt_char2 = "VERGEN";
 			GXt_int3 = 0;

@@ -151,7 +151,7 @@ namespace GeneXus.Programs {
 			AV8CfVersion = 58;
 			GXt_char1 = "VARIOS";
 			GXt_char2 = "VERGEN";
-			GXt_int3 = (short)(0);
+			GXt_int3 = 0;
 			new ppargns(context ).execute(  ref  GXt_char1, ref  GXt_char2, ref  GXt_int3, ref  AV8CfVersion) ;
 			// This is the program version recorded for this step, and it is separate from the
 			// schema version 58.

@@ -113,7 +113,7 @@ namespace GeneXus.Programs {
 			RGZ.ExecuteStmt();
 			RGZ.Drop();
 			// Versions are recorded even if a statement above failed and was logged by S111.
-			AV8CfVersion = (decimal)(59);
+			AV8CfVersion = 59;
 			GXt_char1 = "VARIOS";
 			GXt_char2 = "VERGEN";
 			GXt_int3 = 0;

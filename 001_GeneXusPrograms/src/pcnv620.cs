@@ -136,7 +136,7 @@ namespace GeneXus.Programs
          RGZ.Drop();
          // The version passed in is replaced by 62 before ppargns gets it by reference; execute
          // then copies whatever comes back to the caller.
-         AV8CfVersion = (decimal)(62);
+         AV8CfVersion = 62;
          GXt_char1 = "VARIOS";
          GXt_char2 = "VERGEN";
          GXt_int3 = 0;

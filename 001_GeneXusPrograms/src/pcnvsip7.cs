@@ -85,7 +85,7 @@ namespace GeneXus.Programs
          GXt_int2 = AV15retN;
          AV14A_VariosSQL.execsql(AV11usuarioBD, AV9contraseniaBD, AV10servidor, AV8SQL, out  GXt_int2, out  AV16retMsg) ;
          // Convert.ToInt16 throws OverflowException if the returned code does not fit in a short.
-         AV15retN = (short)(System.Convert.ToInt16(GXt_int2));
+         AV15retN = System.Convert.ToInt16(GXt_int2);
          cleanup();
       }
 

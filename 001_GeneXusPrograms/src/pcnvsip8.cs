@@ -89,7 +89,7 @@ namespace GeneXus.Programs {
          GXt_int2 = AV10retN;
          AV8A_VariosSQL.execsql(AV16usuarioBD, AV14contraseniaBD, AV15servidor, AV12sql, out  GXt_int2, out  AV9retMsg) ;
          // Convert.ToInt16 throws OverflowException for results outside -32768..32767.
-         AV10retN = (short)(Convert.ToInt16(GXt_int2));
+         AV10retN = Convert.ToInt16(GXt_int2);
          cleanup();
       }
 

@@ -83,7 +83,7 @@ namespace GeneXus.Programs {
 			// The batch goes through execsql with the decoded credentials, not through a GeneXus
 			// data store.
 			AV8A_VariosSQL.execsql(AV16usuarioBD, AV14contraseniaBD, AV15servidor, AV12sql, out GXt_int2, out AV9retMsg);
-			AV10retN = (short)(System.Convert.ToInt16(GXt_int2));
+			AV10retN = System.Convert.ToInt16(GXt_int2);
 			cleanup();
 		}
 

@@ -149,7 +149,7 @@ namespace GeneXus.Programs {
 			AV20A_VariosSQL.execsql( AV15usuarioBD, AV11contraseniaBD, AV13servidor, AV17SQL, out  GXt_int2, out  AV18retMsg) ;
 			// Convert.ToInt16 throws OverflowException if the returned code falls outside the
 			// short range.
-			AV19retN = (short)(System.Convert.ToInt16(GXt_int2));
+			AV19retN = System.Convert.ToInt16(GXt_int2);
 			// The initial data load depends on the tables created above, so it must stay after
 			// execsql.
 			new psips1eini(context ).execute();

@@ -124,7 +124,7 @@ namespace GeneXus.Programs {
          AV15retN = (short)(GXt_int2);
          // Setting the version before the ppargns call matters, because it is passed by reference
          // as the value to save.
-         AV8VersionWeb = (decimal)(4);
+         AV8VersionWeb = 4;
          GXt_char1 = "VARIOS";
          GXt_char3 = "VERGENWEB";
          GXt_int4 = 0;

@@ -107,7 +107,7 @@ namespace GeneXus.Programs
          // No "Varios" row was found, so pinform5 supplies the new id before the insert.
          if ( AV16GXLvl8 == 0 )
          {
-            GXt_int2 = (short)(AV9InfCarId) ;
+            GXt_int2 = AV9InfCarId ;
             new pinform5(context ).execute( out  GXt_int2) ;
             AV9InfCarId = GXt_int2 ;
             A183InfCarId = AV9InfCarId ;

@@ -268,7 +268,7 @@ namespace GeneXus.Programs
                // Step 7 stores the VERGEN version in the globals before it reads SDTPGente from
                // the session.
                new getglobal(context ).execute( out  AV20SdtGlobal) ;
-               GXt_decimal5 = (decimal)(0);
+               GXt_decimal5 = 0;
                GXt_char3 = "VARIOS";
                GXt_char2 = "VERGEN";
                GXt_int4 = 0;

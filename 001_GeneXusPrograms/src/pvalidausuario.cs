@@ -497,7 +497,7 @@ namespace GeneXus.Programs
 			GXt_char11 = "VARIOS" ;
 			GXt_char10 = "USUCONTERR" ;
 			GXt_int12 = 0 ;
-			GXt_decimal13 = (decimal)(AV36flagUsuContErr);
+			GXt_decimal13 = AV36flagUsuContErr;
 			new GeneXus.Programs.pparlns(context ).execute( ref  GXt_char11, ref  GXt_char10, ref  GXt_int12, ref  GXt_decimal13) ;
 			AV36flagUsuContErr = Convert.ToInt16(GXt_decimal13);
 			if ( AV36flagUsuContErr == 0 )
@@ -525,7 +525,7 @@ namespace GeneXus.Programs
 				GXt_char11 = "VARIOS" ;
 				GXt_char10 = "USUCONTERR" ;
 				GXt_int12 = 0 ;
-				GXt_decimal13 = (decimal)(AV36flagUsuContErr);
+				GXt_decimal13 = AV36flagUsuContErr;
 				new GeneXus.Programs.ppargns(context ).execute( ref  GXt_char11, ref  GXt_char10, ref  GXt_int12, ref  GXt_decimal13) ;
 				AV36flagUsuContErr = Convert.ToInt16(GXt_decimal13);
 			}
