@@ -95,19 +95,19 @@ namespace GeneXus.Programs
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
 			// The same error mask and the S111 handler are set on every statement, so that one
 			// failing step is logged instead of stopping the upgrade.
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
 			cmdBuffer = "  IF EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'Funciona' AND COLUMN_NAME = 'FunPwdAgAu') BEGIN ALTER TABLE [Funciona] ALTER COLUMN [FunPwdAgAu] VarChar(512) NULL END " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
 			cmdBuffer = "  IF NOT EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'Funciona' AND COLUMN_NAME = 'FunPwAgBck') BEGIN ALTER TABLE [Funciona] ADD [FunPwAgBck] VarChar(512) NULL END " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
@@ -116,7 +116,7 @@ namespace GeneXus.Programs
 			// and EXEC runs nothing.
 			cmdBuffer = "  DECLARE @table NVARCHAR(512), @sql NVARCHAR(MAX) SELECT @table = N'FunSegAg' SELECT @sql = 'ALTER TABLE ' + @table + ' DROP CONSTRAINT ' + name + ';' FROM sys.key_constraints WHERE [type] = 'PK' AND [parent_object_id] = OBJECT_ID(@table) EXEC sp_executeSQL @sql " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
@@ -124,7 +124,7 @@ namespace GeneXus.Programs
 			// step.
 			cmdBuffer = "  IF EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'FunSegAg' AND COLUMN_NAME = 'PwdAgFun') BEGIN ALTER TABLE [FunSegAg] ALTER COLUMN [PwdAgFun] VarChar(512) NOT NULL END " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
@@ -132,13 +132,13 @@ namespace GeneXus.Programs
 			// already has a key, and the error goes to S111.
 			cmdBuffer = "  ALTER TABLE [FunSegAg] ADD CONSTRAINT PK__FUNSEGAG__5006DFF2 PRIMARY KEY (FunId,PwdAgFun); " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
 			cmdBuffer = "  IF NOT EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'Funciona' AND COLUMN_NAME = 'FunCamCon') BEGIN ALTER TABLE [Funciona] ADD [FunCamCon] CHAR(1) NULL END " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
@@ -146,13 +146,13 @@ namespace GeneXus.Programs
 			// form exists.
 			cmdBuffer = "  IF EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'Rubros' AND COLUMN_NAME = 'RubCCId') BEGIN IF (OBJECT_ID('IRUBROS1', 'F') IS NOT NULL) ALTER TABLE [Rubros] DROP CONSTRAINT IRUBROS1 END " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			context.Gx_etb = "N/A";
 			cmdBuffer = "  IF EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'Rubros' AND COLUMN_NAME = 'RubCCId') BEGIN IF ((SELECT object_id FROM sys.indexes WHERE name = 'IRUBROS1' and is_unique = 0 and is_primary_key = 0) IS NOT NULL) DROP INDEX IRUBROS1 ON [Rubros] END " ;
 			RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, new GxErrorHandler(new ErrorHandler(S111), this.context.ErrorHandlerInfo));
-			RGZ.ErrorMask = (GxErrorMask)33;
+			RGZ.ErrorMask = GxErrorMask.GX_MASKLOOPLOCK | GxErrorMask.GX_MASKOBJEXIST;
 			RGZ.ExecuteStmt() ;
 			RGZ.Drop();
 			// The version is recorded only after all the DDL above has run. ppargns gets it by ref
