@@ -444,21 +444,9 @@ namespace RutinasNET
             {
                 ret = 1;
                 retMsg = "Error en VariosSQL.BaseKillProcess: " + ex.Message;
-                if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
-                {
-                    sqlCon.Close();
-                    SqlConnection.ClearPool(sqlCon);
-                }
-                if (sqlCon1 != null && sqlCon1.State != System.Data.ConnectionState.Closed)
-                {
-                    sqlCon1.Close();
-                    SqlConnection.ClearPool(sqlCon1);
-                }
             }
             finally
             {
-                if (datar != null)
-                    datar.Close();
                 if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
                 {
                     sqlCon.Close();
@@ -546,16 +534,9 @@ namespace RutinasNET
             {
                 ret = 1;
                 retMsg = "Error en VariosSQL.ControlaConexionesBD: " + ex.Message;
-                if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
-                {
-                    sqlCon.Close();
-                    SqlConnection.ClearPool(sqlCon);
-                }
             }
             finally
             {
-                if (datar != null)
-                    datar.Close();
                 if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
                 {
                     sqlCon.Close();
@@ -607,16 +588,9 @@ namespace RutinasNET
             {
                 ret = 1;
                 retMsg = "Error en VariosSQL.ControlSuspect: " + ex.Message;
-                if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
-                {
-                    sqlCon.Close();
-                    SqlConnection.ClearPool(sqlCon);
-                }
             }
             finally
             {
-                if (datar != null)
-                    datar.Close();
                 if (sqlCon != null && sqlCon.State != System.Data.ConnectionState.Closed)
                 {
                     sqlCon.Close();
