@@ -297,26 +297,28 @@ namespace RutinasNET
             rowNro++;
 
 
-            // When the header loop ends, i is the number of header cells written. The data loop
-            // copies grid columns 0 to i-1 only. totalCam is the index of the column headed "*",
-            // or 0 if there is none.
+            // When the header loop ends, i is the number of header cells written and columnas
+            // holds the grid index of each; the data loop copies those columns only. totalCam is
+            // the grid index of the column headed "*", or 0 if there is none.
             int i = 0, totalCam = 0;
+            int[] columnas = new int[grid.Columns.Count];
             foreach (System.Windows.Forms.DataGridViewColumn col in grid.Columns)
             {
-                if (grid.Columns[i].HeaderText.ToUpper() != "ID")
+                if (col.HeaderText.ToUpper() != "ID")
                 {
-                    if (grid.Columns[i].HeaderText == "*")
+                    if (col.HeaderText == "*")
                     {
-                        totalCam = i;
+                        totalCam = col.Index;
                     }
                     if (sh.GetRow(rowNro) == null)
                     {
                         sh.CreateRow(rowNro);
                     }
                     sh.GetRow(rowNro).CreateCell(i);
-                    sh.GetRow(rowNro).GetCell(i).SetCellValue(grid.Columns[i].HeaderText);
+                    sh.GetRow(rowNro).GetCell(i).SetCellValue(col.HeaderText);
                     sh.GetRow(rowNro).GetCell(i).CellStyle = styleEncabezado;
 
+                    columnas[i] = col.Index;
                     i++;
                 }
             }
@@ -350,17 +352,17 @@ namespace RutinasNET
                     }
 
                     // A null grid value leaves the created cell empty.
-                    if (grid[x, row].Value != null)
+                    if (grid[columnas[x], row].Value != null)
                     {
                         if (camTipo[x] == "C")
                         {
-                            sh.GetRow(rowNro).GetCell(x).SetCellValue(grid[x, row].Value.ToString().Trim());
+                            sh.GetRow(rowNro).GetCell(x).SetCellValue(grid[columnas[x], row].Value.ToString().Trim());
                         }
                         else if (camTipo[x] == "N")
                         {
                             try
                             {
-                                double dbl = Convert.ToDouble(grid[x, row].Value);
+                                double dbl = Convert.ToDouble(grid[columnas[x], row].Value);
                                 sh.GetRow(rowNro).GetCell(x).SetCellValue(dbl);
                                 // Non-total numbers are styled by whether they have a fractional
                                 // part.
@@ -387,7 +389,7 @@ namespace RutinasNET
                         {
                             try
                             {
-                                DateTime dat = Convert.ToDateTime(grid[x, row].Value);
+                                DateTime dat = Convert.ToDateTime(grid[columnas[x], row].Value);
                                 sh.GetRow(rowNro).GetCell(x).SetCellValue(dat);
                                 // A value at exactly 00:00:00 gets the date-only format. Any other
                                 // time, for example 14:30:00, gets date and time.
@@ -596,17 +598,19 @@ namespace RutinasNET
             // The header rules match ExportarInforme: columns headed "ID" are skipped, and "*"
             // marks the total-marker column.
             int i = 0, totalCam = 0;
+            int[] columnas = new int[grid.Columns.Count];
             XLS_Fila(archivoExcel, tipoXLS, "ini", "");
             foreach (System.Windows.Forms.DataGridViewColumn col in grid.Columns)
             {
-                if (grid.Columns[i].HeaderText.ToUpper() != "ID")
+                if (col.HeaderText.ToUpper() != "ID")
                 {
-                    if (grid.Columns[i].HeaderText == "*")
+                    if (col.HeaderText == "*")
                     {
-                        totalCam = i;
+                        totalCam = col.Index;
                     }
                     // Header text is prefixed with a bold tag.
-                    XLS_Char(archivoExcel, tipoXLS, "", "<B> " + grid.Columns[i].HeaderText);
+                    XLS_Char(archivoExcel, tipoXLS, "", "<B> " + col.HeaderText);
+                    columnas[i] = col.Index;
                     i++;
                 }
             }
@@ -628,11 +632,11 @@ namespace RutinasNET
                 XLS_Fila(archivoExcel, tipoXLS, "ini", "");
                 for (int x = 0; x < i; x++)
                 {
-                    if (grid[x, row].Value != null)
+                    if (grid[columnas[x], row].Value != null)
                     {
                         if (camTipo[x] == "C")
                         {
-                            marca = grid[x, row].Value.ToString().Trim();
+                            marca = grid[columnas[x], row].Value.ToString().Trim();
                             if (total)
                             {
                                 // In total rows, each cell gets a light background through the TD
@@ -648,7 +652,7 @@ namespace RutinasNET
                         {
                             try
                             {
-                                double dbl = Convert.ToDouble(grid[x, row].Value);
+                                double dbl = Convert.ToDouble(grid[columnas[x], row].Value);
                                 if (total)
                                 {
                                     XLS_Impo(archivoExcel, tipoXLS, "bgcolor=\"#CCFFFF\"", dbl);
@@ -669,7 +673,7 @@ namespace RutinasNET
                         {
                             try
                             {
-                                DateTime dat = Convert.ToDateTime(grid[x, row].Value);
+                                DateTime dat = Convert.ToDateTime(grid[columnas[x], row].Value);
                                 if (total)
                                 {
                                     XLS_Fecha(archivoExcel, tipoXLS, "bgcolor=\"#CCFFFF\"", dat);
@@ -728,22 +732,24 @@ namespace RutinasNET
 
 
             int i = 0, totalCam = 0;
+            int[] columnas = new int[grid.Columns.Count];
             foreach (System.Windows.Forms.DataGridViewColumn col in grid.Columns)
             {
-                if (grid.Columns[i].HeaderText.ToUpper() != "ID")
+                if (col.HeaderText.ToUpper() != "ID")
                 {
-                    if (grid.Columns[i].HeaderText == "*")
+                    if (col.HeaderText == "*")
                     {
-                        totalCam = i;
+                        totalCam = col.Index;
                     }
                     if (sh.GetRow(rowNro) == null)
                     {
                         sh.CreateRow(rowNro);
                     }
                     sh.GetRow(rowNro).CreateCell(i);
-                    sh.GetRow(rowNro).GetCell(i).SetCellValue(grid.Columns[i].HeaderText);
+                    sh.GetRow(rowNro).GetCell(i).SetCellValue(col.HeaderText);
                     sh.GetRow(rowNro).GetCell(i).CellStyle = styleEncabezado;
 
+                    columnas[i] = col.Index;
                     i++;
                 }
             }
@@ -770,17 +776,17 @@ namespace RutinasNET
                         sh.GetRow(rowNro).GetCell(x).CellStyle = styleTotal;
                     }
 
-                    if (grid[x, row].Value != null)
+                    if (grid[columnas[x], row].Value != null)
                     {
                         if (camTipo[x] == "C")
                         {
-                            sh.GetRow(rowNro).GetCell(x).SetCellValue(grid[x, row].Value.ToString().Trim());
+                            sh.GetRow(rowNro).GetCell(x).SetCellValue(grid[columnas[x], row].Value.ToString().Trim());
                         }
                         else if (camTipo[x] == "N")
                         {
                             try
                             {
-                                double dbl = Convert.ToDouble(grid[x, row].Value);
+                                double dbl = Convert.ToDouble(grid[columnas[x], row].Value);
                                 sh.GetRow(rowNro).GetCell(x).SetCellValue(dbl);
                                 if (!total)
                                 {
@@ -805,7 +811,7 @@ namespace RutinasNET
                         {
                             try
                             {
-                                DateTime dat = Convert.ToDateTime(grid[x, row].Value);
+                                DateTime dat = Convert.ToDateTime(grid[columnas[x], row].Value);
                                 sh.GetRow(rowNro).GetCell(x).SetCellValue(dat);
                                 if (dat.Hour == 0 && dat.Minute == 0 && dat.Second == 0)
                                 {

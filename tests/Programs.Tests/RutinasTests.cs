@@ -106,13 +106,13 @@ namespace Programs.Tests
 		{
 			var grid = new System.Windows.Forms.DataGridView();
 			grid.AllowUserToAddRows = false;
+			grid.Columns.Add("id", "ID");
 			grid.Columns.Add("nom", "Nombre");
 			grid.Columns.Add("imp", "Importe");
 			grid.Columns.Add("ing", "Ingreso");
 			grid.Columns.Add("tot", "*");
-			grid.Columns.Add("id", "ID");
-			grid.Rows.Add("Ana", 10.25m, new DateTime(2024, 2, 29), "", 1);
-			grid.Rows.Add("Total", 10.25m, null, "*", 2);
+			grid.Rows.Add(1, "Ana", 10.25m, new DateTime(2024, 2, 29), "");
+			grid.Rows.Add(2, "Total", 10.25m, null, "*");
 			string arch = Path.Combine(Path.GetTempPath(), "grilla" + Guid.NewGuid().ToString("N"));
 			string[] tipos = { "C", "N", "F", "C" };
 
