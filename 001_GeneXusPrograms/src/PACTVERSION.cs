@@ -48,7 +48,7 @@ namespace GeneXus.Programs {
 			aP0_CfVersion=this.AV8CfVersion;
 		}
 
-		public decimal executeUdp( )
+		public decimal executeUdp( decimal aP0_CfVersion )
 		{
 			// The value passed in is also the value returned, because the procedure does not
 			// change it.

@@ -44,10 +44,7 @@ namespace GeneXus.Programs {
          aP0_ParTabla=this.A202ParTabla;
       }
 
-      /// <summary>
-      /// Passes the field aP0_ParTabla, not a caller value, as the table name.
-      /// </summary>
-      public string executeUdp( )
+      public string executeUdp( string aP0_ParTabla )
       {
          execute(ref aP0_ParTabla);
          return A202ParTabla ;

@@ -216,7 +216,7 @@ namespace Programs.Tests
 			string t = "BORRAR", p = "a", t2 = "BORRAR2";
 			new ppare1().execute(ref t, ref p);
 			string tras1 = Q("SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'BORRAR'");
-			new ppare2().execute(ref t2);
+			Assert.Equal("BORRAR2", new ppare2().executeUdp(t2));
 			Assert.Equal(("1", "0"), (tras1, Q("SELECT COUNT(*) FROM Parametr WHERE ParTabla = 'BORRAR2'")));
 		}
 
@@ -308,9 +308,12 @@ namespace Programs.Tests
 		[Fact]
 		public void PleeconfiguracionReadsCompanyAndVersion()
 		{
+			// The function form of pactversion writes the version it is given.
+			Assert.Equal(10.61m, new pactversion().executeUdp(10.61m));
 			string empresa = "";
 			decimal version = 0;
 			new pleeconfiguracion().execute(ref empresa, ref version);
+			Assert.Equal(10.61m, version);
 			Assert.Equal(Q("SELECT CfEmpresa, CfVersion FROM Configur"), empresa.Trim() + "|" + version.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
