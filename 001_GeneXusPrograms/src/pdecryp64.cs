@@ -15,9 +15,7 @@ namespace GeneXus.Programs
 		{
 			context = new GxContext( );
 			DataStoreUtil.LoadDataStores( context);
-#if !NETCORE
 			IsMain = true;
-#endif
 			context.SetDefaultTheme("Gente");
 		}
 

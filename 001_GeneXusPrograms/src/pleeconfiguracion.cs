@@ -16,9 +16,7 @@ namespace GeneXus.Programs
 		{
 			context = new GxContext( );
 			DataStoreUtil.LoadDataStores( context);
-#if !NETCORE
 			IsMain = true;
-#endif
 			dsTELLAVIO_SIPS = context.GetDataStore("TELLAVIO_SIPS");
 			dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER");
 			dsMaster = context.GetDataStore("Master");
