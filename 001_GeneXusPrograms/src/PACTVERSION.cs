@@ -129,7 +129,6 @@ namespace GeneXus.Programs {
 		private IGxDataStore dsTELLAVIO_MASTER;
 		private IGxDataStore dsMaster;
 		private IGxDataStore dsDefault;
-		private decimal aP0_CfVersion ;
 		private IDataStoreProvider pr_default ;
 	}
 

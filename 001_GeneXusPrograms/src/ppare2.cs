@@ -12,7 +12,6 @@ namespace GeneXus.Programs {
       private GeneXus.Data.IGxDataStore dsTELLAVIO_MASTER ;
       private GeneXus.Data.IGxDataStore dsMaster ;
       private GeneXus.Data.IGxDataStore dsDefault ;
-      private string aP0_ParTabla ;
       private GeneXus.Data.NTier.IDataStoreProvider pr_default ;
       public ppare2( )
       {
